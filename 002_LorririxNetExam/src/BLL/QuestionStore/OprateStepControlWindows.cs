@@ -1,0 +1,267 @@
+using System;
+using System.Windows.Forms;
+namespace Lorririx.NetExam.BLL.QuestionStore
+{	
+	/// <summary>
+	/// 题目操作步骤设置
+	/// </summary>
+	public class OprateStepControlWindows:IOprateStepControl    
+    {
+		private string ppar="";
+		private string describe="";
+        /// <summary>
+        /// Holds the most recent Label, so each TextBox and ComboBox is read by the text of the
+        /// Label that comes before it; a TextBox or ComboBox that comes before any Label gives a
+        /// null reference.
+        /// </summary>
+        private Control SuperiorPanelControl=null;
+        /// <summary>
+        /// Set by the file-type ComboBox and added to the next "要新建的文件名是：" name, so the type
+        /// selection must come before the name box in the panel.
+        /// </summary>
+        private string fileO ="" ;
+       
+        /// <summary>
+        /// These strings must match the Label texts in the layout file exactly, since the matching
+        /// below compares full text.
+        /// </summary>
+        string DIR1 = "在题目文件夹下创建一个新文件夹：";
+        string DIR2 = "要修改的原文件夹名是：";
+        string DIR3 = "要删除的文件夹名是：";
+        string DIR4 = "要移动的文件夹是：";
+        string DIR5 = "要修改属性的文件夹是：";
+        string DIR6 = "要复制的文件夹是：";
+        string DIR7 = "要新建的文件类型是：";
+        string FILE1 = "要修改的原文件名是：";
+         string FILE2 = "要删除的文件名是：";
+         string FILE3 = "要移动的文件名是：";
+         string FILE4 = "要设置属性的文件是：";
+         string FILE5 = "要复制的文件是：";
+
+
+		public OprateStepControlWindows()
+		{
+		}   
+	
+		/// <summary>
+		/// 执行操作面板类。
+		/// </summary>
+		/// <param name="type">控件类型</param>
+		public string ExceClass(object type)
+		{
+			//如果是Label
+			if(type.GetType().Name=="Label")
+			{
+                Label l = (Label)type;
+                if (l.Text == DIR1)
+                {
+                    Describe += "请在本题位置";
+                }
+                else if (l.Text == DIR2)
+                    Describe += "请将本题位置的文件夹";
+                else if (l.Text == DIR3)
+                    Describe += "请删除本题位置的文件夹";
+                else if (l.Text == DIR4)
+                    Describe += "请将本题位置的文件夹";
+                else if (l.Text == DIR5)
+                    Describe += "请将本题位置的文件夹";
+                else if (l.Text == DIR6)
+                    Describe += "请将本题位置的文件夹";
+                else if (l.Text == DIR7)
+                    Describe += "请在本题位置";
+                else if (l.Text == FILE1)
+                    Describe += "请将本题位置的文件";
+                else if (l.Text == FILE2)
+                    Describe += "请将本题位置的文件";
+                else if (l.Text == FILE3)
+                    Describe += "请将本题位置的文件";
+                else if (l.Text == FILE4)
+                    Describe += "请将本题位置的文件";
+                else if (l.Text == FILE5)
+                    Describe += "请将本题位置的文件";
+                // Any Label becomes the new context, including ones with no matching text above,
+                // such as "改成：".
+                SuperiorPanelControl = l;
+			}
+				//如果是TextBox
+			else if(type.GetType().Name=="TextBox")
+			{   
+				TextBox t=type as TextBox;
+                if (SuperiorPanelControl.Text == DIR1)
+                {
+                    // An empty folder still appends an empty "–" field, so par keeps the same
+                    // number of fields.
+                    if (t.Text.Trim() != "")
+                    {
+                        Describe = Describe + "的“" + t.Text + "”文件夹下创建一个新的文件夹，名称为";
+                        par = par + getDirName(t.Text) + "–";
+                    }
+                    else
+                    {
+                        Describe += "创建一个新的文件夹，名称为"; par += "–";
+                    }
+                }
+                else if (SuperiorPanelControl.Text == "要新建的文件夹名是：")
+                {
+                    Describe = Describe + "“" + t.Text.Trim() + "”。";
+                    par = par +getDirName( t.Text)+"–";
+                }
+                else if (SuperiorPanelControl.Text == DIR2)
+                {
+                    Describe = Describe + "“" + t.Text + "”,改名为";
+                    par = par + getDirName(t.Text) + "–";
+                }
+                else if (SuperiorPanelControl.Text == "改成：")
+                {
+                    Describe = Describe + "“" + t.Text + "”。";
+                    par = par + getDirName(t.Text) + "–";
+                }
+                else if (SuperiorPanelControl.Text == DIR3)
+                {
+                    Describe = Describe + "“" + t.Text + "”。"; par = par + getDirName(t.Text) + "–";
+                }
+                else if (SuperiorPanelControl.Text == DIR4)
+                {
+                    Describe = Describe + "“" + t.Text + "” 移动到文件夹"; par = par + getDirName(t.Text) + "–";
+                }
+                else if (SuperiorPanelControl.Text == "移动到：")
+                {
+                    Describe = Describe + "“" + t.Text + "”中。"; par = par + getDirName(t.Text) + "–";
+                }
+                else if (SuperiorPanelControl.Text == DIR5)
+                {
+                    Describe = Describe + "“" + t.Text + "”的属性设置为：";
+                    par = par + getDirName(t.Text) + "–";
+                }
+                else if (SuperiorPanelControl.Text == DIR6)
+                {
+                    Describe = Describe + "“" + t.Text + "”复制到文件夹"; par = par + getDirName(t.Text) + "–";
+                }
+                else if (SuperiorPanelControl.Text == "复制到：")
+                {
+                    Describe = Describe + "“" + t.Text + "”中。"; par = par + getDirName(t.Text) + "–";
+                }
+                else if (SuperiorPanelControl.Text == DIR7)
+                {
+                    if (t.Text.Trim() != string.Empty)
+                    {
+                        Describe = Describe + "的文件夹“" + t.Text + "”中新建一个";
+                        par = par + getDirName(t.Text) + "–";
+                    }
+                    else { Describe += "新建一个"; par += "–";}
+                }
+                else if (SuperiorPanelControl.Text == "要新建的文件名是：")
+                {
+                    // The part after the first dot is replaced by the chosen type, e.g. "a.txt"
+                    // with .doc chosen gives "a.doc"; if no type was chosen, fileO is empty and no
+                    // extension is added.
+                    Describe = Describe + "“" + t.Text.Split('.')[0] +fileO+ "”。"; par = par + t.Text.Split('.')[0]+fileO+ "–";
+                }
+                else if (SuperiorPanelControl.Text == FILE1)
+                {
+                    Describe = Describe + "“" + t.Text + "”改名为";
+                    par = par + t.Text + "–";
+                }
+                else if (SuperiorPanelControl.Text == "修改成：")
+                {
+                    Describe = Describe + "“" + t.Text + "”。";
+                    par = par + t.Text + "–";
+                }
+                else if (SuperiorPanelControl.Text == FILE2)
+                {
+                    Describe = Describe + "“" + t.Text + "”删除。";
+                    par = par + t.Text + "–";
+                }
+                else if (SuperiorPanelControl.Text == FILE3)
+                {
+                    Describe = Describe + "“" + t.Text + "”移动到文件夹"; par = par + t.Text + "–";
+                }
+                else if (SuperiorPanelControl.Text == "移动到目标文件夹：")
+                {
+                    Describe = Describe + "“" + getDirName(t.Text) + "”下面。";
+                    par = par + getDirName(t.Text) + "–";
+                }
+                else if (SuperiorPanelControl.Text == FILE4)
+                {
+                    Describe = Describe + "“" + t.Text + "”属性设置为： ";
+                    par = par + t.Text + "–";
+                }
+                else if (SuperiorPanelControl.Text == FILE5)
+                {
+                    Describe = Describe + "“" + t.Text + "”复制到文件夹";
+                    par = par + t.Text + "–";
+                }
+                else if (SuperiorPanelControl.Text == "复制为目标文件：")
+                {
+                    Describe = Describe + "“" + t.Text + "”下面。";
+                    par = par + getDirName(t.Text) + "–";
+                }                
+
+			}
+                //如果是下拉菜单
+			else if(type.GetType().Name=="ComboBox") 
+			{
+				ComboBox c=type as ComboBox;
+                if (SuperiorPanelControl.Text == "请选择设置的属性")
+                {
+                    Describe = Describe + "“" + c.Text + "”";
+                     // The attribute choice is stored by its index instead of its text.
+                     par = par + c.SelectedIndex.ToString().Trim() + "–";
+
+                }
+                else if (SuperiorPanelControl.Text == "请选择文件的类型:")
+                {
+                    Describe = Describe + "“" + c.Text + "”名称为：";
+                    string txt = "文本文件/Doc Word文档/Xls 电子表格/Ppt 幻灯片/Jpg 图像文件/Bmp 图像文件/Gif 图像文件/Htm 网页文件/Wps WPS文档";
+                    string[] type1 = txt.Split('/');
+                    // Each branch breaks on the first pass, so the loop runs at most once and
+                    // type1 only limits it to nine tries; an index of -1 leaves fileO unchanged.
+                    for (int i = 0; i < type1.Length; i++)
+                    {
+                        if (c.SelectedIndex == 0)
+                        { fileO = ".txt"; break; }
+                        if (c.SelectedIndex == 1)
+                        { fileO = ".doc"; break; }
+                        if (c.SelectedIndex == 2)
+                        { fileO = ".xls"; break; }
+                        if (c.SelectedIndex == 3)
+                        { fileO = ".ppt"; break; }
+                        if (c.SelectedIndex == 4)
+                        { fileO = ".jpg"; break; }
+                        if (c.SelectedIndex == 5)
+                        { fileO = ".bmp"; break; }
+                        if (c.SelectedIndex == 6)
+                        { fileO = ".gif"; break; }
+                        if (c.SelectedIndex == 7)
+                        { fileO = ".htm"; break; }
+                        if (c.SelectedIndex == 8)
+                        { fileO = ".wps"; break; }
+                    }
+                }
+			}                        
+            return Describe;
+		}
+
+        private string getDirName(string ss)
+        {
+            // A backslash is added when the last path segment is longer than one character, e.g.
+            // "D:\work" becomes "D:\work\", while "D:\a" and "D:\" are left as they are.
+            if (ss.Split('\\')[ss.Split('\\').Length - 1].Length > 1)
+            {
+                return ss + "\\";
+            }
+            else return ss;
+        }
+
+        public string par {
+            get { return ppar; }
+            set { ppar = value; }
+        }
+        public string Describe {
+            get { return describe; }
+            set { describe = value; }
+        }
+	}
+
+
+}
