@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Data;
 using System.Collections.Generic;
-using MathMLControl;
 using Lorririx.API.Common ;
 namespace Lorririx.NetExam.BLL
 {

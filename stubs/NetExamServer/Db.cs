@@ -1,0 +1,81 @@
+// Stand-in server (see Program.cs): one SQLite database, the system database or a bank.
+using System;
+using System.Data;
+using Lorririx.API.Common;
+using Mono.Data.Sqlite;
+
+namespace NetExamServer
+{
+    public class Db : SQLiteStore, IDisposable
+    {
+        public Db(string fileName) : base(fileName)
+        {
+        }
+
+        public void Dispose()
+        {
+            Close();
+        }
+
+        public void Script(string scriptName)
+        {
+            RunScript(scriptName);
+        }
+
+        SqliteCommand Command(string sql, SerialParameter[] pms, SqliteTransaction tran)
+        {
+            SqliteCommand cmd = new SqliteCommand(sql, Connection, tran);
+            if (pms != null)
+            {
+                foreach (SerialParameter p in pms)
+                    cmd.Parameters.AddWithValue(p.Name, (object)p.Value ?? DBNull.Value);
+            }
+            return cmd;
+        }
+
+        /// <summary>
+        /// The first column of the last statement's first row; "" when there is none.
+        /// </summary>
+        public string ExecuteScalar(string sql, SerialParameter[] pms)
+        {
+            using (SqliteTransaction tran = Connection.BeginTransaction())
+            using (SqliteCommand cmd = Command(sql, pms, tran))
+            {
+                string result = string.Empty;
+                using (SqliteDataReader reader = cmd.ExecuteReader())
+                {
+                    do
+                    {
+                        if (reader.FieldCount > 0 && reader.Read())
+                            result = reader.IsDBNull(0) ? string.Empty : reader.GetValue(0).ToString();
+                    } while (reader.NextResult());
+                }
+                tran.Commit();
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// All statements in one transaction; the total of the rows they changed.
+        /// </summary>
+        public int ExecCommand(string[] sqls, SerialParameter[] pms)
+        {
+            int count = 0;
+            using (SqliteTransaction tran = Connection.BeginTransaction())
+            {
+                foreach (string sql in sqls)
+                {
+                    using (SqliteCommand cmd = Command(sql, pms, tran))
+                        count += cmd.ExecuteNonQuery();
+                }
+                tran.Commit();
+            }
+            return count;
+        }
+
+        public DataSet Query(string sql, string tableName)
+        {
+            return ExecuteQuery(new[] { sql }, new[] { tableName });
+        }
+    }
+}
