@@ -75,7 +75,18 @@ namespace NetExamServer
 
         public DataSet Query(string sql, string tableName)
         {
-            return ExecuteQuery(new[] { sql }, new[] { tableName });
+            return Query(new[] { sql }, new[] { tableName }, null);
+        }
+
+        public DataSet Query(string[] sqls, string[] tableNames, SerialParameter[] pms)
+        {
+            DataSet ds = new DataSet();
+            for (int i = 0; i < sqls.Length; i++)
+            {
+                using (SqliteDataAdapter adapter = new SqliteDataAdapter(Command(sqls[i], pms, null)))
+                    adapter.Fill(ds, tableNames[i]);
+            }
+            return ds;
         }
     }
 }

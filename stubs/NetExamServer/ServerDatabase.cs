@@ -90,7 +90,7 @@ namespace NetExamServer
                         sqls[i] = req.Params[i * 2];
                         tables[i] = req.Params[i * 2 + 1];
                     }
-                    return Serializer.DataSetToByte(db.ExecuteQuery(sqls, tables));
+                    return Serializer.DataSetToByte(db.Query(sqls, tables, req.Parameters));
                 case "SCALAR":
                     return Text(db.ExecuteScalar(req.Params[0], req.Parameters));
                 case "COMMAND":

@@ -175,7 +175,7 @@ namespace Lorririx.NetExam.BLL
           get { if (_flag == "1") return "是"; else return "否"; }
         }
 
-        [ReadOnly(true), Browsable(false)]
+        [ReadOnly(true), Browsable(false), TypeConverter(typeof(SubjectConverter))]
         public string 所属科目
         {
             get { return _subject; }

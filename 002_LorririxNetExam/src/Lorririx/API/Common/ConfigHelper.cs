@@ -8,6 +8,22 @@ namespace Lorririx.API.Common
     public static class ConfigHelper
     {
         /// <summary>
+        /// 考点服务器地址
+        /// </summary>
+        public static string getServerIP()
+        {
+            return getValue("ServerIP");
+        }
+
+        /// <summary>
+        /// 考点服务器端口
+        /// </summary>
+        public static int getServerPort()
+        {
+            return Func.ConvertToInt32(getValue("ServerPort"));
+        }
+
+        /// <summary>
         /// 考试中心地址
         /// </summary>
         public static string getCenterServerIP()

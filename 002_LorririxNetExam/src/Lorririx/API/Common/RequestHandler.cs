@@ -69,7 +69,7 @@ namespace Lorririx.API.Common
         #endregion
 
         #region 数据库
-        internal static DataSet ExecuteQuery(string storeId, string[] sqls, string[] tableNames)
+        internal static DataSet ExecuteQuery(string storeId, string[] sqls, string[] tableNames, SerialParameter[] pms = null)
         {
             string[] prms = new string[sqls.Length * 2];
             for (int i = 0; i < sqls.Length; i++)
@@ -78,6 +78,7 @@ namespace Lorririx.API.Common
                 prms[i * 2 + 1] = tableNames[i];
             }
             RequestInfo req = new RequestInfo("DATABASE", "QUERY", storeId, prms);
+            req.Parameters = pms;
             return Serializer.DataSetFromByte(Call(SysEnv.ServerIP, SysEnv.ServerPort, req));
         }
 
@@ -110,6 +111,14 @@ namespace Lorririx.API.Common
         public static DataSet ExecuteQuery(string sql, string tableName)
         {
             return ExecuteQuery(null, new string[] { sql }, new string[] { tableName });
+        }
+
+        /// <summary>
+        /// 带参数的查询
+        /// </summary>
+        public static DataSet ExecuteQuery(string sql, string tableName, params SerialParameter[] pms)
+        {
+            return ExecuteQuery(null, new string[] { sql }, new string[] { tableName }, pms);
         }
 
         /// <summary>

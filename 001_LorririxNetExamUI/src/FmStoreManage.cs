@@ -1,0 +1,310 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using Lorririx.API.Common;
+using Lorririx.NetExam.BLL;
+
+namespace Lorririx.NetExam.UI
+{
+    /// <summary>
+    /// 题库管理页：文件夹与题库的树、所选题库的属性，以及题库的各项操作
+    /// </summary>
+    public class FmStoreManage : Form
+    {
+        private readonly QuestionStoreBll storeBll = new QuestionStoreBll();
+        private readonly QuestionBll questionBll = new QuestionBll();
+
+        private TreeView tvStore;
+        private PropertyGrid pgStore;
+        private ToolStripTextBox txtValue;
+        private ToolStripComboBox cmbTarget;
+        private ToolStripStatusLabel lblStatus;
+
+        public FmStoreManage()
+        {
+            InitializeComponent();
+            LoadStores();
+        }
+
+        /// <summary>
+        /// 所选的题库行（选中文件夹或未选时为null）
+        /// </summary>
+        private DataRow SelectedStore
+        {
+            get
+            {
+                DataRow row = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Tag as DataRow;
+                return row != null && row["Type"].ToString() == "0" ? row : null;
+            }
+        }
+
+        /// <summary>
+        /// 新题库、新文件夹放入的文件夹：所选的文件夹或所选题库所在的文件夹
+        /// </summary>
+        private string SelectedFolder
+        {
+            get
+            {
+                DataRow row = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Tag as DataRow;
+                if (row == null)
+                    return "root";
+                return row["Type"].ToString() == "0" ? row["GroupId"].ToString() : row["StoreId"].ToString();
+            }
+        }
+
+        /// <summary>
+        /// 读取文件夹与题库的树，以及目标列表
+        /// </summary>
+        private void LoadStores()
+        {
+            string selected = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Name;
+            tvStore.Nodes.Clear();
+            cmbTarget.Items.Clear();
+            cmbTarget.Items.Add(new MyListItem("(根目录)", "root"));
+            TreeNode root = tvStore.Nodes.Add("root", "题库");
+            AddChildren(root, "root");
+            root.Expand();
+            TreeNode[] found = selected == null ? new TreeNode[0] : tvStore.Nodes.Find(selected, true);
+            tvStore.SelectedNode = found.Length > 0 ? found[0] : root;
+        }
+
+        private void AddChildren(TreeNode parent, string groupId)
+        {
+            foreach (DataRow row in storeBll.getStoreList(groupId).Tables[0].Rows)
+            {
+                TreeNode node = parent.Nodes.Add(row["StoreId"].ToString(), row["StoreName"].ToString());
+                node.Tag = row;
+                cmbTarget.Items.Add(new MyListItem(row["StoreName"].ToString(), row["StoreId"].ToString()));
+                if (row["Type"].ToString() != "0")
+                {
+                    node.ForeColor = Color.SaddleBrown;
+                    AddChildren(node, row["StoreId"].ToString());
+                }
+            }
+        }
+
+        /// <summary>
+        /// 所选题库的属性与题目分布
+        /// </summary>
+        private void tvStore_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            DataRow row = SelectedStore;
+            if (row == null)
+            {
+                pgStore.SelectedObject = null;
+                return;
+            }
+            QuestionStoreEntity entity = new QuestionStoreEntity();
+            entity.题库代码 = row["StoreId"].ToString();
+            entity.题库名称 = row["StoreName"].ToString();
+            entity.创建日期 = row["CreateDate"].ToString();
+            entity.数据文件 = row["FileName"].ToString();
+            entity.Flag = row["Flag"].ToString();
+            entity.GroupId = row["GroupId"].ToString();
+            entity.Type = row["Type"].ToString();
+            entity.PassWord = row["passwords"].ToString();
+            try
+            {
+                questionBll.GetStoreCapacity(ref entity);
+            }
+            catch (Exception ex)
+            {
+                lblStatus.Text = ex.Message;
+            }
+            pgStore.SelectedObject = entity;
+        }
+
+        /// <summary>
+        /// 执行一项操作，显示其结果并刷新树
+        /// </summary>
+        private void Run(Func<object> operation)
+        {
+            try
+            {
+                object result = operation();
+                lblStatus.Text = "操作结果：" + result;
+            }
+            catch (Exception ex)
+            {
+                lblStatus.Text = "操作失败：" + ex.Message;
+            }
+            LoadStores();
+        }
+
+        private void btnNewStore_Click(object sender, EventArgs e)
+        {
+            Run(() => storeBll.CreateNewStore(SysEnv.UserId, SelectedFolder));
+        }
+
+        private void btnNewFolder_Click(object sender, EventArgs e)
+        {
+            Run(() => storeBll.CreateNewFolder(SysEnv.UserId, SelectedFolder));
+        }
+
+        private void btnSystemStore_Click(object sender, EventArgs e)
+        {
+            Run(() => storeBll.CreateSystemStore());
+        }
+
+        private void btnRename_Click(object sender, EventArgs e)
+        {
+            DataRow row = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Tag as DataRow;
+            if (row != null && txtValue.Text.Trim() != string.Empty)
+                Run(() => storeBll.Rename(row["StoreId"].ToString(), txtValue.Text.Trim()));
+        }
+
+        private void btnSetPwd_Click(object sender, EventArgs e)
+        {
+            DataRow row = SelectedStore;
+            if (row != null)
+                Run(() => { storeBll.SetPwd(row["StoreId"].ToString(), txtValue.Text); return "OK"; });
+        }
+
+        private void btnOpenFlag_Click(object sender, EventArgs e)
+        {
+            DataRow row = SelectedStore;
+            if (row != null)
+                Run(() => storeBll.setOpenFlag(row["StoreId"].ToString(), row["Flag"].ToString() == "1" ? 0 : 1));
+        }
+
+        private void btnMove_Click(object sender, EventArgs e)
+        {
+            DataRow row = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Tag as DataRow;
+            MyListItem target = cmbTarget.SelectedItem as MyListItem;
+            if (row != null && target != null)
+                Run(() => { storeBll.MoveToGroup(new string[] { row["StoreId"].ToString() }, target.ValueField); return "OK"; });
+        }
+
+        private void btnCopy_Click(object sender, EventArgs e)
+        {
+            DataRow row = SelectedStore;
+            MyListItem target = cmbTarget.SelectedItem as MyListItem;
+            if (row != null && target != null)
+                Run(() => storeBll.CopyStore(row["StoreId"].ToString(), target.ValueField));
+        }
+
+        private void btnAttach_Click(object sender, EventArgs e)
+        {
+            if (txtValue.Text.Trim() != string.Empty)
+                Run(() => storeBll.AttachStore(System.IO.Path.GetFileNameWithoutExtension(txtValue.Text.Trim()), txtValue.Text.Trim(), SysEnv.UserId, SelectedFolder));
+        }
+
+        private void btnBackup_Click(object sender, EventArgs e)
+        {
+            DataRow row = SelectedStore;
+            if (row == null)
+                return;
+            SaveFileDialog dlg = new SaveFileDialog();
+            dlg.Filter = "题库备份(*.zip)|*.zip";
+            dlg.FileName = row["StoreName"] + ".zip";
+            if (dlg.ShowDialog() == DialogResult.OK)
+                Run(() => storeBll.BackupStore(dlg.FileName, row["FileName"].ToString()));
+        }
+
+        private void btnRestore_Click(object sender, EventArgs e)
+        {
+            DataRow row = SelectedStore;
+            if (row == null)
+                return;
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.Filter = "题库备份(*.zip)|*.zip";
+            if (dlg.ShowDialog() == DialogResult.OK)
+                Run(() => storeBll.RestoreStore(dlg.FileName, row["FileName"].ToString()));
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            DataRow row = SelectedStore;
+            if (row != null)
+                Run(() => storeBll.AbruptStore(row["StoreId"].ToString()));
+        }
+
+        private void btnDelete_Click(object sender, EventArgs e)
+        {
+            DataRow row = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Tag as DataRow;
+            if (row == null)
+                return;
+            if (storeBll.IsInUsed(row["StoreId"].ToString()))
+                lblStatus.Text = "该题库已被试卷模板使用，不能删除。";
+            else
+                Run(() => storeBll.DelStore(row["StoreId"].ToString(), row["FileName"].ToString()));
+        }
+
+        private void btnUpgrade_Click(object sender, EventArgs e)
+        {
+            DataRow row = SelectedStore;
+            if (row != null)
+                Run(() => { storeBll.UpgradeStore(row["StoreId"].ToString()); return "OK"; });
+        }
+
+        private ToolStripButton Button(ToolStrip bar, string text, EventHandler click)
+        {
+            ToolStripButton button = new ToolStripButton(text);
+            button.Click += click;
+            bar.Items.Add(button);
+            return button;
+        }
+
+        private void InitializeComponent()
+        {
+            ToolStrip tsStore = new ToolStrip();
+            ToolStrip tsValue = new ToolStrip();
+            Splitter splitter = new Splitter();
+            StatusStrip ssStore = new StatusStrip();
+            this.tvStore = new TreeView();
+            this.pgStore = new PropertyGrid();
+            this.txtValue = new ToolStripTextBox();
+            this.cmbTarget = new ToolStripComboBox();
+            this.lblStatus = new ToolStripStatusLabel();
+            this.SuspendLayout();
+            Button(tsStore, "新建题库", btnNewStore_Click);
+            Button(tsStore, "新建文件夹", btnNewFolder_Click);
+            Button(tsStore, "系统题库", btnSystemStore_Click);
+            tsStore.Items.Add(new ToolStripSeparator());
+            Button(tsStore, "开放练习", btnOpenFlag_Click);
+            Button(tsStore, "备份", btnBackup_Click);
+            Button(tsStore, "还原", btnRestore_Click);
+            Button(tsStore, "升级", btnUpgrade_Click);
+            tsStore.Items.Add(new ToolStripSeparator());
+            Button(tsStore, "关闭", btnClose_Click);
+            Button(tsStore, "删除", btnDelete_Click);
+            tsValue.Items.Add(new ToolStripLabel("名称/密码/文件："));
+            this.txtValue.Name = "txtValue";
+            this.txtValue.Size = new Size(160, 25);
+            tsValue.Items.Add(this.txtValue);
+            Button(tsValue, "改名", btnRename_Click);
+            Button(tsValue, "设置密码", btnSetPwd_Click);
+            Button(tsValue, "附加题库文件", btnAttach_Click);
+            tsValue.Items.Add(new ToolStripSeparator());
+            tsValue.Items.Add(new ToolStripLabel("目标："));
+            this.cmbTarget.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbTarget.Name = "cmbTarget";
+            this.cmbTarget.Size = new Size(160, 25);
+            tsValue.Items.Add(this.cmbTarget);
+            Button(tsValue, "移动到", btnMove_Click);
+            Button(tsValue, "复制到", btnCopy_Click);
+            this.tvStore.Dock = DockStyle.Left;
+            this.tvStore.Width = 300;
+            this.tvStore.HideSelection = false;
+            this.tvStore.Name = "tvStore";
+            this.tvStore.AfterSelect += new TreeViewEventHandler(this.tvStore_AfterSelect);
+            this.pgStore.Dock = DockStyle.Fill;
+            this.pgStore.HelpVisible = false;
+            this.pgStore.Name = "pgStore";
+            this.pgStore.ToolbarVisible = false;
+            ssStore.Items.Add(this.lblStatus);
+            this.ClientSize = new Size(900, 600);
+            this.Controls.Add(this.pgStore);
+            this.Controls.Add(splitter);
+            this.Controls.Add(this.tvStore);
+            this.Controls.Add(tsValue);
+            this.Controls.Add(tsStore);
+            this.Controls.Add(ssStore);
+            this.Name = "FmStoreManage";
+            this.Text = "题库管理";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
