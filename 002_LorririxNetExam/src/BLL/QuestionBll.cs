@@ -110,8 +110,8 @@ namespace Lorririx.NetExam.BLL
         /// <param name="storeId"></param>
         private  void CreateWindowsDir(QuestionStore.OprateStepEntity me,string storeId)
         {
-            // Both paths are built from the bank id, the trimmed step code and one step parameter,
-            // in the form storeId\code\Para1 and storeId\code\Para2.
+            // Both paths are built from the bank id, the question id and one step parameter, in
+            // the form storeId\quesId\Para1 and storeId\quesId\Para2.
             string TargetPath = storeId + "\\" + me.QuestionOprateStepID.Trim() + "\\" + me.Para1;
             string TeacherPath = storeId + "\\" + me.QuestionOprateStepID.Trim() + "\\" + me.Para2;
 
@@ -304,11 +304,11 @@ namespace Lorririx.NetExam.BLL
                 List<string> lst = new List<string>();
                 for (int i = 0; i < qe.OprateStepCollection.Count; i++)
                 {
-                    // Directories and files for the steps are made only when the knowledge point
-                    // code is exactly "1" after trimming. A null knowPoint throws here, but only
-                    // when there is at least one step.
-                    if (qe.knowPoint .Trim() == "1")
+                    // Directories and files for the steps are made only for a Windows operation
+                    // question, whose operation type "1" the editor keeps in optionA.
+                    if (qe.optionA.Trim() == "1")
                     {
+                        qe.OprateStepCollection[i].QuestionOprateStepID = _questionID;
                         CreateWindowsDir(qe.OprateStepCollection[i], storeId);   
                     }
                     // Step values are placed into the SQL text, so each one goes through SqlText.

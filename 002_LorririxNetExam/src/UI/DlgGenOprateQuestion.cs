@@ -195,7 +195,7 @@ namespace Lorririx.NetExam.UI
             plOprateStep.Visible = true;
             plOprateStep.BringToFront();
             cbOprateStepType2.Visible = false;
-            stepBll = new OprateStepBll("");   //Bll类
+            stepBll = new OprateStepBll(SysEnv.AppPath + @"\OpratQuestionDynPanle.xml");   //Bll类
             // tblType holds the category rows for this knowledge point. They are read by ID and
             // text columns elsewhere in this form.
             tblType = stepBll.Gettype(knowPoint);      //从表类型表中获取表类型tblType > 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using System.Windows.Forms.MathML;
 
 using Lorririx.API.Common;
 using Lorririx.API.Controls;

@@ -54,7 +54,7 @@ namespace Lorririx.API.Controls
         /// </summary>
         public void LoadConfigXml()
         {
-            stepBll = new OprateStepBll(Application.StartupPath + @"\OpratQuestionDynPanle.xml");
+            stepBll = new OprateStepBll(SysEnv.AppPath + @"\OpratQuestionDynPanle.xml");
 
             List <Lorririx.API.Common.MyListItem> list = stepBll.getOprateKownPoint();
             cmbOprateList.DisplayMember = "TextField";
@@ -508,9 +508,10 @@ namespace Lorririx.API.Controls
                     AccessStepAdd(gbOprateStepPanel.Controls[0].Text.Trim(), gbOprateStepPanel.Controls[0]);
                 }
             }
-            // Raised after every click, even when the panel was empty and no step was built. It
-            // throws if no handler is attached.
-            StepAdded();
+            // Raised only when a step was built, so the host never stores a step without a
+            // description or code. It throws if no handler is attached.
+            if (stepEntity.StepDescript != null && stepEntity.OprateStepID != null)
+                StepAdded();
         }
         /// <summary>
         /// 根据条件（捆绑数据ID和一个基础控件的实体参数和控件的数据）生成步骤数据，并将该步骤添加到步骤集stepEntity中
@@ -848,19 +849,21 @@ namespace Lorririx.API.Controls
                 foreach (DataRow dr in sa4.TblData.Rows)
                 {
                     iStep++;
+                    stepEntity = new OprateStepEntity();
                     string str = "";
                     string str1 = "";
                     foreach (DataColumn  dc in sa4.TblData.Columns)
                     {
                         // Each row yields a description that lists every field and value, plus a
-                        // Para1 string in the form "Name=value,". Each row overwrites the previous
-                        // one on stepEntity.
+                        // Para1 string in the form "Name=value,". Each row is its own step.
                         str = str + "  字段：(" + dc.ColumnName + ") 的值为：(" + dr[dc.ColumnName].ToString() + ").\n\t\t ";
                         str1 = str1 + dc.ColumnName + "=" + dr[dc.ColumnName].ToString() + ",";
                     }
                     stepEntity.StepDescript = "请您添加一行数据," + str;
                     stepEntity.OprateStepID  = "43";
                     stepEntity.Para1 = str1;
+                    stepEntity.HasScore = nmScore.Value.ToString();
+                    StepAdded();
                 }
                 k[3] = iStep;
             }
@@ -902,6 +905,11 @@ namespace Lorririx.API.Controls
                     value[0].Trim() + ")  数据类型为:(" + value[1].Trim() + ")   字段大小为:(" + value[2].Trim() + ")";
                 ose.OprateStepID = MC.Trim();
                 AddParamsToOprateStep(ose, value);
+                // Each field goes to the host as its own step; the host refuses the repeat of the
+                // last one that the click raises again.
+                ose.HasScore = nmScore.Value.ToString();
+                stepEntity = ose;
+                StepAdded();
             }
         }
         /// <summary>

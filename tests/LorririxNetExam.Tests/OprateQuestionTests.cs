@@ -1,0 +1,243 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Lorririx.API.Common;
+using Lorririx.API.Controls;
+using Lorririx.NetExam.BLL;
+using Lorririx.NetExam.BLL.QuestionStore;
+using Lorririx.NetExam.UC.AccessPanel;
+using Lorririx.NetExam.UC.PowerpointPanel;
+using Xunit;
+
+namespace LorririxNetExam.Tests
+{
+    /// <summary>
+    /// ucOprate in a plain form that does what DlgQuestionEditor does with it: keeps each added
+    /// step in the question and lists it as a ucStep row whose remove icon takes it out again.
+    /// </summary>
+    public class OprateQuestionTests : IDisposable
+    {
+        readonly Form form = new Form();
+        readonly ucOprate uc = new ucOprate();
+        readonly QuestionEntity q = new QuestionEntity();
+        readonly Panel rows = new Panel();
+        readonly string storeId;
+
+        public OprateQuestionTests()
+        {
+            StandIn.Site.ToString();
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OpratQuestionDynPanle.xml"),
+                Path.Combine(SysEnv.AppPath, "OpratQuestionDynPanle.xml"), true);
+            storeId = new QuestionStoreBll().CreateNewStore("", "root");
+            form.Controls.Add(uc);
+            form.Controls.Add(rows);
+            uc.OprateTypeSelected += delegate { };
+            uc.StepAdded += delegate
+            {
+                if (q.AddOprateStep(uc.StepEntity))
+                    AddRow(q.OprateStepCollection.Count, uc.StepEntity);
+            };
+            uc.LoadConfigXml();
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+        }
+
+        void AddRow(int n, OprateStepEntity step)
+        {
+            ucStep row = new ucStep();
+            row.BindStep(n - 1, step.OprateStepID, string.Format("({0})、{1}（{2}分）", n, step.StepDescript, step.HasScore));
+            row.OnRemoved += delegate(int idx)
+            {
+                q.RemoveOprateStep(idx);
+                rows.Controls.Clear();
+                for (int i = 0; i < q.OprateStepCollection.Count; i++)
+                    AddRow(i + 1, q.OprateStepCollection[i]);
+            };
+            rows.Controls.Add(row);
+        }
+
+        Control Panel
+        {
+            get { return uc.gbOprateStepPanel.Controls[0]; }
+        }
+
+        void Fill(params string[] texts)
+        {
+            TextBox[] boxes = Panel.Controls.OfType<TextBox>().ToArray();
+            for (int i = 0; i < texts.Length; i++)
+                boxes[i].Text = texts[i];
+        }
+
+        void Add(int score)
+        {
+            ((NumericUpDown)typeof(ucOprate).GetField("nmScore", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(uc)).Value = score;
+            uc.btnStepAdd_Click(null, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Saves the question as DlgQuestionEditor does and reads its steps back.
+        /// </summary>
+        QuestionEntity SaveAndReopen(out string id)
+        {
+            q.questionType = "5";
+            q.questionDescript = "操作题";
+            q.optionA = uc.OprateType;
+            q.knowPoint = "";
+            id = new QuestionBll().AddQuestion(storeId, q);
+            QuestionEntity back = new QuestionEntity();
+            back.AddOprateStep(new QuestionBll().getOprateStepByQuestId(storeId, id));
+            return back;
+        }
+
+        string[] Steps(QuestionEntity e)
+        {
+            return e.OprateStepCollection.Select(s => s.OprateStepID + ":" + s.HasScore + ":" + s.Para1 + "|" + s.Para2).ToArray();
+        }
+
+        [Fact]
+        public void WindowsQuestionMakesItsFoldersAndFilesOnTheServer()
+        {
+            uc.SetOprateType("1");
+            Fill("资料", "新建");
+            Add(2);
+            uc.cbOprateStepType.SelectedItem = "移动文件";
+            Fill("a.txt", "目标");
+            Add(3);
+            Assert.Equal("1", uc.OprateType);
+            Assert.Equal("请在本题位置的“资料”文件夹下创建一个新的文件夹，名称为“新建”。", q.OprateStepCollection[0].StepDescript);
+
+            string id;
+            QuestionEntity back = SaveAndReopen(out id);
+            Assert.Equal(new[] { "11:2:资料\\|新建\\", "110:3:a.txt|目标\\" }, Steps(back));
+            string dir = StandIn.OnServer(storeId + "\\" + id);
+            Assert.True(Directory.Exists(Path.Combine(dir, "资料")));
+            Assert.True(File.Exists(Path.Combine(dir, "a.txt")));
+            Assert.True(Directory.Exists(Path.Combine(dir, "目标")));
+        }
+
+        [Fact]
+        public void WordQuestionKeepsItsStepsAndLosesTheRemovedOne()
+        {
+            uc.SetOprateType("2");
+            Assert.Equal("字体", uc.cbOprateStepType2.Text);
+            ((ComboBox)Panel.Controls[1]).SelectedItem = "黑体";
+            Add(2);
+            uc.cbOprateStepType.SelectedIndex = 3;
+            uc.cbOprateStepType2.SelectedItem = "查找替换";
+            Fill("甲", "乙");
+            Add(4);
+            // An empty box builds no step, so nothing reaches the question.
+            uc.cbOprateStepType2.SelectedItem = "插入文字";
+            Add(1);
+            Assert.Equal(2, q.OprateStepCollection.Count);
+
+            typeof(ucStep).GetMethod("btnRemove_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(rows.Controls[0], new object[] { null, EventArgs.Empty });
+            Assert.Equal("(1)、将文档中所有的“甲”替换为“乙”（4分）", ((ucStep)rows.Controls[0]).Text);
+
+            string id;
+            Assert.Equal(new[] { "218:4:甲|乙" }, Steps(SaveAndReopen(out id)));
+        }
+
+        [Fact]
+        public void ExcelQuestionIsSavedAndOpenedAgain()
+        {
+            uc.SetOprateType("3");
+            Fill("A1", "100");
+            Add(1);
+            uc.cbOprateStepType.SelectedItem = "求和";
+            Fill("A3", "A1:A2");
+            Add(2);
+            string id;
+            QuestionEntity back = SaveAndReopen(out id);
+            Assert.Equal(new[] { "31:1:A1|100", "34:2:A3|A1:A2" }, Steps(back));
+            Assert.Equal("在单元格“A3”中用公式计算区域“A1:A2”的和。", back.OprateStepCollection[1].StepDescript);
+            Assert.False(Directory.Exists(StandIn.OnServer(storeId + "\\" + id)));
+        }
+
+        [Fact]
+        public void PowerPointQuestionWalksItsFourStages()
+        {
+            uc.SetOprateType("4");
+            ((PPTStep1)Panel).txtFile.Text = "演示.pptx";
+            Add(1);
+            ((PPTStep2)Panel).txtInsertTextGroup1.Text = "标题";
+            Add(2);
+            ((PPTStep3)Panel).rbCatoon.Checked = true;
+            Add(3);
+            PPTStep4 last = (PPTStep4)Panel;
+            last.rdbBackColor.Checked = true;
+            last.cbBackColor.SelectedItem = "蓝";
+            Add(4);
+            Assert.False(uc.Controls.Find("btnStepAdd", false)[0].Enabled);
+
+            string id;
+            Assert.Equal(new[] { "50:1:演示.ppt|", "51:2:标题|水平", "54:3:飞入|", "59:4:蓝|" }, Steps(SaveAndReopen(out id)));
+        }
+
+        [Fact]
+        public void AccessQuestionGetsAStepForEachFieldAndRow()
+        {
+            uc.SetOprateType("5");
+            ((AccessStep1)Panel).txtFile.Text = "学生";
+            Add(1);
+            ((AccessStep2)Panel).txtTable.Text = "成绩";
+            Add(1);
+            AccessStep3 fields = (AccessStep3)Panel;
+            fields.txtName.Text = "姓名";
+            fields.btnAdd_Click(null, EventArgs.Empty);
+            fields.txtName.Text = "分数";
+            fields.cbType.SelectedItem = "数字";
+            fields.btnAdd_Click(null, EventArgs.Empty);
+            fields.txtName.Text = "分数";
+            fields.btnAdd_Click(null, EventArgs.Empty);
+            Add(2);
+            DataTable data = ((AccessStep4)Panel).TblData;
+            Assert.Equal(typeof(int), data.Columns["分数"].DataType);
+            data.Rows.Add("张三", 90);
+            data.Rows.Add("李四", 80);
+            Add(3);
+            Assert.False(uc.Controls.Find("btnStepAdd", false)[0].Enabled);
+
+            string id;
+            QuestionEntity back = SaveAndReopen(out id);
+            Assert.Equal(new[] { "40:1:学生.mdb|", "41:1:成绩|", "42:2:姓名|文本", "42:2:分数|数字", "43:3:姓名=张三,分数=90,|", "43:3:姓名=李四,分数=80,|" }, Steps(back));
+            Assert.Equal("50", back.OprateStepCollection[2].Para3);
+        }
+
+        [Fact]
+        public void EveryPanelOfTheLayoutFileBuildsItsStep()
+        {
+            foreach (string kind in new[] { "1", "3", "2" })
+            {
+                uc.SetOprateType(kind);
+                ComboBox points = kind == "2" ? uc.cbOprateStepType2 : uc.cbOprateStepType;
+                for (int group = 0; group < (kind == "2" ? 6 : 1); group++)
+                {
+                    if (kind == "2")
+                        uc.cbOprateStepType.SelectedIndex = group;
+                    Assert.NotEmpty(points.Items);
+                    for (int i = 0; i < points.Items.Count; i++)
+                    {
+                        points.SelectedIndex = i;
+                        foreach (TextBox box in Panel.Controls.OfType<TextBox>())
+                            box.Text = "x" + i;
+                        Add(1);
+                        OprateStepEntity step = uc.StepEntity;
+                        Assert.True(step.OprateStepID != null && step.OprateStepID.StartsWith(kind), kind + " " + points.Text);
+                        Assert.DoesNotContain("“”", step.StepDescript);
+                        if (kind == "1")
+                            Assert.Contains("本题位置", step.StepDescript);
+                    }
+                }
+            }
+            Assert.Equal(38, q.OprateStepCollection.Select(s => s.OprateStepID).Distinct().Count());
+        }
+    }
+}
