@@ -991,7 +991,7 @@ namespace Lorririx.NetExam.UI
             {
                 if (isLoaded)
                 {
-                    if (SysEnv.IsReg)
+                    if (SysEnv.IsReg || !chkRegistFlag.Checked)
                     {
                         string value = chkRegistFlag.Checked ? "1" : "0";
                         SchoolLogic.setSysParam("RegistOpenFlag", value);

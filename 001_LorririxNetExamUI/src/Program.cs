@@ -38,7 +38,7 @@ namespace Lorririx.NetExam.UI
         /// <summary>
         /// 服务器的注册信息读入 SysEnv："产品ID|用户单位|是否注册|注册码|授权标记"
         /// </summary>
-        private static void LoadLicence()
+        internal static void LoadLicence()
         {
             string[] reg = RequestHandler.SendMsg("LICENSE", "GETINFO", null).Split('|');
             SysEnv.ProdID = reg[0];

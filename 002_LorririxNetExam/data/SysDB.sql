@@ -31,6 +31,13 @@ CREATE TABLE IF NOT EXISTS Sys_User (
     GroupId TEXT
 );
 
+-- roles and their module permissions ('1' a module: 题库管理, 试卷模板, 考试管理, 系统设置): DlgAddUser, DlgRolePower, DlgSetSitePwd
+CREATE TABLE IF NOT EXISTS Sys_Role (
+    RoleId TEXT PRIMARY KEY,
+    RoleName TEXT,
+    Power TEXT
+);
+
 -- user -> student groups: ExamIssueLogic.getInitialData/GetNoExamStudents
 CREATE TABLE IF NOT EXISTS Sys_User_Group (
     UserId TEXT,
@@ -158,7 +165,7 @@ CREATE TABLE IF NOT EXISTS Stdnt_Group (
     ParentId TEXT
 );
 
--- candidate sittings: ExamIssueLogic.GenExamTime/AddStudentToExam/getNoExamStudents/DelExamInfo
+-- candidate sittings: ExamIssueLogic.GenExamTime/AddStudentToExam/getNoExamStudents/DelExamInfo; Score and Answer (the answered paper) from the exam terminal: SchoolLogic.EmptyData, ResultLogic
 CREATE TABLE IF NOT EXISTS Stdnt_ExamInfo (
     StudentId TEXT,
     ExamId TEXT,
@@ -170,7 +177,9 @@ CREATE TABLE IF NOT EXISTS Stdnt_ExamInfo (
     ExamType TEXT,
     UsedTime INTEGER,
     RetryTimes INTEGER,
-    OnlineState INTEGER
+    OnlineState INTEGER,
+    Score NUMERIC,
+    Answer TEXT
 );
 
 INSERT OR IGNORE INTO Store_QuestionType (DM, MC) VALUES ('1', '单选题');
@@ -185,6 +194,11 @@ INSERT OR IGNORE INTO Sys_Param (ParaName, ParaValue) VALUES ('AutoBakSpan', '0'
 INSERT OR IGNORE INTO Sys_Param (ParaName, ParaValue) VALUES ('ErrLogFlag', '0');
 INSERT OR IGNORE INTO Sys_Param (ParaName, ParaValue) VALUES ('RegistOpenFlag', '0');
 INSERT OR IGNORE INTO Sys_Param (ParaName, ParaValue) VALUES ('ClosePwdFlag', '0');
+
+INSERT OR IGNORE INTO Sys_Role (RoleId, RoleName, Power) VALUES ('1', '系统管理员', '1111');
+INSERT OR IGNORE INTO Sys_Role (RoleId, RoleName, Power) VALUES ('2', '题库管理员', '1100');
+INSERT OR IGNORE INTO Sys_Role (RoleId, RoleName, Power) VALUES ('3', '教师', '1110');
+INSERT OR IGNORE INTO Sys_Role (RoleId, RoleName, Power) VALUES ('6', '中心管理部门', '0011');
 
 INSERT OR IGNORE INTO Code_SchoolStatus (ID, Name) VALUES (0, '未下发');
 INSERT OR IGNORE INTO Code_SchoolStatus (ID, Name) VALUES (1, '已下发');

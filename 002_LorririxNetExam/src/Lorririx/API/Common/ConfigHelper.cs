@@ -24,6 +24,22 @@ namespace Lorririx.API.Common
         }
 
         /// <summary>
+        /// 保存考点服务器地址
+        /// </summary>
+        public static void setServerIP(string ip)
+        {
+            setValue("ServerIP", ip);
+        }
+
+        /// <summary>
+        /// 保存考点服务器端口
+        /// </summary>
+        public static void setServerPort(int port)
+        {
+            setValue("ServerPort", port.ToString());
+        }
+
+        /// <summary>
         /// 考试中心地址
         /// </summary>
         public static string getCenterServerIP()
