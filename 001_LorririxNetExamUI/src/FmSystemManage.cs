@@ -463,6 +463,10 @@ namespace Lorririx.NetExam.UI
                 // so any extra columns in the table are not shown.
                 dgvCenterExamList.AutoGenerateColumns = false;
                 dgvCenterExamList.DataSource = tbl;
+                // Mono's link cells do not copy UseColumnTextForLinkValue from the column's template,
+                // and an empty link cell cannot be clicked, so the rows' cells get it here.
+                foreach (DataGridViewRow row in dgvCenterExamList.Rows)
+                    ((DataGridViewLinkCell)row.Cells[ColDown.Index]).UseColumnTextForLinkValue = ((DataGridViewLinkCell)row.Cells[ColUpload.Index]).UseColumnTextForLinkValue = true;
                 if (tbl.Rows.Count <= 0)
                     lblMsg.Text ="(所连接的考试中心当前未发布任何考试)";
                 else              

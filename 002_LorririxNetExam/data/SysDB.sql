@@ -1,6 +1,7 @@
 -- System database of the exam site server and of the exam centre (SQLite); the system bank's tables come from StoreDB.sql.
 
--- site details: FmSystemManage (Id, SchoolID ... Telephone; upload adds ZoneCode, Master), ExamIssueLogic.getExamSchoolList/getExamNoSchoolList
+-- site details: FmSystemManage (Id, SchoolID ... Telephone; upload adds ZoneCode, Master), ExamIssueLogic.getExamSchoolList/getExamNoSchoolList;
+-- AuditState: at the centre, its audit of an uploaded site ('0' not yet approved, '1' approved), the reply to REMOTE CONNECT
 CREATE TABLE IF NOT EXISTS Schl_BaseInfo (
     Id INTEGER PRIMARY KEY AUTOINCREMENT,
     SchoolId TEXT,
@@ -11,7 +12,8 @@ CREATE TABLE IF NOT EXISTS Schl_BaseInfo (
     `Master` TEXT,
     Executer TEXT,
     GroupId TEXT,
-    GroupName TEXT
+    GroupName TEXT,
+    AuditState TEXT DEFAULT '0'
 );
 
 -- site groups: ExamIssueLogic.getExamNoSchoolList (select *)

@@ -56,6 +56,8 @@ namespace NetExamServer
                     case "DATABASE": return Database(req);
                     case "FILE": return FileGate(req);
                     case "LICENSE": return License(req);
+                    case "REMOTE": return Remote(req);
+                    case "CENTRE": return Centre(req);
                 }
                 return Error("unknown gate " + req.Gate);
             }
