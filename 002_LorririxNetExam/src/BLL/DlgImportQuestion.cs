@@ -109,6 +109,7 @@ namespace Lorririx.NetExam.BLL
                 new DataColumn("TargetField")
             });
 
+            tblField.ColumnChanging += tblField_ColumnChanging;
             dgvSelectedFields.DataSource = tblField;
 
             // Setting index 0 raises cmbFileType_SelectedIndexChanged, which sets up the Excel
@@ -193,7 +194,7 @@ namespace Lorririx.NetExam.BLL
                 // Going back from the preview lands on the mapping step, but the standard Excel
                 // format and the Word source never show that step, so one more step back returns
                 // to the first page.
-                if ((rdbStandard.Checked || cmbFileType.SelectedIndex == 1) && iStep == 1)//选择标准表格格式的话，只有两步
+                if ((rdbStandard.Checked || cmbFileType.SelectedIndex == 1 || cmbFileType.SelectedIndex == 7) && iStep == 1)//选择标准表格格式的话，只有两步
                     iStep--;
 
                 // Keeps the step from going below the first page when the double skip above runs
@@ -368,7 +369,7 @@ namespace Lorririx.NetExam.BLL
                         tblData = dataImport.ImportFromSqlServer(txtFilePath.Text.Trim(), cmbSqlTable.Text.Trim());
                         break;
                     case 5:
-                        tblData = dataImport.ImportFromMySql(txtFilePath.Text.Trim(), cmbSqlTable.Text.Trim());
+                        tblData = dataImport.ImportFromMySql(txtFilePath.Text.Trim(), txtMySqlTable.Text.Trim());
                         break;
                     case 6:
                         tblData = dataImport.ImportFromXml(txtFilePath.Text.Trim(), txtTableName.Text.Trim());
@@ -598,6 +599,25 @@ namespace Lorririx.NetExam.BLL
             tblData.AcceptChanges();
 
             return true;
+        }
+
+        /// <summary>
+        /// Mono的表格不用TrueValue和ValueMember：勾选写入True/False，下拉写入显示文本。换成向导所用的"1"/"0"和字段名
+        /// </summary>
+        private void tblField_ColumnChanging(object sender, DataColumnChangeEventArgs e)
+        {
+            string value = e.ProposedValue == null ? "" : e.ProposedValue.ToString();
+            if (e.Column.ColumnName == "Selected" && (value == "True" || value == "False"))
+            {
+                // Mono的勾选框只画bool值，"1"总显示为未勾选，单击总写入True：按当前值切换
+                e.ProposedValue = value == "True" && e.Row["Selected"].ToString() != "1" ? "1" : "0";
+            }
+            else if (e.Column.ColumnName == "TargetField")
+            {
+                MyListItem field = lstFields.Find(f => f.TextField == value);
+                if (field != null)
+                    e.ProposedValue = field.ValueField;
+            }
         }
 
         private void dgvSelectedFields_DataError(object sender, DataGridViewDataErrorEventArgs e)
