@@ -132,6 +132,26 @@ namespace Lorririx.NetExam.UI
             LoadStores();
         }
 
+        /// <summary>
+        /// 打开所选题库的题目编辑窗口
+        /// </summary>
+        private void btnOpen_Click(object sender, EventArgs e)
+        {
+            DataRow row = SelectedStore;
+            if (row == null)
+                return;
+            try
+            {
+                FmQuestionEditor editor = new FmQuestionEditor(row["StoreId"].ToString());
+                editor.Tag = editor.Text = row["StoreName"].ToString();
+                editor.Show();
+            }
+            catch (Exception ex)
+            {
+                lblStatus.Text = "打开失败：" + ex.Message;
+            }
+        }
+
         private void btnNewStore_Click(object sender, EventArgs e)
         {
             Run(() => storeBll.CreateNewStore(SysEnv.UserId, SelectedFolder));
@@ -258,6 +278,8 @@ namespace Lorririx.NetExam.UI
             this.cmbTarget = new ToolStripComboBox();
             this.lblStatus = new ToolStripStatusLabel();
             this.SuspendLayout();
+            Button(tsStore, "打开", btnOpen_Click);
+            tsStore.Items.Add(new ToolStripSeparator());
             Button(tsStore, "新建题库", btnNewStore_Click);
             Button(tsStore, "新建文件夹", btnNewFolder_Click);
             Button(tsStore, "系统题库", btnSystemStore_Click);
@@ -289,6 +311,7 @@ namespace Lorririx.NetExam.UI
             this.tvStore.HideSelection = false;
             this.tvStore.Name = "tvStore";
             this.tvStore.AfterSelect += new TreeViewEventHandler(this.tvStore_AfterSelect);
+            this.tvStore.NodeMouseDoubleClick += delegate { btnOpen_Click(this, EventArgs.Empty); };
             this.pgStore.Dock = DockStyle.Fill;
             this.pgStore.HelpVisible = false;
             this.pgStore.Name = "pgStore";

@@ -15,15 +15,14 @@ using Xunit;
 namespace LorririxNetExam.Tests
 {
     /// <summary>
-    /// ucOprate in a plain form that does what DlgQuestionEditor does with it: keeps each added
-    /// step in the question and lists it as a ucStep row whose remove icon takes it out again.
+    /// ucOprate in a plain form that keeps each added step in the question, as DlgQuestionEditor
+    /// does (the editor itself: QuestionEditorTests), for each operation type and panel.
     /// </summary>
     public class OprateQuestionTests : IDisposable
     {
         readonly Form form = new Form();
         readonly ucOprate uc = new ucOprate();
         readonly QuestionEntity q = new QuestionEntity();
-        readonly Panel rows = new Panel();
         readonly string storeId;
 
         public OprateQuestionTests()
@@ -33,33 +32,14 @@ namespace LorririxNetExam.Tests
                 Path.Combine(SysEnv.AppPath, "OpratQuestionDynPanle.xml"), true);
             storeId = new QuestionStoreBll().CreateNewStore("", "root");
             form.Controls.Add(uc);
-            form.Controls.Add(rows);
             uc.OprateTypeSelected += delegate { };
-            uc.StepAdded += delegate
-            {
-                if (q.AddOprateStep(uc.StepEntity))
-                    AddRow(q.OprateStepCollection.Count, uc.StepEntity);
-            };
+            uc.StepAdded += delegate { q.AddOprateStep(uc.StepEntity); };
             uc.LoadConfigXml();
         }
 
         public void Dispose()
         {
             form.Dispose();
-        }
-
-        void AddRow(int n, OprateStepEntity step)
-        {
-            ucStep row = new ucStep();
-            row.BindStep(n - 1, step.OprateStepID, string.Format("({0})、{1}（{2}分）", n, step.StepDescript, step.HasScore));
-            row.OnRemoved += delegate(int idx)
-            {
-                q.RemoveOprateStep(idx);
-                rows.Controls.Clear();
-                for (int i = 0; i < q.OprateStepCollection.Count; i++)
-                    AddRow(i + 1, q.OprateStepCollection[i]);
-            };
-            rows.Controls.Add(row);
         }
 
         Control Panel
@@ -119,30 +99,6 @@ namespace LorririxNetExam.Tests
             Assert.True(Directory.Exists(Path.Combine(dir, "资料")));
             Assert.True(File.Exists(Path.Combine(dir, "a.txt")));
             Assert.True(Directory.Exists(Path.Combine(dir, "目标")));
-        }
-
-        [Fact]
-        public void WordQuestionKeepsItsStepsAndLosesTheRemovedOne()
-        {
-            uc.SetOprateType("2");
-            Assert.Equal("字体", uc.cbOprateStepType2.Text);
-            ((ComboBox)Panel.Controls[1]).SelectedItem = "黑体";
-            Add(2);
-            uc.cbOprateStepType.SelectedIndex = 3;
-            uc.cbOprateStepType2.SelectedItem = "查找替换";
-            Fill("甲", "乙");
-            Add(4);
-            // An empty box builds no step, so nothing reaches the question.
-            uc.cbOprateStepType2.SelectedItem = "插入文字";
-            Add(1);
-            Assert.Equal(2, q.OprateStepCollection.Count);
-
-            typeof(ucStep).GetMethod("btnRemove_Click", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(rows.Controls[0], new object[] { null, EventArgs.Empty });
-            Assert.Equal("(1)、将文档中所有的“甲”替换为“乙”（4分）", ((ucStep)rows.Controls[0]).Text);
-
-            string id;
-            Assert.Equal(new[] { "218:4:甲|乙" }, Steps(SaveAndReopen(out id)));
         }
 
         [Fact]

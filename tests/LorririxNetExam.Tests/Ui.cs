@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 
 namespace LorririxNetExam.Tests
 {
@@ -41,6 +44,64 @@ namespace LorririxNetExam.Tests
         public static void Click(object form, string handler)
         {
             Call(form, handler, form, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Runs open, which may show modal windows: each MessageBox is answered with answer (its
+        /// text is returned), each other modal window goes to dialog, which must close it.
+        /// Mono's MessageBox keeps its text in msgbox_text.
+        /// </summary>
+        public static List<string> Modal(Action open, Action<Form> dialog = null, DialogResult answer = DialogResult.Yes)
+        {
+            List<string> texts = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>();
+            List<Timer> timers = new List<Timer>();
+            Exception error = null;
+            Action watch = null;
+            watch = delegate
+            {
+                // A timer does not tick again while its handler runs, so each window handled
+                // gets a fresh timer for the windows it opens.
+                Timer timer = new Timer { Interval = 50 };
+                timers.Add(timer);
+                timer.Tick += delegate
+                {
+                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && !seen.Contains(x));
+                    if (f == null)
+                        return;
+                    seen.Add(f);
+                    FieldInfo text = f.GetType().GetField("msgbox_text", All);
+                    if (text != null)
+                    {
+                        texts.Add((string)text.GetValue(f));
+                        f.DialogResult = answer;
+                        return;
+                    }
+                    watch();
+                    try
+                    {
+                        dialog(f);
+                    }
+                    catch (Exception ex)
+                    {
+                        error = error ?? ex;
+                        f.Close();
+                    }
+                };
+                timer.Start();
+            };
+            watch();
+            try
+            {
+                open();
+            }
+            finally
+            {
+                timers.ForEach(t => t.Dispose());
+            }
+            if (error != null)
+                throw error;
+            return texts;
         }
     }
 }

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.IO;
 using Lorririx.NetExam.BLL;
 using Lorririx.API.Common;
+using QuestionStore = Lorririx.NetExam.BLL.QuestionStore;
 
 namespace Lorririx.NetExam.UI
 {
@@ -282,7 +283,7 @@ namespace Lorririx.NetExam.UI
         {
             cmbEasyLevel.ComboBox.ValueMember = "valueField";
             cmbEasyLevel.ComboBox.DisplayMember = "textField";
-            cmbEasyLevel.ComboBox.DataSource = Func.getEasyLevel();
+            cmbEasyLevel.ComboBox.DataSource = Func.getEasyLevel(false);
         }
         #endregion
 
@@ -412,7 +413,7 @@ namespace Lorririx.NetExam.UI
                     question.imageFile = System.IO.Path.GetFileName(txtMetrialFile.Text);
                     question.easyLevel = GetEasyLevel();
                     question.knowPoint = getKownPoint();
-                    question.knowText = cmbKownPoint.Text;
+                    question.knowText = question.knowPoint == "" ? "" : cmbKownPoint.Text;
                     question.Analytic = txtAnalytic.Text;
                     question.RepeatFlag = txtRepeatFlag.Text;
 

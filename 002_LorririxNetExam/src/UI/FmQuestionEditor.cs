@@ -422,11 +422,20 @@ namespace Lorririx.NetExam.UI
         /// </summary>
         private void tBtnImport_Click(object sender, EventArgs e)
         {
-            DlgImportQuestion dlgImport = new DlgImportQuestion(StoreId, KownFilter, EasyFilter);
+            DlgImportQuestion dlgImport = new DlgImportQuestion(StoreId, FilterCode(KownFilter), FilterCode(EasyFilter));
             if (dlgImport.ShowDialog() == DialogResult.OK)
             {
                 LoadData();
             }
+        }
+
+        /// <summary>
+        /// 筛选片段中的代码：" and KnowRange = 'K'" → "K"；没有代码的片段（易错题）为空
+        /// </summary>
+        private static string FilterCode(string filter)
+        {
+            int start = filter.IndexOf('\'');
+            return start < 0 ? string.Empty : filter.Substring(start + 1, filter.LastIndexOf('\'') - start - 1);
         }
 
         /// <summary>
@@ -826,7 +835,7 @@ namespace Lorririx.NetExam.UI
                         dt.Columns.Add("KnowRange");
                         foreach (DataRow r in dt.Rows)
                         {
-                            r["KnowRange"] = KownFilter;
+                            r["KnowRange"] = FilterCode(KownFilter);
                         }
                     }
                     //设置难度
@@ -835,7 +844,7 @@ namespace Lorririx.NetExam.UI
                         dt.Columns.Add("EasyLevel");
                         foreach (DataRow r in dt.Rows)
                         {
-                            r["EasyLevel"] = EasyFilter;
+                            r["EasyLevel"] = FilterCode(EasyFilter);
                         }
                     }
                     dt.AcceptChanges();
@@ -863,9 +872,9 @@ namespace Lorririx.NetExam.UI
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 string[] FilesDropped = (string[])e.Data.GetData(DataFormats.FileDrop);
-                // Only names ending in "doc" or "xls" are accepted, checked without regard to
-                // case. Other files, including .docx and .xlsx, get no drop effect.
-                if (FilesDropped[0].ToLower().EndsWith("doc") || FilesDropped[0].ToLower().EndsWith("xls"))
+                // Only names ending in "doc", "xls", "docx" or "xlsx" are accepted, checked without
+                // regard to case. Other files get no drop effect.
+                if (FilesDropped[0].ToLower().EndsWith("doc") || FilesDropped[0].ToLower().EndsWith("xls") || FilesDropped[0].ToLower().EndsWith("docx") || FilesDropped[0].ToLower().EndsWith("xlsx"))
                     e.Effect = DragDropEffects.Copy;
                 else
                     e.Effect = DragDropEffects.None;
@@ -1004,6 +1013,7 @@ namespace Lorririx.NetExam.UI
                 // The new point gets a fresh short GUID as its code. After that the tree and the
                 // grid column are rebuilt.
                 store.AddKownPoint(StoreId, Func.ShortGuid(), "未命名" + j.ToString());
+                LoadData();
                 BindKownPoint();
             }
             catch (Exception err)
@@ -1026,6 +1036,7 @@ namespace Lorririx.NetExam.UI
                     {
                         // Deletes by the node's Tag, which is the knowledge point code.
                         store.DelKownPoint(StoreId, tvKnow.SelectedNode.Tag.ToString().Trim());
+                        LoadData();
                         BindKownPoint();
                     }
                 }
