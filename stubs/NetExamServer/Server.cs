@@ -56,6 +56,7 @@ namespace NetExamServer
                     case "DATABASE": return Database(req);
                     case "FILE": return FileGate(req);
                     case "LICENSE": return License(req);
+                    case "PAPER": return Paper(req);
                 }
                 return Error("unknown gate " + req.Gate);
             }

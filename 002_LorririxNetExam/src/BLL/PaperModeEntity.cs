@@ -148,5 +148,14 @@ namespace Lorririx.NetExam.BLL
             set { paperNumber = value; }
         }
 
+        /// <summary>
+        /// 试题库Id（旧名，即 StoreId）
+        /// </summary>
+        [XmlIgnore]
+        public string SourseStoreId
+        {
+            get { return StoreId; }
+            set { StoreId = value; }
+        }
     }
 }

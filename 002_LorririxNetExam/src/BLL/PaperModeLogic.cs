@@ -318,9 +318,10 @@ namespace Lorririx.NetExam.BLL
             foreach (PaperModeParaEntity pmpe in pme.ParaCollection)
             {
                 // The parameter Score is a decimal formatted with the current culture. A comma
-                // decimal separator would break the statement.
+                // decimal separator would break the statement. A row read by getMode holds its
+                // total in SumScore (Score is then per question), so that total is stored.
                 lstSql.Add("insert into Mode_Param(ModeId,QuesType,EasyLevel,KnowRange,EasyText,KnowText,Amount,Score) values('" + EscapeSql(pme.ModeId)
-                    + "','" + EscapeSql(pmpe.QuestionType) + "','" + EscapeSql(pmpe.EasyLevel) + "','" + EscapeSql(pmpe.KnowRange) + "','" + EscapeSql(pmpe.EasyText) + "','" + EscapeSql(pmpe.KnowText) + "'," + pmpe.QuestionCount + "," + pmpe.Score + ")");
+                    + "','" + EscapeSql(pmpe.QuestionType) + "','" + EscapeSql(pmpe.EasyLevel) + "','" + EscapeSql(pmpe.KnowRange) + "','" + EscapeSql(pmpe.EasyText) + "','" + EscapeSql(pmpe.KnowText) + "'," + pmpe.QuestionCount + "," + (pmpe.SumScore != 0 ? pmpe.SumScore : pmpe.Score) + ")");
             }
             RequestHandler.ExecCommand(lstSql.ToArray());
         }

@@ -122,6 +122,16 @@ namespace Lorririx.NetExam.BLL
             set { questionCount = value; }
         }
 
+        /// <summary>
+        /// 知识点（旧名，即 KnowRange）
+        /// </summary>
+        [XmlIgnore]
+        public string KownPoint
+        {
+            get { return KnowRange; }
+            set { KnowRange = value; }
+        }
+
         public PaperModeParaEntity()
         {
         }

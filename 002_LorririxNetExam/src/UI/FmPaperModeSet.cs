@@ -10,7 +10,6 @@ using System.Xml;
 using System.Xml.Serialization;
 
 using Lorririx.NetExam.BLL;
-using Lorririx.NetExam.UI.Properties;
 using Lorririx.API.Common;
 using Lorririx.API.Controls;
 
@@ -1096,8 +1095,8 @@ namespace Lorririx.NetExam.UI
                     child.ImageIndex = 5;
                     child.SelectedImageIndex = 5;
                     child.Name = "StoreNode";
-                    // Templates hang only under bank nodes, matched on StoreId. That puts every
-                    // template node at tree level 2, which the context menu relies on.
+                    // Templates hang only under bank nodes, matched on StoreId; the context menu
+                    // knows them by the node name "ModeNode".
                     DataRow[] rs = ds.Tables["Mode_List"].Select("StoreId = '" + dr["StoreId"].ToString ().Trim()  + "'");
                     foreach (DataRow r in rs)
                     {
@@ -1573,9 +1572,9 @@ namespace Lorririx.NetExam.UI
 
         private void contextMenuStrip1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Level 2 is a template node under root and bank. Other nodes allow only New. With no
+            // A template node allows everything but New; other nodes allow only New. With no
             // node selected, the items keep their previous state.
-            if (tvModeList.SelectedNode != null && tvModeList.SelectedNode.Level == 2)
+            if (tvModeList.SelectedNode != null && tvModeList.SelectedNode.Name == "ModeNode")
             {
                 mniCopyTo.Enabled = mniDel.Enabled = mniExport.Enabled = mniGenPaper.Enabled = mniDistribExam.Enabled = true;
                 mniNew.Enabled = false;
