@@ -22,6 +22,7 @@ namespace Lorririx.NetExam.UI
             InitializeComponent();
             AddPage("题库管理", () => new FmStoreManage());
             AddPage("试卷模板", () => new FmPaperModeSet());
+            AddPage("考试管理", () => new FmExamManage());
             lblServer.Text = string.Format("考点服务器：{0}:{1}    用户：{2}", SysEnv.ServerIP, SysEnv.ServerPort, SysEnv.UserId == string.Empty ? "(管理员)" : SysEnv.UserId);
             ShowPage((ToolStripButton)tsNavigate.Items[0]);
         }

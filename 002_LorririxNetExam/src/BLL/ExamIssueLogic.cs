@@ -201,7 +201,7 @@ namespace Lorririx.NetExam.BLL
             if (ds.Tables["Stdnt_BaseInfo"].Rows.Count > 0)
             {
                 if (ds.Tables["Stdnt_ExamInfo"].Rows.Count > 0)
-                    iSeatNo = Func.ConvertToInt32(ds.Tables["Stdnt_ExamInfo"].Rows[0]["SeatNo"].ToString());
+                    iSeatNo = Func.ConvertToInt32(ds.Tables["Stdnt_ExamInfo"].Rows[0]["SeatNo"].ToString()) + 1;
 
                 lstSql.Add(InsertNewExamTime(ExamId, ExamTimeId, BeginTime, EndTime));
 
@@ -324,6 +324,8 @@ namespace Lorririx.NetExam.BLL
             exam.Notice = row["Notice"].ToString().Trim();
             exam.RetryTimes = Func.ConvertToInt32(row["RetryTimes"].ToString().Trim());
             exam.Range = row["Range"].ToString();
+            exam.MinTimeLen = Func.ConvertToInt32(row["MinTimeLen"].ToString());
+            exam.GroupId = row["GroupId"].ToString();
             return exam;
         }
 
@@ -608,6 +610,7 @@ namespace Lorririx.NetExam.BLL
                  }
 
                  FileSystemHelper.CopyDirectory(Application.StartupPath + "\\Material\\store_" + changeToLocal, dirName+"\\Material");
+                 store.Close();
 
                  bool result = FileSystemHelper.Compress2(dirName + "\\", dirName + ".exm");
                  if (result)

@@ -71,7 +71,9 @@ namespace Lorririx.NetExam.UI
         /// </summary>
         private void cmbExam_SelectedIndexChanged(object sender, EventArgs e)
         {
-            MyListItem item = (MyListItem)cmbExam.SelectedItem;
+            MyListItem item = cmbExam.SelectedItem as MyListItem;
+            if (item == null)
+                return;
             examId = item.ValueField == string.Empty ? null : item.ValueField;
             if (examId != null)
             {

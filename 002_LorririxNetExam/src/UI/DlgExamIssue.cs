@@ -231,8 +231,7 @@ namespace Lorririx.NetExam.UI
             }
             else
             {
-                // Only the direct children of each top-level node are read here. Deeper groups are
-                // not visited.
+                // getChildRangeStr walks the whole subtree, so checked subgroups are listed too.
                 foreach (TreeNode node in this.tvGroup.Nodes)
                 {
                     getChildRangeStr(node);
@@ -247,6 +246,7 @@ namespace Lorririx.NetExam.UI
             foreach (TreeNode tn in node.Nodes)
             {
                 if (tn.Checked) strStdntRange += tn.Tag.ToString() + ",";               
+                getChildRangeStr(tn);
             }
         }
 
@@ -276,6 +276,7 @@ namespace Lorririx.NetExam.UI
             {
                 if(strStdntRange.IndexOf(tn.Tag.ToString().Trim())>= 0)
                     tn.Checked = true;
+                setChildGroup(tn);
             }
         }
 

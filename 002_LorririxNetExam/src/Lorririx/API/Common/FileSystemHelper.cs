@@ -60,10 +60,12 @@ namespace Lorririx.API.Common
         }
 
         /// <summary>
-        /// 复制文件夹及其全部内容
+        /// 复制文件夹及其全部内容；源文件夹不存在时不做什么
         /// </summary>
         public static void CopyDirectory(string sourceDir, string destDir)
         {
+            if (!Directory.Exists(sourceDir))
+                return;
             Directory.CreateDirectory(destDir);
             foreach (string file in Directory.GetFiles(sourceDir))
                 File.Copy(file, Path.Combine(destDir, Path.GetFileName(file)), true);
