@@ -58,6 +58,7 @@ namespace NetExamServer
                     case "LICENSE": return License(req);
                     case "REMOTE": return Remote(req);
                     case "CENTRE": return Centre(req);
+                    case "PAPER": return Paper(req);
                 }
                 return Error("unknown gate " + req.Gate);
             }
