@@ -17,7 +17,7 @@ namespace Lorririx.NetExam.UI
 
         private TreeView tvStore;
         private PropertyGrid pgStore;
-        private ToolStripTextBox txtValue;
+        private ToolStripComboBox cmbValue;
         private ToolStripComboBox cmbTarget;
         private ToolStripStatusLabel lblStatus;
 
@@ -170,15 +170,15 @@ namespace Lorririx.NetExam.UI
         private void btnRename_Click(object sender, EventArgs e)
         {
             DataRow row = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Tag as DataRow;
-            if (row != null && txtValue.Text.Trim() != string.Empty)
-                Run(() => storeBll.Rename(row["StoreId"].ToString(), txtValue.Text.Trim()));
+            if (row != null && cmbValue.Text.Trim() != string.Empty)
+                Run(() => storeBll.Rename(row["StoreId"].ToString(), cmbValue.Text.Trim()));
         }
 
         private void btnSetPwd_Click(object sender, EventArgs e)
         {
             DataRow row = SelectedStore;
             if (row != null)
-                Run(() => { storeBll.SetPwd(row["StoreId"].ToString(), txtValue.Text); return "OK"; });
+                Run(() => { storeBll.SetPwd(row["StoreId"].ToString(), cmbValue.Text); return "OK"; });
         }
 
         private void btnOpenFlag_Click(object sender, EventArgs e)
@@ -206,8 +206,8 @@ namespace Lorririx.NetExam.UI
 
         private void btnAttach_Click(object sender, EventArgs e)
         {
-            if (txtValue.Text.Trim() != string.Empty)
-                Run(() => storeBll.AttachStore(System.IO.Path.GetFileNameWithoutExtension(txtValue.Text.Trim()), txtValue.Text.Trim(), SysEnv.UserId, SelectedFolder));
+            if (cmbValue.Text.Trim() != string.Empty)
+                Run(() => storeBll.AttachStore(System.IO.Path.GetFileNameWithoutExtension(cmbValue.Text.Trim()), cmbValue.Text.Trim(), SysEnv.UserId, SelectedFolder));
         }
 
         private void btnBackup_Click(object sender, EventArgs e)
@@ -274,7 +274,7 @@ namespace Lorririx.NetExam.UI
             StatusStrip ssStore = new StatusStrip();
             this.tvStore = new TreeView();
             this.pgStore = new PropertyGrid();
-            this.txtValue = new ToolStripTextBox();
+            this.cmbValue = new ToolStripComboBox();
             this.cmbTarget = new ToolStripComboBox();
             this.lblStatus = new ToolStripStatusLabel();
             this.SuspendLayout();
@@ -292,9 +292,10 @@ namespace Lorririx.NetExam.UI
             Button(tsStore, "关闭", btnClose_Click);
             Button(tsStore, "删除", btnDelete_Click);
             tsValue.Items.Add(new ToolStripLabel("名称/密码/文件："));
-            this.txtValue.Name = "txtValue";
-            this.txtValue.Size = new Size(160, 25);
-            tsValue.Items.Add(this.txtValue);
+            // An editable combo: Mono lays a ToolStripTextBox out with no width.
+            this.cmbValue.Name = "cmbValue";
+            this.cmbValue.Size = new Size(160, 25);
+            tsValue.Items.Add(this.cmbValue);
             Button(tsValue, "改名", btnRename_Click);
             Button(tsValue, "设置密码", btnSetPwd_Click);
             Button(tsValue, "附加题库文件", btnAttach_Click);

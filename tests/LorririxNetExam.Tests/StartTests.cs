@@ -65,7 +65,7 @@ namespace LorririxNetExam.Tests
             using (FmStoreManage page = new FmStoreManage())
             {
                 TreeView tree = Ui.Get<TreeView>(page, "tvStore");
-                ToolStripTextBox value = Ui.Get<ToolStripTextBox>(page, "txtValue");
+                ToolStripComboBox value = Ui.Get<ToolStripComboBox>(page, "cmbValue");
                 ToolStripComboBox target = Ui.Get<ToolStripComboBox>(page, "cmbTarget");
                 ToolStripStatusLabel status = Ui.Get<ToolStripStatusLabel>(page, "lblStatus");
                 PropertyGrid grid = Ui.Get<PropertyGrid>(page, "pgStore");
