@@ -11,18 +11,12 @@ namespace Lorririx.NetExam.UI
     /// <summary>
     /// 考试管理页：考试文件夹与考试的树、所选考试的设置，以及考试的各项操作
     /// </summary>
-    public class FmExamManage : Form
+    public class FmExamManage : FmOperationPage
     {
-        private TreeView tvExam;
-        private PropertyGrid pgExam;
-        private ToolStripComboBox cmbName;
-        private ToolStripComboBox cmbTarget;
-        private ToolStripStatusLabel lblStatus;
-
         public FmExamManage()
         {
             InitializeComponent();
-            LoadExams();
+            Reload();
         }
 
         /// <summary>
@@ -30,7 +24,7 @@ namespace Lorririx.NetExam.UI
         /// </summary>
         private DataRow SelectedRow
         {
-            get { return tvExam.SelectedNode == null ? null : tvExam.SelectedNode.Tag as DataRow; }
+            get { return tvTree.SelectedNode == null ? null : tvTree.SelectedNode.Tag as DataRow; }
         }
 
         /// <summary>
@@ -65,13 +59,13 @@ namespace Lorririx.NetExam.UI
         /// <summary>
         /// 读取考试文件夹与考试的树，以及目标列表；不在任何文件夹中的考试放在根下
         /// </summary>
-        private void LoadExams()
+        protected override void Reload()
         {
-            string selected = tvExam.SelectedNode == null ? null : tvExam.SelectedNode.Name;
-            tvExam.Nodes.Clear();
+            string selected = tvTree.SelectedNode == null ? null : tvTree.SelectedNode.Name;
+            tvTree.Nodes.Clear();
             cmbTarget.Items.Clear();
             cmbTarget.Items.Add(new MyListItem("(根目录)", "root"));
-            TreeNode root = tvExam.Nodes.Add("root", "考试");
+            TreeNode root = tvTree.Nodes.Add("root", "考试");
             try
             {
                 DataSet ds = ExamIssueLogic.ReadExamInfo();
@@ -85,8 +79,8 @@ namespace Lorririx.NetExam.UI
                 lblStatus.Text = "数据加载发生异常：" + ex.Message;
             }
             root.ExpandAll();
-            TreeNode[] found = selected == null ? new TreeNode[0] : tvExam.Nodes.Find(selected, true);
-            tvExam.SelectedNode = found.Length > 0 ? found[0] : root;
+            TreeNode[] found = selected == null ? new TreeNode[0] : tvTree.Nodes.Find(selected, true);
+            tvTree.SelectedNode = found.Length > 0 ? found[0] : root;
         }
 
         private void AddChildren(TreeNode parent, string groupId, DataSet ds, List<DataRow> exams)
@@ -120,30 +114,13 @@ namespace Lorririx.NetExam.UI
         /// </summary>
         private void tvExam_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            pgExam.SelectedObject = SelectedExam == null ? null : ExamIssueLogic.GetExamEntity(SelectedExam);
-        }
-
-        /// <summary>
-        /// 执行一项操作，显示其结果并刷新树
-        /// </summary>
-        private void Run(Func<object> operation)
-        {
-            try
-            {
-                object result = operation();
-                lblStatus.Text = "操作结果：" + result;
-            }
-            catch (Exception ex)
-            {
-                lblStatus.Text = "操作失败：" + ex.Message;
-            }
-            LoadExams();
+            pgDetail.SelectedObject = SelectedExam == null ? null : ExamIssueLogic.GetExamEntity(SelectedExam);
         }
 
         private void btnNewExam_Click(object sender, EventArgs e)
         {
             new DlgExamIssue(SelectedFolder).ShowDialog();
-            LoadExams();
+            Reload();
         }
 
         private void btnEditExam_Click(object sender, EventArgs e)
@@ -151,7 +128,7 @@ namespace Lorririx.NetExam.UI
             if (SelectedExam == null)
                 return;
             new DlgExamIssue(ExamIssueLogic.GetExamEntity(SelectedExam)).ShowDialog();
-            LoadExams();
+            Reload();
         }
 
         private void btnDelExam_Click(object sender, EventArgs e)
@@ -194,14 +171,14 @@ namespace Lorririx.NetExam.UI
         private void btnNewFolder_Click(object sender, EventArgs e)
         {
             string folder = SelectedFolder;
-            if (cmbName.Text.Trim() != string.Empty)
-                Run(() => ExamIssueLogic.AddExamGroup(Func.ShortGuid(), cmbName.Text.Trim(), folder));
+            if (cmbValue.Text.Trim() != string.Empty)
+                Run(() => ExamIssueLogic.AddExamGroup(Func.ShortGuid(), cmbValue.Text.Trim(), folder));
         }
 
         private void btnRename_Click(object sender, EventArgs e)
         {
             DataRow exam = SelectedExam, group = SelectedGroup;
-            string name = cmbName.Text.Trim();
+            string name = cmbValue.Text.Trim();
             if (name == string.Empty)
                 return;
             if (exam != null)
@@ -229,70 +206,25 @@ namespace Lorririx.NetExam.UI
                 Run(() => ExamIssueLogic.MoveGroup(group["GroupId"].ToString(), target.ValueField, "GROUP"));
         }
 
-        private ToolStripButton Button(ToolStrip bar, string text, EventHandler click)
-        {
-            ToolStripButton button = new ToolStripButton(text);
-            button.Click += click;
-            bar.Items.Add(button);
-            return button;
-        }
-
         private void InitializeComponent()
         {
-            ToolStrip tsExam = new ToolStrip();
-            ToolStrip tsValue = new ToolStrip();
-            Splitter splitter = new Splitter();
-            StatusStrip ssExam = new StatusStrip();
-            this.tvExam = new TreeView();
-            this.pgExam = new PropertyGrid();
-            this.cmbName = new ToolStripComboBox();
-            this.cmbTarget = new ToolStripComboBox();
-            this.lblStatus = new ToolStripStatusLabel();
-            this.SuspendLayout();
-            Button(tsExam, "新建考试", btnNewExam_Click);
-            Button(tsExam, "编辑考试", btnEditExam_Click);
-            Button(tsExam, "删除考试", btnDelExam_Click);
-            tsExam.Items.Add(new ToolStripSeparator());
-            Button(tsExam, "导出考试包", btnExport_Click);
-            Button(tsExam, "导入考试包", btnImport_Click);
-            Button(tsExam, "导入考试数据", btnImportData_Click);
-            tsValue.Items.Add(new ToolStripLabel("名称："));
-            // An editable combo: Mono lays a ToolStripTextBox out with no width.
-            this.cmbName.DropDownStyle = ComboBoxStyle.DropDown;
-            this.cmbName.Name = "cmbName";
-            this.cmbName.Size = new Size(160, 25);
-            tsValue.Items.Add(this.cmbName);
+            Button(tsOperate, "新建考试", btnNewExam_Click);
+            Button(tsOperate, "编辑考试", btnEditExam_Click);
+            Button(tsOperate, "删除考试", btnDelExam_Click);
+            tsOperate.Items.Add(new ToolStripSeparator());
+            Button(tsOperate, "导出考试包", btnExport_Click);
+            Button(tsOperate, "导入考试包", btnImport_Click);
+            Button(tsOperate, "导入考试数据", btnImportData_Click);
+            Combo("名称：", cmbValue);
             Button(tsValue, "新建文件夹", btnNewFolder_Click);
             Button(tsValue, "改名", btnRename_Click);
             Button(tsValue, "删除文件夹", btnDelFolder_Click);
             tsValue.Items.Add(new ToolStripSeparator());
-            tsValue.Items.Add(new ToolStripLabel("目标文件夹："));
-            this.cmbTarget.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.cmbTarget.Name = "cmbTarget";
-            this.cmbTarget.Size = new Size(160, 25);
-            tsValue.Items.Add(this.cmbTarget);
+            Combo("目标文件夹：", cmbTarget);
             Button(tsValue, "移动到", btnMove_Click);
-            this.tvExam.Dock = DockStyle.Left;
-            this.tvExam.Width = 300;
-            this.tvExam.HideSelection = false;
-            this.tvExam.Name = "tvExam";
-            this.tvExam.AfterSelect += new TreeViewEventHandler(this.tvExam_AfterSelect);
-            this.pgExam.Dock = DockStyle.Fill;
-            this.pgExam.HelpVisible = false;
-            this.pgExam.Name = "pgExam";
-            this.pgExam.ToolbarVisible = false;
-            ssExam.Items.Add(this.lblStatus);
-            this.ClientSize = new Size(900, 600);
-            this.Controls.Add(this.pgExam);
-            this.Controls.Add(splitter);
-            this.Controls.Add(this.tvExam);
-            this.Controls.Add(tsValue);
-            this.Controls.Add(tsExam);
-            this.Controls.Add(ssExam);
+            this.tvTree.AfterSelect += new TreeViewEventHandler(this.tvExam_AfterSelect);
             this.Name = "FmExamManage";
             this.Text = "考试管理";
-            this.ResumeLayout(false);
-            this.PerformLayout();
         }
     }
 }

@@ -10,21 +10,15 @@ namespace Lorririx.NetExam.UI
     /// <summary>
     /// 题库管理页：文件夹与题库的树、所选题库的属性，以及题库的各项操作
     /// </summary>
-    public class FmStoreManage : Form
+    public class FmStoreManage : FmOperationPage
     {
         private readonly QuestionStoreBll storeBll = new QuestionStoreBll();
         private readonly QuestionBll questionBll = new QuestionBll();
 
-        private TreeView tvStore;
-        private PropertyGrid pgStore;
-        private ToolStripComboBox cmbValue;
-        private ToolStripComboBox cmbTarget;
-        private ToolStripStatusLabel lblStatus;
-
         public FmStoreManage()
         {
             InitializeComponent();
-            LoadStores();
+            Reload();
         }
 
         /// <summary>
@@ -34,7 +28,7 @@ namespace Lorririx.NetExam.UI
         {
             get
             {
-                DataRow row = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Tag as DataRow;
+                DataRow row = tvTree.SelectedNode == null ? null : tvTree.SelectedNode.Tag as DataRow;
                 return row != null && row["Type"].ToString() == "0" ? row : null;
             }
         }
@@ -46,7 +40,7 @@ namespace Lorririx.NetExam.UI
         {
             get
             {
-                DataRow row = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Tag as DataRow;
+                DataRow row = tvTree.SelectedNode == null ? null : tvTree.SelectedNode.Tag as DataRow;
                 if (row == null)
                     return "root";
                 return row["Type"].ToString() == "0" ? row["GroupId"].ToString() : row["StoreId"].ToString();
@@ -56,17 +50,17 @@ namespace Lorririx.NetExam.UI
         /// <summary>
         /// 读取文件夹与题库的树，以及目标列表
         /// </summary>
-        private void LoadStores()
+        protected override void Reload()
         {
-            string selected = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Name;
-            tvStore.Nodes.Clear();
+            string selected = tvTree.SelectedNode == null ? null : tvTree.SelectedNode.Name;
+            tvTree.Nodes.Clear();
             cmbTarget.Items.Clear();
             cmbTarget.Items.Add(new MyListItem("(根目录)", "root"));
-            TreeNode root = tvStore.Nodes.Add("root", "题库");
+            TreeNode root = tvTree.Nodes.Add("root", "题库");
             AddChildren(root, "root");
             root.Expand();
-            TreeNode[] found = selected == null ? new TreeNode[0] : tvStore.Nodes.Find(selected, true);
-            tvStore.SelectedNode = found.Length > 0 ? found[0] : root;
+            TreeNode[] found = selected == null ? new TreeNode[0] : tvTree.Nodes.Find(selected, true);
+            tvTree.SelectedNode = found.Length > 0 ? found[0] : root;
         }
 
         private void AddChildren(TreeNode parent, string groupId)
@@ -92,7 +86,7 @@ namespace Lorririx.NetExam.UI
             DataRow row = SelectedStore;
             if (row == null)
             {
-                pgStore.SelectedObject = null;
+                pgDetail.SelectedObject = null;
                 return;
             }
             QuestionStoreEntity entity = new QuestionStoreEntity();
@@ -112,24 +106,7 @@ namespace Lorririx.NetExam.UI
             {
                 lblStatus.Text = ex.Message;
             }
-            pgStore.SelectedObject = entity;
-        }
-
-        /// <summary>
-        /// 执行一项操作，显示其结果并刷新树
-        /// </summary>
-        private void Run(Func<object> operation)
-        {
-            try
-            {
-                object result = operation();
-                lblStatus.Text = "操作结果：" + result;
-            }
-            catch (Exception ex)
-            {
-                lblStatus.Text = "操作失败：" + ex.Message;
-            }
-            LoadStores();
+            pgDetail.SelectedObject = entity;
         }
 
         /// <summary>
@@ -169,7 +146,7 @@ namespace Lorririx.NetExam.UI
 
         private void btnRename_Click(object sender, EventArgs e)
         {
-            DataRow row = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Tag as DataRow;
+            DataRow row = tvTree.SelectedNode == null ? null : tvTree.SelectedNode.Tag as DataRow;
             if (row != null && cmbValue.Text.Trim() != string.Empty)
                 Run(() => storeBll.Rename(row["StoreId"].ToString(), cmbValue.Text.Trim()));
         }
@@ -190,7 +167,7 @@ namespace Lorririx.NetExam.UI
 
         private void btnMove_Click(object sender, EventArgs e)
         {
-            DataRow row = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Tag as DataRow;
+            DataRow row = tvTree.SelectedNode == null ? null : tvTree.SelectedNode.Tag as DataRow;
             MyListItem target = cmbTarget.SelectedItem as MyListItem;
             if (row != null && target != null)
                 Run(() => { storeBll.MoveToGroup(new string[] { row["StoreId"].ToString() }, target.ValueField); return "OK"; });
@@ -242,7 +219,7 @@ namespace Lorririx.NetExam.UI
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            DataRow row = tvStore.SelectedNode == null ? null : tvStore.SelectedNode.Tag as DataRow;
+            DataRow row = tvTree.SelectedNode == null ? null : tvTree.SelectedNode.Tag as DataRow;
             if (row == null)
                 return;
             if (storeBll.IsInUsed(row["StoreId"].ToString()))
@@ -258,77 +235,33 @@ namespace Lorririx.NetExam.UI
                 Run(() => { storeBll.UpgradeStore(row["StoreId"].ToString()); return "OK"; });
         }
 
-        private ToolStripButton Button(ToolStrip bar, string text, EventHandler click)
-        {
-            ToolStripButton button = new ToolStripButton(text);
-            button.Click += click;
-            bar.Items.Add(button);
-            return button;
-        }
-
         private void InitializeComponent()
         {
-            ToolStrip tsStore = new ToolStrip();
-            ToolStrip tsValue = new ToolStrip();
-            Splitter splitter = new Splitter();
-            StatusStrip ssStore = new StatusStrip();
-            this.tvStore = new TreeView();
-            this.pgStore = new PropertyGrid();
-            this.cmbValue = new ToolStripComboBox();
-            this.cmbTarget = new ToolStripComboBox();
-            this.lblStatus = new ToolStripStatusLabel();
-            this.SuspendLayout();
-            Button(tsStore, "打开", btnOpen_Click);
-            tsStore.Items.Add(new ToolStripSeparator());
-            Button(tsStore, "新建题库", btnNewStore_Click);
-            Button(tsStore, "新建文件夹", btnNewFolder_Click);
-            Button(tsStore, "系统题库", btnSystemStore_Click);
-            tsStore.Items.Add(new ToolStripSeparator());
-            Button(tsStore, "开放练习", btnOpenFlag_Click);
-            Button(tsStore, "备份", btnBackup_Click);
-            Button(tsStore, "还原", btnRestore_Click);
-            Button(tsStore, "升级", btnUpgrade_Click);
-            tsStore.Items.Add(new ToolStripSeparator());
-            Button(tsStore, "关闭", btnClose_Click);
-            Button(tsStore, "删除", btnDelete_Click);
-            tsValue.Items.Add(new ToolStripLabel("名称/密码/文件："));
-            // An editable combo: Mono lays a ToolStripTextBox out with no width.
-            this.cmbValue.Name = "cmbValue";
-            this.cmbValue.Size = new Size(160, 25);
-            tsValue.Items.Add(this.cmbValue);
+            Button(tsOperate, "打开", btnOpen_Click);
+            tsOperate.Items.Add(new ToolStripSeparator());
+            Button(tsOperate, "新建题库", btnNewStore_Click);
+            Button(tsOperate, "新建文件夹", btnNewFolder_Click);
+            Button(tsOperate, "系统题库", btnSystemStore_Click);
+            tsOperate.Items.Add(new ToolStripSeparator());
+            Button(tsOperate, "开放练习", btnOpenFlag_Click);
+            Button(tsOperate, "备份", btnBackup_Click);
+            Button(tsOperate, "还原", btnRestore_Click);
+            Button(tsOperate, "升级", btnUpgrade_Click);
+            tsOperate.Items.Add(new ToolStripSeparator());
+            Button(tsOperate, "关闭", btnClose_Click);
+            Button(tsOperate, "删除", btnDelete_Click);
+            Combo("名称/密码/文件：", cmbValue);
             Button(tsValue, "改名", btnRename_Click);
             Button(tsValue, "设置密码", btnSetPwd_Click);
             Button(tsValue, "附加题库文件", btnAttach_Click);
             tsValue.Items.Add(new ToolStripSeparator());
-            tsValue.Items.Add(new ToolStripLabel("目标："));
-            this.cmbTarget.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.cmbTarget.Name = "cmbTarget";
-            this.cmbTarget.Size = new Size(160, 25);
-            tsValue.Items.Add(this.cmbTarget);
+            Combo("目标：", cmbTarget);
             Button(tsValue, "移动到", btnMove_Click);
             Button(tsValue, "复制到", btnCopy_Click);
-            this.tvStore.Dock = DockStyle.Left;
-            this.tvStore.Width = 300;
-            this.tvStore.HideSelection = false;
-            this.tvStore.Name = "tvStore";
-            this.tvStore.AfterSelect += new TreeViewEventHandler(this.tvStore_AfterSelect);
-            this.tvStore.NodeMouseDoubleClick += delegate { btnOpen_Click(this, EventArgs.Empty); };
-            this.pgStore.Dock = DockStyle.Fill;
-            this.pgStore.HelpVisible = false;
-            this.pgStore.Name = "pgStore";
-            this.pgStore.ToolbarVisible = false;
-            ssStore.Items.Add(this.lblStatus);
-            this.ClientSize = new Size(900, 600);
-            this.Controls.Add(this.pgStore);
-            this.Controls.Add(splitter);
-            this.Controls.Add(this.tvStore);
-            this.Controls.Add(tsValue);
-            this.Controls.Add(tsStore);
-            this.Controls.Add(ssStore);
+            this.tvTree.AfterSelect += new TreeViewEventHandler(this.tvStore_AfterSelect);
+            this.tvTree.NodeMouseDoubleClick += delegate { btnOpen_Click(this, EventArgs.Empty); };
             this.Name = "FmStoreManage";
             this.Text = "题库管理";
-            this.ResumeLayout(false);
-            this.PerformLayout();
         }
     }
 }

@@ -162,8 +162,8 @@ namespace LorririxNetExam.Tests
             }
             using (FmExamManage page = new FmExamManage())
             {
-                TreeView tree = Ui.Get<TreeView>(page, "tvExam");
-                ToolStripComboBox name = Ui.Get<ToolStripComboBox>(page, "cmbName");
+                TreeView tree = Ui.Get<TreeView>(page, "tvTree");
+                ToolStripComboBox name = Ui.Get<ToolStripComboBox>(page, "cmbValue");
                 ToolStripStatusLabel status = Ui.Get<ToolStripStatusLabel>(page, "lblStatus");
                 // An exam outside any folder shows at the root.
                 Assert.Equal("root", tree.Nodes.Find(exam.ExamID, true)[0].Parent.Name);
@@ -180,7 +180,7 @@ namespace LorririxNetExam.Tests
                 name.Text = "月考改";
                 Ui.Click(page, "btnRename_Click");
                 Assert.StartsWith("月考改", tree.Nodes.Find(exam.ExamID, true)[0].Text);
-                Assert.IsType<ExamEntity>(Ui.Get<PropertyGrid>(page, "pgExam").SelectedObject);
+                Assert.IsType<ExamEntity>(Ui.Get<PropertyGrid>(page, "pgDetail").SelectedObject);
 
                 tree.SelectedNode = tree.Nodes.Find(folder, true)[0];
                 name.Text = "期末改";

@@ -99,7 +99,7 @@ namespace LorririxNetExam.Tests
             new QuesStoreHandler(storeId).ExecCommand("update Store_Questions set ErrTimes = 2 where Descript = '苏轼是哪个朝代的'");
             using (FmStoreManage page = new FmStoreManage())
             {
-                TreeView stores = Ui.Get<TreeView>(page, "tvStore");
+                TreeView stores = Ui.Get<TreeView>(page, "tvTree");
                 stores.SelectedNode = stores.Nodes.Find(storeId, true)[0];
                 Ui.Click(page, "btnOpen_Click");
             }

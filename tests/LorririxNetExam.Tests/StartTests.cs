@@ -64,11 +64,11 @@ namespace LorririxNetExam.Tests
             SysEnv.UserRole = SysEnv.UserId = string.Empty;
             using (FmStoreManage page = new FmStoreManage())
             {
-                TreeView tree = Ui.Get<TreeView>(page, "tvStore");
+                TreeView tree = Ui.Get<TreeView>(page, "tvTree");
                 ToolStripComboBox value = Ui.Get<ToolStripComboBox>(page, "cmbValue");
                 ToolStripComboBox target = Ui.Get<ToolStripComboBox>(page, "cmbTarget");
                 ToolStripStatusLabel status = Ui.Get<ToolStripStatusLabel>(page, "lblStatus");
-                PropertyGrid grid = Ui.Get<PropertyGrid>(page, "pgStore");
+                PropertyGrid grid = Ui.Get<PropertyGrid>(page, "pgDetail");
                 TreeNode root = tree.Nodes[0];
                 int before = root.Nodes.Count;
 

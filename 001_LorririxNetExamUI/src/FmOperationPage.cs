@@ -1,0 +1,87 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Lorririx.NetExam.UI
+{
+    /// <summary>
+    /// 操作页（题库管理、考试管理）：左边的树、右边所选项的属性、两行操作按钮，以及显示操作结果的状态栏
+    /// </summary>
+    public abstract class FmOperationPage : Form
+    {
+        protected readonly TreeView tvTree = new TreeView();
+        protected readonly PropertyGrid pgDetail = new PropertyGrid();
+        protected readonly ToolStrip tsOperate = new ToolStrip();
+        protected readonly ToolStrip tsValue = new ToolStrip();
+        protected readonly ToolStripComboBox cmbValue = new ToolStripComboBox();
+        protected readonly ToolStripComboBox cmbTarget = new ToolStripComboBox();
+        protected readonly ToolStripStatusLabel lblStatus = new ToolStripStatusLabel();
+
+        protected FmOperationPage()
+        {
+            StatusStrip ssStatus = new StatusStrip();
+            this.SuspendLayout();
+            // An editable combo: Mono lays a ToolStripTextBox out with no width.
+            this.cmbValue.Size = new Size(160, 25);
+            this.cmbTarget.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbTarget.Size = new Size(160, 25);
+            this.tvTree.Dock = DockStyle.Left;
+            this.tvTree.Width = 300;
+            this.tvTree.HideSelection = false;
+            this.pgDetail.Dock = DockStyle.Fill;
+            this.pgDetail.HelpVisible = false;
+            this.pgDetail.ToolbarVisible = false;
+            ssStatus.Items.Add(this.lblStatus);
+            this.ClientSize = new Size(900, 600);
+            this.Controls.Add(this.pgDetail);
+            this.Controls.Add(new Splitter());
+            this.Controls.Add(this.tvTree);
+            this.Controls.Add(this.tsValue);
+            this.Controls.Add(this.tsOperate);
+            this.Controls.Add(ssStatus);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        /// <summary>
+        /// 重新读取树与目标列表
+        /// </summary>
+        protected abstract void Reload();
+
+        /// <summary>
+        /// 执行一项操作，显示其结果并刷新树
+        /// </summary>
+        protected void Run(Func<object> operation)
+        {
+            try
+            {
+                object result = operation();
+                lblStatus.Text = "操作结果：" + result;
+            }
+            catch (Exception ex)
+            {
+                lblStatus.Text = "操作失败：" + ex.Message;
+            }
+            Reload();
+        }
+
+        /// <summary>
+        /// 在工具栏加一个按钮
+        /// </summary>
+        protected void Button(ToolStrip bar, string text, EventHandler click)
+        {
+            ToolStripButton button = new ToolStripButton(text);
+            button.Click += click;
+            bar.Items.Add(button);
+        }
+
+        /// <summary>
+        /// 在工具栏加一个带标签的下拉框
+        /// </summary>
+        protected void Combo(string label, ToolStripComboBox combo)
+        {
+            tsValue.Items.Add(new ToolStripLabel(label));
+            tsValue.Items.Add(combo);
+        }
+    }
+}
