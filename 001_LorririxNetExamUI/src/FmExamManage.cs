@@ -57,14 +57,12 @@ namespace Lorririx.NetExam.UI
         }
 
         /// <summary>
-        /// 读取考试文件夹与考试的树，以及目标列表；不在任何文件夹中的考试放在根下
+        /// 读取考试文件夹与考试的树；不在任何文件夹中的考试放在根下
         /// </summary>
         protected override void Reload()
         {
             string selected = tvTree.SelectedNode == null ? null : tvTree.SelectedNode.Name;
             tvTree.Nodes.Clear();
-            cmbTarget.Items.Clear();
-            cmbTarget.Items.Add(new MyListItem("(根目录)", "root"));
             TreeNode root = tvTree.Nodes.Add("root", "考试");
             try
             {
@@ -90,7 +88,6 @@ namespace Lorririx.NetExam.UI
                 TreeNode node = parent.Nodes.Add(row["GroupId"].ToString(), row["GroupName"].ToString());
                 node.Tag = row;
                 node.ForeColor = Color.SaddleBrown;
-                cmbTarget.Items.Add(new MyListItem(row["GroupName"].ToString(), row["GroupId"].ToString()));
                 AddChildren(node, row["GroupId"].ToString(), ds, exams);
             }
             foreach (DataRow row in exams.ToArray())
@@ -107,6 +104,14 @@ namespace Lorririx.NetExam.UI
         {
             TreeNode node = parent.Nodes.Add(row["ExamId"].ToString(), row["ExamName"] + "（" + row["StartDate"] + "）");
             node.Tag = row;
+        }
+
+        /// <summary>
+        /// 移动的目标：根与文件夹
+        /// </summary>
+        protected override void ListTargets()
+        {
+            FillTargets(cmbTarget, node => node.Tag == null || ((DataRow)node.Tag).Table.TableName == "exam_group");
         }
 
         /// <summary>

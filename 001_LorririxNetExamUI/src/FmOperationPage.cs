@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Lorririx.API.Common;
 
 namespace Lorririx.NetExam.UI
 {
@@ -31,6 +32,7 @@ namespace Lorririx.NetExam.UI
             this.pgDetail.Dock = DockStyle.Fill;
             this.pgDetail.HelpVisible = false;
             this.pgDetail.ToolbarVisible = false;
+            this.tvTree.AfterSelect += delegate { ListTargets(); };
             ssStatus.Items.Add(this.lblStatus);
             this.ClientSize = new Size(900, 600);
             this.Controls.Add(this.pgDetail);
@@ -47,6 +49,39 @@ namespace Lorririx.NetExam.UI
         /// 重新读取树与目标列表
         /// </summary>
         protected abstract void Reload();
+
+        /// <summary>
+        /// 按所选节点重填目标列表
+        /// </summary>
+        protected abstract void ListTargets();
+
+        /// <summary>
+        /// 以树中合乎isTarget的节点重填目标列表，仍在列表中的所选目标保持选中；
+        /// 所选节点及其下的节点不算（不能移到自身或其下）
+        /// </summary>
+        protected void FillTargets(ToolStripComboBox combo, Predicate<TreeNode> isTarget)
+        {
+            MyListItem selected = combo.SelectedItem as MyListItem;
+            combo.Items.Clear();
+            AddTargets(combo, tvTree.Nodes, isTarget);
+            foreach (MyListItem item in combo.Items)
+            {
+                if (selected != null && item.ValueField == selected.ValueField)
+                    combo.SelectedItem = item;
+            }
+        }
+
+        private void AddTargets(ToolStripComboBox combo, TreeNodeCollection nodes, Predicate<TreeNode> isTarget)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node == tvTree.SelectedNode)
+                    continue;
+                if (isTarget(node))
+                    combo.Items.Add(new MyListItem(node.Tag == null ? "(根目录)" : node.Text, node.Name));
+                AddTargets(combo, node.Nodes, isTarget);
+            }
+        }
 
         /// <summary>
         /// 执行一项操作，显示其结果并刷新树

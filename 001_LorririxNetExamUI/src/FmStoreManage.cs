@@ -14,6 +14,7 @@ namespace Lorririx.NetExam.UI
     {
         private readonly QuestionStoreBll storeBll = new QuestionStoreBll();
         private readonly QuestionBll questionBll = new QuestionBll();
+        private readonly ToolStripComboBox cmbCopyTarget = new ToolStripComboBox();
 
         public FmStoreManage()
         {
@@ -48,14 +49,12 @@ namespace Lorririx.NetExam.UI
         }
 
         /// <summary>
-        /// 读取文件夹与题库的树，以及目标列表
+        /// 读取文件夹与题库的树
         /// </summary>
         protected override void Reload()
         {
             string selected = tvTree.SelectedNode == null ? null : tvTree.SelectedNode.Name;
             tvTree.Nodes.Clear();
-            cmbTarget.Items.Clear();
-            cmbTarget.Items.Add(new MyListItem("(根目录)", "root"));
             TreeNode root = tvTree.Nodes.Add("root", "题库");
             AddChildren(root, "root");
             root.Expand();
@@ -69,13 +68,21 @@ namespace Lorririx.NetExam.UI
             {
                 TreeNode node = parent.Nodes.Add(row["StoreId"].ToString(), row["StoreName"].ToString());
                 node.Tag = row;
-                cmbTarget.Items.Add(new MyListItem(row["StoreName"].ToString(), row["StoreId"].ToString()));
                 if (row["Type"].ToString() != "0")
                 {
                     node.ForeColor = Color.SaddleBrown;
                     AddChildren(node, row["StoreId"].ToString());
                 }
             }
+        }
+
+        /// <summary>
+        /// 移动的目标：根与文件夹；复制的目标：其他题库
+        /// </summary>
+        protected override void ListTargets()
+        {
+            FillTargets(cmbTarget, node => node.Tag == null || ((DataRow)node.Tag)["Type"].ToString() != "0");
+            FillTargets(cmbCopyTarget, node => node.Tag != null && ((DataRow)node.Tag)["Type"].ToString() == "0");
         }
 
         /// <summary>
@@ -176,15 +183,29 @@ namespace Lorririx.NetExam.UI
         private void btnCopy_Click(object sender, EventArgs e)
         {
             DataRow row = SelectedStore;
-            MyListItem target = cmbTarget.SelectedItem as MyListItem;
+            MyListItem target = cmbCopyTarget.SelectedItem as MyListItem;
             if (row != null && target != null)
                 Run(() => storeBll.CopyStore(row["StoreId"].ToString(), target.ValueField));
         }
 
+        /// <summary>
+        /// 附加题库文件：本机上的文件上传后附加，否则附加服务器data下的文件；都放入所选的文件夹
+        /// </summary>
         private void btnAttach_Click(object sender, EventArgs e)
         {
-            if (cmbValue.Text.Trim() != string.Empty)
-                Run(() => storeBll.AttachStore(System.IO.Path.GetFileNameWithoutExtension(cmbValue.Text.Trim()), cmbValue.Text.Trim(), SysEnv.UserId, SelectedFolder));
+            string file = cmbValue.Text.Trim(), folder = SelectedFolder;
+            string name = System.IO.Path.GetFileNameWithoutExtension(file);
+            if (file == string.Empty)
+                return;
+            if (System.IO.File.Exists(file))
+                Run(() =>
+                {
+                    string storeId = storeBll.AttachLocalStore(name, file, SysEnv.UserId, SysEnv.ProdID);
+                    storeBll.MoveToGroup(new string[] { storeId }, folder);
+                    return storeId;
+                });
+            else
+                Run(() => storeBll.AttachStore(name, file, SysEnv.UserId, folder));
         }
 
         private void btnBackup_Click(object sender, EventArgs e)
@@ -224,6 +245,8 @@ namespace Lorririx.NetExam.UI
                 return;
             if (storeBll.IsInUsed(row["StoreId"].ToString()))
                 lblStatus.Text = "该题库已被试卷模板使用，不能删除。";
+            else if (RequestHandler.ExecuteQuery("select StoreId from Store_List where GroupId = @id", "Store_List", new SerialParameter("@id", row["StoreId"].ToString())).Tables[0].Rows.Count > 0)
+                lblStatus.Text = "文件夹不为空，不能删除。";
             else
                 Run(() => storeBll.DelStore(row["StoreId"].ToString(), row["FileName"].ToString()));
         }
@@ -250,6 +273,12 @@ namespace Lorririx.NetExam.UI
             tsOperate.Items.Add(new ToolStripSeparator());
             Button(tsOperate, "关闭", btnClose_Click);
             Button(tsOperate, "删除", btnDelete_Click);
+            tsOperate.Items.Add(new ToolStripSeparator());
+            this.cmbCopyTarget.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbCopyTarget.Size = new Size(160, 25);
+            tsOperate.Items.Add(new ToolStripLabel("目标题库："));
+            tsOperate.Items.Add(cmbCopyTarget);
+            Button(tsOperate, "复制到", btnCopy_Click);
             Combo("名称/密码/文件：", cmbValue);
             Button(tsValue, "改名", btnRename_Click);
             Button(tsValue, "设置密码", btnSetPwd_Click);
@@ -257,7 +286,6 @@ namespace Lorririx.NetExam.UI
             tsValue.Items.Add(new ToolStripSeparator());
             Combo("目标：", cmbTarget);
             Button(tsValue, "移动到", btnMove_Click);
-            Button(tsValue, "复制到", btnCopy_Click);
             this.tvTree.AfterSelect += new TreeViewEventHandler(this.tvStore_AfterSelect);
             this.tvTree.NodeMouseDoubleClick += delegate { btnOpen_Click(this, EventArgs.Empty); };
             this.Name = "FmStoreManage";

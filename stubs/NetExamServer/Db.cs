@@ -1,6 +1,7 @@
 // Stand-in server (see Program.cs): one SQLite database, the system database or a bank.
 using System;
 using System.Data;
+using System.IO;
 using Lorririx.API.Common;
 using Mono.Data.Sqlite;
 
@@ -20,6 +21,36 @@ namespace NetExamServer
         public void Script(string scriptName)
         {
             RunScript(scriptName);
+        }
+
+        /// <summary>
+        /// Runs the script, then adds each column of the script's tables that this database's table lacks.
+        /// </summary>
+        public void Upgrade(string scriptName)
+        {
+            Script(scriptName);
+            string fresh = Path.GetTempFileName();
+            try
+            {
+                using (Db model = new Db(fresh))
+                {
+                    model.Script(scriptName);
+                    foreach (DataRow table in model.Query("select name from sqlite_master where type = 'table' and name not like 'sqlite%'", "t").Tables[0].Rows)
+                    {
+                        string info = "pragma table_info([" + table[0] + "])";
+                        DataTable have = Query(info, "c").Tables[0];
+                        foreach (DataRow col in model.Query(info, "c").Tables[0].Rows)
+                        {
+                            if (have.Select("name = '" + col["name"] + "'").Length == 0)
+                                ExecCommand(new[] { string.Format("alter table [{0}] add column [{1}] {2}", table[0], col["name"], col["type"]) }, null);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                File.Delete(fresh);
+            }
         }
 
         SqliteCommand Command(string sql, SerialParameter[] pms, SqliteTransaction tran)

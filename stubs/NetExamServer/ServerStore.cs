@@ -50,7 +50,7 @@ namespace NetExamServer
                     }
                 case "UPGRADESTORE":
                     using (Db bank = Open(Param(req, 0)))
-                        bank.Script("StoreDB.sql");
+                        bank.Upgrade("StoreDB.sql");
                     return Text("OK");
                 case "CLOSESTORE":
                     // Connections live for one request only, so there is nothing left open.
@@ -71,6 +71,7 @@ namespace NetExamServer
                     using (Db source = Open(Param(req, 0)))
                     using (Db target = Open(Param(req, 1)))
                         CopyQuestions(source, target);
+                    FileSystemHelper.CopyDirectory(MapPath(@"material\Store_" + Param(req, 0)), MapPath(@"material\Store_" + Param(req, 1)));
                     return Text("OK");
             }
             return Error("unknown operation " + req.Operate);
@@ -84,12 +85,17 @@ namespace NetExamServer
         }
 
         /// <summary>
-        /// Adds the source bank's knowledge points, questions and their steps to the target bank;
-        /// the questions get new ids there.
+        /// Adds the source bank's knowledge points that the target lacks, its questions and their
+        /// steps to the target bank; the questions get new ids there.
         /// </summary>
         static void CopyQuestions(Db source, Db target)
         {
             DataSet ds = source.ExecuteQuery(Array.ConvertAll(bankTables, t => "select * from " + t), bankTables);
+            foreach (DataRow point in ds.Tables["Store_KownPoint"].Select())
+            {
+                if (target.ExecuteScalar("select count(*) from Store_KownPoint where DM = @dm", new[] { new SerialParameter("@dm", point["DM"].ToString()) }) != "0")
+                    point.Delete();
+            }
             target.ImportInto(ds.Tables["Store_KownPoint"]);
             DataTable steps = ds.Tables["Store_OprateStep"];
             foreach (DataRow question in ds.Tables["Store_Questions"].Rows)

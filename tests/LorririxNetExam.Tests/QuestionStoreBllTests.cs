@@ -71,10 +71,17 @@ namespace LorririxNetExam.Tests
         {
             string source = NewBankWithQuestion("一加一");
             string target = NewBankWithQuestion("二加二");
+            new QuesStoreHandler(source).ExecCommand("insert into Store_KownPoint(DM,MC) values('k1','加法')");
+            File.WriteAllText(Path.Combine(StandIn.ClientDir, "pic.png"), "图");
+            RequestHandler.SendFile(Path.Combine(StandIn.ClientDir, "pic.png"), @"material\Store_" + source + @"\pic.png");
+            Assert.Equal("OK", bll.CopyStore(source, target));
             Assert.Equal("OK", bll.CopyStore(source, target));
             DataTable rows = questions.ReadQuestionList(target).Tables["Store_Questions"];
-            Assert.Equal(2, rows.Rows.Count);
-            Assert.Single(rows.Select("Descript = '一加一'"));
+            Assert.Equal(3, rows.Rows.Count);
+            Assert.Equal(2, rows.Select("Descript = '一加一'").Length);
+            // A knowledge point comes once, and the material files come along.
+            Assert.Equal("1", new QuesStoreHandler(target).ExecuteScalar("select count(*) from Store_KownPoint"));
+            Assert.Equal("图", File.ReadAllText(StandIn.OnServer(@"material\Store_" + target + @"\pic.png")));
         }
 
         [Fact]
@@ -149,6 +156,21 @@ namespace LorririxNetExam.Tests
             string quesId = questions.AddQuestion(id, q);
             Assert.Equal("系统题", RequestHandler.ExecuteScalar("select Descript from Store_Questions where QuesId=" + quesId));
             bll.UpgradeStore(id);
+        }
+
+        [Fact]
+        public void UpgradeAddsTheColumnsThatAnOlderBankLacks()
+        {
+            string id = bll.CreateNewStore("", "root");
+            QuesStoreHandler bank = new QuesStoreHandler(id);
+            foreach (string column in new[] { "KnowText", "RepeatFlag", "ErrTimes" })
+                bank.ExecCommand("alter table Store_Questions drop column " + column);
+            bll.UpgradeStore(id);
+            QuestionEntity q = new QuestionEntity();
+            q.questionType = "3";
+            q.questionDescript = "旧题库";
+            string quesId = questions.AddQuestion(id, q);
+            Assert.Equal("旧题库", bank.ExecuteScalar("select Descript from Store_Questions where QuesId=" + quesId));
         }
     }
 }

@@ -67,6 +67,7 @@ namespace LorririxNetExam.Tests
                 TreeView tree = Ui.Get<TreeView>(page, "tvTree");
                 ToolStripComboBox value = Ui.Get<ToolStripComboBox>(page, "cmbValue");
                 ToolStripComboBox target = Ui.Get<ToolStripComboBox>(page, "cmbTarget");
+                ToolStripComboBox copyTarget = Ui.Get<ToolStripComboBox>(page, "cmbCopyTarget");
                 ToolStripStatusLabel status = Ui.Get<ToolStripStatusLabel>(page, "lblStatus");
                 PropertyGrid grid = Ui.Get<PropertyGrid>(page, "pgDetail");
                 TreeNode root = tree.Nodes[0];
@@ -97,7 +98,7 @@ namespace LorririxNetExam.Tests
 
                 string otherId = new QuestionStoreBll().CreateNewStore("", "root");
                 Ui.Click(page, "btnRename_Click");
-                target.SelectedItem = target.Items.Cast<MyListItem>().First(i => i.ValueField == otherId);
+                copyTarget.SelectedItem = copyTarget.Items.Cast<MyListItem>().First(i => i.ValueField == otherId);
                 Ui.Click(page, "btnCopy_Click");
                 Assert.Equal("操作结果：OK", status.Text);
                 Ui.Click(page, "btnUpgrade_Click");
@@ -116,6 +117,48 @@ namespace LorririxNetExam.Tests
                 value.Text = "none.db";
                 Ui.Click(page, "btnAttach_Click");
                 Assert.StartsWith("操作结果：题库文件不存在", status.Text);
+            }
+        }
+
+        [Fact]
+        public void BankPageOffersOnlyValidTargetsAndKeepsFoldersWhole()
+        {
+            SysEnv.UserRole = SysEnv.UserId = string.Empty;
+            QuestionStoreBll bll = new QuestionStoreBll();
+            string outer = "o" + Func.ShortGuid(), inner = "i" + Func.ShortGuid();
+            RequestHandler.ExecCommand("insert into Store_List(StoreId,StoreName,GroupId,Type) values('" + outer + "','外','root',1),('" + inner + "','内','" + outer + "',1)");
+            string bank = bll.CreateNewStore("", inner), other = bll.CreateNewStore("", "root");
+            string local = System.IO.Path.Combine(StandIn.ClientDir, "attach.db");
+            new SQLiteStore(local).CreateNewStore();
+            using (FmStoreManage page = new FmStoreManage())
+            {
+                TreeView tree = Ui.Get<TreeView>(page, "tvTree");
+                System.Func<string, string[]> targets = combo => Ui.Get<ToolStripComboBox>(page, combo).Items.Cast<MyListItem>().Select(i => i.ValueField).ToArray();
+
+                // A folder moves to the root or another folder, never into itself or below itself.
+                tree.SelectedNode = tree.Nodes.Find(outer, true)[0];
+                Assert.Contains("root", targets("cmbTarget"));
+                Assert.DoesNotContain(outer, targets("cmbTarget"));
+                Assert.DoesNotContain(inner, targets("cmbTarget"));
+                Assert.DoesNotContain(other, targets("cmbTarget"));
+                // A bank copies into another bank only.
+                tree.SelectedNode = tree.Nodes.Find(bank, true)[0];
+                Assert.Contains(inner, targets("cmbTarget"));
+                Assert.Contains(other, targets("cmbCopyTarget"));
+                Assert.DoesNotContain(bank, targets("cmbCopyTarget"));
+                Assert.DoesNotContain(inner, targets("cmbCopyTarget"));
+
+                // A folder that still holds a folder or a bank is not deleted.
+                tree.SelectedNode = tree.Nodes.Find(outer, true)[0];
+                Ui.Click(page, "btnDelete_Click");
+                Assert.Equal("文件夹不为空，不能删除。", Ui.Get<ToolStripStatusLabel>(page, "lblStatus").Text);
+                Assert.Equal(outer, RequestHandler.ExecuteScalar("select StoreId from Store_List where StoreId='" + outer + "'"));
+
+                // A bank file on this computer is uploaded and filed in the selected folder.
+                tree.SelectedNode = tree.Nodes.Find(inner, true)[0];
+                Ui.Get<ToolStripComboBox>(page, "cmbValue").Text = local;
+                Ui.Click(page, "btnAttach_Click");
+                Assert.Equal("attach", tree.Nodes.Find(inner, true)[0].Nodes.Cast<TreeNode>().Single(n => n.Name != bank).Text);
             }
         }
     }
