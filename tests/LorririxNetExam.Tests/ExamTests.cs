@@ -108,6 +108,42 @@ namespace LorririxNetExam.Tests
         }
 
         [Fact]
+        public void CandidateRangeHoldsWholeGroupIdsAndTheUngrouped()
+        {
+            NewCandidates();
+            string g10 = g1 + "0";
+            RequestHandler.ExecCommand(string.Format("insert into Stdnt_Group(GroupId,GroupName,ParentId) values('{0}','十班','root')", g10));
+            RequestHandler.ExecCommand(string.Format("insert into Stdnt_BaseInfo(StudentId,Name,GroupId,OnlineState) values('x{0}','己','{0}','1'),('n{0}','庚','','1')", g10));
+            PaperModeEntity pme = Papers.NewTemplate(Papers.NewBank("root"));
+            ExamEntity exam = new ExamEntity { ExamID = Func.ShortGuid(), ExamName = "统考", ExamStartTime = "2030-05-01 08:00:00", ExamStopTime = "2030-05-01 10:00:00",
+                ExamTimeLength = "60", ExamPageType = "0", ExamModeID = pme.ModeId, ExamQuestionStore = pme.StoreId, TrainMode = "0", Master = "", Option = "", Notice = "", GroupId = "root" };
+            using (DlgExamIssue dlg = new DlgExamIssue(pme.ModeId, "统考试卷"))
+            {
+                Node(dlg, g10).Checked = true;
+                Node(dlg, "").Checked = true;
+                exam.Range = (string)Ui.Call(dlg, "getStdntRangeString");
+            }
+            // The ticked (未分组) stays in the range as an empty id, so its candidates are enrolled.
+            Assert.Equal(g10 + ",", exam.Range);
+            ExamIssueLogic.AddExamInfo(exam);
+            ExamIssueLogic.GenExamTime(exam.Range, exam.ExamID, exam.ExamStartTime, exam.ExamStopTime, 0);
+            string[] seated = Seats(exam.ExamID).Rows.Cast<DataRow>().Select(r => r["StudentId"].ToString()).ToArray();
+            Assert.Contains("x" + g10, seated);
+            Assert.Contains("n" + g10, seated);
+            Assert.DoesNotContain("a" + g1, seated);
+
+            // On edit, a group is ticked only when its whole id is in the range.
+            DataRow row = ExamIssueLogic.ReadExamInfo().Tables["Exam_List"].Select("ExamId='" + exam.ExamID + "'")[0];
+            using (DlgExamIssue dlg = new DlgExamIssue(ExamIssueLogic.GetExamEntity(row)))
+            {
+                Assert.False(Node(dlg, g1).Checked);
+                Assert.True(Node(dlg, g10).Checked);
+                Assert.True(Node(dlg, "").Checked);
+                Assert.Equal(exam.Range, Ui.Call(dlg, "getStdntRangeString"));
+            }
+        }
+
+        [Fact]
         public void ExamIsEditedAndNewCandidatesGetFreeSeats()
         {
             NewCandidates();
@@ -177,6 +213,14 @@ namespace LorririxNetExam.Tests
                 targets.SelectedItem = targets.Items.Cast<MyListItem>().First(i => i.ValueField == folder);
                 Ui.Click(page, "btnMove_Click");
                 Assert.Equal(folder, tree.Nodes.Find(exam.ExamID, true)[0].Parent.Name);
+                // A folder is not moved into itself or below itself.
+                string sub = "s" + exam.ExamID;
+                ExamIssueLogic.AddExamGroup(sub, "子", folder);
+                Ui.Call(page, "Reload");
+                tree.SelectedNode = tree.Nodes.Find(folder, true)[0];
+                Assert.Contains(targets.Items.Cast<MyListItem>(), i => i.ValueField == "root");
+                Assert.DoesNotContain(targets.Items.Cast<MyListItem>(), i => i.ValueField == folder || i.ValueField == sub);
+                tree.SelectedNode = tree.Nodes.Find(exam.ExamID, true)[0];
                 name.Text = "月考改";
                 Ui.Click(page, "btnRename_Click");
                 Assert.StartsWith("月考改", tree.Nodes.Find(exam.ExamID, true)[0].Text);
@@ -206,11 +250,12 @@ namespace LorririxNetExam.Tests
             ExamEntity exam = new ExamEntity { ExamID = Func.ShortGuid(), ExamName = "统考", ExamStartTime = "2030-04-01 08:00:00", ExamStopTime = "2030-04-01 09:00:00",
                 ExamTimeLength = "60", ExamPageType = "1", ExamModeID = pme.ModeId, ExamQuestionStore = bank, TrainMode = "0", Master = "", Option = "", Range = "_ALL_", Notice = "", GroupId = "root" };
             ExamIssueLogic.AddExamInfo(exam);
-            // A Windows path, as the program gets from its file dialog (MONO_IOMAP maps it).
-            string file = StandIn.ClientDir + "\\exam" + exam.ExamID + ".exm";
+            // A Windows path, as the program gets from its file dialog (MONO_IOMAP maps it); a dot in
+            // the name stays in it.
+            string file = StandIn.ClientDir + "\\exam v1.2 " + exam.ExamID + ".exm";
             ExamIssueLogic.ExportExam(exam.ExamID, file);
             Assert.True(File.Exists(file));
-            Assert.False(Directory.Exists(StandIn.ClientDir + "\\exam" + exam.ExamID));
+            Assert.False(Directory.Exists(StandIn.ClientDir + "\\exam v1.2 " + exam.ExamID));
 
             // Imported here, the exam comes back with a new copy of its bank.
             ExamIssueLogic.DelExamInfo(exam.ExamID);

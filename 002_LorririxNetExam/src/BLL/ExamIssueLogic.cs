@@ -552,7 +552,7 @@ namespace Lorririx.NetExam.BLL
         /// <param name="targetFile"></param>
         public static void ExportExam(string examId,string targetFile)
         {
-             string dirName = targetFile.Split('.')[0];
+             string dirName = Path.ChangeExtension(targetFile, null);
              if (File.Exists(targetFile)) File.Delete(targetFile);
              if (!Directory.Exists(dirName)) Directory.CreateDirectory(dirName);
 

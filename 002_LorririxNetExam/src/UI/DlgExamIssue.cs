@@ -237,8 +237,9 @@ namespace Lorririx.NetExam.UI
                     getChildRangeStr(node);
                 }                
             }
-            // Removes the trailing comma left by getChildRangeStr, e.g. "g1,g3," becomes "g1,g3".
-            return strStdntRange.TrimEnd(',');
+            // Removes the one trailing comma left by getChildRangeStr, e.g. "g1,g3," becomes "g1,g3";
+            // the (未分组) node's empty id stays as an empty entry, e.g. "g1,," becomes "g1,".
+            return strStdntRange.EndsWith(",") ? strStdntRange.Remove(strStdntRange.Length - 1) : strStdntRange;
         }
 
         private void getChildRangeStr(TreeNode node)
@@ -274,7 +275,7 @@ namespace Lorririx.NetExam.UI
         {
             foreach (TreeNode tn in node.Nodes)
             {
-                if(strStdntRange.IndexOf(tn.Tag.ToString().Trim())>= 0)
+                if(Array.IndexOf(strStdntRange.Split(','), tn.Tag.ToString().Trim())>= 0)
                     tn.Checked = true;
                 setChildGroup(tn);
             }
