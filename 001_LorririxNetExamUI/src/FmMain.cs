@@ -23,9 +23,22 @@ namespace Lorririx.NetExam.UI
             AddPage("题库管理", () => new FmStoreManage());
             AddPage("试卷模板", () => new FmPaperModeSet());
             AddPage("考试管理", () => new FmExamManage());
-            AddPage("系统设置", () => new FmSystemManage(false));
-            lblServer.Text = string.Format("考点服务器：{0}:{1}    用户：{2}", SysEnv.ServerIP, SysEnv.ServerPort, SysEnv.UserId == string.Empty ? "(管理员)" : SysEnv.UserId);
+            AddPage("系统设置", () =>
+            {
+                FmSystemManage page = new FmSystemManage(false);
+                page.ServerChanged += delegate { ShowServer(); };
+                return page;
+            });
+            ShowServer();
             ShowPage((ToolStripButton)tsNavigate.Items[0]);
+        }
+
+        /// <summary>
+        /// 状态栏显示所用的考点服务器与用户
+        /// </summary>
+        private void ShowServer()
+        {
+            lblServer.Text = string.Format("考点服务器：{0}:{1}    用户：{2}", SysEnv.ServerIP, SysEnv.ServerPort, SysEnv.UserId == string.Empty ? "(管理员)" : SysEnv.UserId);
         }
 
         /// <summary>

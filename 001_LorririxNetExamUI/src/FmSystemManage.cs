@@ -139,6 +139,11 @@ namespace Lorririx.NetExam.UI
         private bool isLoaded = false;
         private System.ComponentModel.IContainer components = null;
 
+        /// <summary>
+        /// 切换了服务器（并重新登录）之后
+        /// </summary>
+        public event EventHandler ServerChanged;
+
         public FmSystemManage(bool showLinkCenter)
         {
             InitializeComponent();
@@ -287,6 +292,9 @@ namespace Lorririx.NetExam.UI
                     this.lvBakList.Items.Add(item);
                 }
             }
+            // Mono raises no SelectedIndexChanged when the list is cleared, so the buttons that
+            // need a selected backup follow the selection here.
+            lvBakList_SelectedIndexChanged(this, EventArgs.Empty);
         }
 
 
@@ -494,6 +502,8 @@ namespace Lorririx.NetExam.UI
                         Application.Exit();
                     }
                 }
+                if (ServerChanged != null)
+                    ServerChanged(this, EventArgs.Empty);
             }
         }
 

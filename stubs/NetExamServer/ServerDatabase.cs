@@ -72,11 +72,29 @@ namespace NetExamServer
                     string bak = MapPath(Param(req, 0));
                     if (!File.Exists(bak))
                         return Text("备份文件不存在。");
+                    if (!IsDatabase(bak))
+                        return Text("备份文件不是数据库。");
                     File.Copy(bak, SystemFile, true);
                     MakeSystem();
                     return Text("OK");
             }
             return Store(req);
+        }
+
+        /// <summary>
+        /// Whether the file is an SQLite database that holds tables.
+        /// </summary>
+        static bool IsDatabase(string file)
+        {
+            try
+            {
+                using (Db db = new Db(file))
+                    return db.ExecuteScalar("select count(*) from sqlite_master where type = 'table'", null) != "0";
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         static byte[] Sql(Db db, RequestInfo req)

@@ -103,6 +103,12 @@ namespace LorririxNetExam.Tests
             Assert.Equal("before", RequestHandler.ExecuteScalar("select ParaValue from Sys_Param where ParaName='BakTest'"));
             Assert.NotEqual("OK", RequestHandler.RestoreDataBase(@"\data_bak\none.bak"));
             RequestHandler.SendMsg("FILE", "DELFILE", new[] { @"data_bak\" + item[0] });
+
+            // A file that is no database is refused before it reaches the system database.
+            File.WriteAllText(StandIn.OnServer(@"data_bak\bad.bak"), "no database");
+            Assert.Equal("备份文件不是数据库。", RequestHandler.RestoreDataBase(@"\data_bak\bad.bak"));
+            Assert.Equal("before", RequestHandler.ExecuteScalar("select ParaValue from Sys_Param where ParaName='BakTest'"));
+            File.Delete(StandIn.OnServer(@"data_bak\bad.bak"));
         }
 
         [Fact]

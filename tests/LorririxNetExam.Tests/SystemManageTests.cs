@@ -258,9 +258,14 @@ namespace LorririxNetExam.Tests
                 Assert.Equal("before", Scalar("select ParaValue from Sys_Param where ParaName='BakMark'"));
                 Assert.NotEqual("OK", RequestHandler.RestoreDataBase(@"\data_bak\none.bak"));
 
+                // After the list is refilled, the buttons that need a selected backup follow the selection.
+                list.Handle.ToString();
+                list.Items[0].Selected = true;
+                Assert.True(Ui.Get<Button>(page, "btnDelBakFile").Enabled);
                 RequestHandler.SendMsg("FILE", "DELFILE", new[] { @"data_bak\" + name });
                 Ui.Call(page, "BindBakList");
                 Assert.Empty(list.Items);
+                Assert.False(Ui.Get<Button>(page, "btnDelBakFile").Enabled || Ui.Get<Button>(page, "btnDwonBak").Enabled || Ui.Get<Button>(page, "btnRestore").Enabled);
             }
         }
 
@@ -376,12 +381,29 @@ namespace LorririxNetExam.Tests
                     Ui.Click(dlg, "btnOK_Click");
                     Assert.StartsWith("无法连接该服务器：", Ui.Get<Label>(dlg, "lblMessage").Text);
                     Assert.Equal(sitePort, SysEnv.ServerPort);
-                    Ui.Get<TextBox>(dlg, "txtPort").Text = otherPort.ToString();
-                    Ui.Click(dlg, "btnOK_Click");
-                    Assert.Equal(DialogResult.OK, dlg.DialogResult);
                 }
-                Assert.Equal(otherPort, SysEnv.ServerPort);
-                Assert.False(UserDal.getUser());
+
+                // From the page: the new server asks for a login, and the main window's status line
+                // shows the server and the user in use.
+                RequestHandler.ExecCommand("127.0.0.1", otherPort, "insert into Sys_User(UserId,UserName,Password,UserRole,RoleName,GroupId) values('t-other','other','pw','1','管理员','')");
+                using (FmMain main = new FmMain())
+                {
+                    Ui.Call(main, "ShowPage", Ui.Get<ToolStrip>(main, "tsNavigate").Items.Cast<ToolStripItem>().First(i => i.Text == "系统设置"));
+                    FmSystemManage page = Ui.Get<Panel>(main, "pnlPage").Controls.OfType<FmSystemManage>().Single();
+                    Ui.Modal(() => Ui.Click(page, "tBtnSetServerIp_Click"), dlg =>
+                    {
+                        if (dlg is DlgSetServer)
+                            Ui.Get<TextBox>(dlg, "txtPort").Text = otherPort.ToString();
+                        else
+                        {
+                            Ui.Get<TextBox>(dlg, "txtUserName").Text = "other";
+                            Ui.Get<TextBox>(dlg, "txtPassword").Text = "pw";
+                        }
+                        Ui.Click(dlg, "btnOK_Click");
+                    });
+                    Assert.Equal(otherPort, SysEnv.ServerPort);
+                    Assert.Equal("考点服务器：127.0.0.1:" + otherPort + "    用户：t-other", Ui.Get<ToolStripStatusLabel>(main, "lblServer").Text);
+                }
             }
             finally
             {
