@@ -1067,7 +1067,7 @@ namespace Lorririx.NetExam.UI
 
                 cmbEasy.ValueMember = "ValueField";
                 cmbEasy.DisplayMember = "TextField";
-                cmbEasy.DataSource = Func.getEasyLevel();
+                cmbEasy.DataSource = Func.getEasyLevel(false);
                 cmbEasy.DataBind();
             }
         }
@@ -1397,15 +1397,16 @@ namespace Lorririx.NetExam.UI
                 settings.DtdProcessing = DtdProcessing.Prohibit;
                 settings.XmlResolver = null;
                 XmlReader reader = XmlReader.Create(fs, settings);
-                pme = (PaperModeEntity)xs.Deserialize(reader);
+                PaperModeEntity imported = (PaperModeEntity)xs.Deserialize(reader);
                 reader.Close();
                 fs.Close();
-                // Import is refused when the ModeId already exists. The deserialized pme stays in
-                // the field either way.
-                if (!pml.ModeIsExist(pme.ModeId))
+                // Import is refused when the ModeId already exists. After an import the tree is
+                // reloaded and the imported template's node selected, which loads it into the editor.
+                if (!pml.ModeIsExist(imported.ModeId))
                 {
-                    pml.AddMode(pme);
+                    pml.AddMode(imported);
                     InitializeLoad();
+                    SeekNode(tvModeList.Nodes[0], imported.ModeId);
                 }
                 else
                 {
@@ -1489,22 +1490,29 @@ namespace Lorririx.NetExam.UI
                     {
                         int amout = (int)dgvParam.Rows[i].Cells["ColNumber"].Value;
                         decimal score = (decimal)dgvParam.Rows[i].Cells["ColTotalScores"].Value;
-                        // Only rows with a positive count are sent to UpdateModePara. Zero-count
-                        // rows are left out of the saved parameter set.
-                        if (amout > 0)
-                        {
-                            PaperModeParaEntity param = new PaperModeParaEntity();
-                            param.Id = (int)dgvParam.Rows[i].Cells["ColId"].Value;
-                            param.ModeId = pme.ModeId;
-                            param.QuestionType = dgvParam.Rows[i].Cells["ColQuesType"].Value.ToString();
-                            param.KnowRange = (dgvParam.Rows[i].Cells["ColKnowPoints"].Value == null ) ? "" : dgvParam.Rows[i].Cells["ColKnowPoints"].Value.ToString() ;
-                            param.EasyLevel = (dgvParam.Rows[i].Cells["ColEasyLevel"].Value == null) ? "" : dgvParam.Rows[i].Cells["ColEasyLevel"].Value.ToString();
-                            param.QuestionCount =amout;
-                            param.Score = score;
-                            pme.ParaCollection.Add(param);
-                        }
+                        // Every row is sent, so a count set back to 0 is stored as 0 too.
+                        PaperModeParaEntity param = new PaperModeParaEntity();
+                        param.Id = (int)dgvParam.Rows[i].Cells["ColId"].Value;
+                        param.ModeId = pme.ModeId;
+                        param.QuestionType = dgvParam.Rows[i].Cells["ColQuesType"].Value.ToString();
+                        param.KnowRange = (dgvParam.Rows[i].Cells["ColKnowPoints"].Value == null ) ? "" : dgvParam.Rows[i].Cells["ColKnowPoints"].Value.ToString() ;
+                        param.EasyLevel = (dgvParam.Rows[i].Cells["ColEasyLevel"].Value == null) ? "" : dgvParam.Rows[i].Cells["ColEasyLevel"].Value.ToString();
+                        param.QuestionCount =amout;
+                        param.Score = score;
+                        pme.ParaCollection.Add(param);
                     }
                     pml.UpdateModePara(pme);
+                    // The cached list row follows the save, so 表格视图 and its name filter show
+                    // the new name.
+                    foreach (DataRow dr in ds.Tables["Mode_List"].Rows)
+                    {
+                        if (dr["ModeId"].ToString().Trim() == pme.ModeId)
+                        {
+                            dr["ModeName"] = pme.ModeName;
+                            dr["TotalScore"] = pme.TotalScore;
+                        }
+                    }
+                    ds.Tables["Mode_List"].AcceptChanges();
                     // This assumes the selected tree node is the template being edited. Save
                     // reached from the list tab or from Dispose renames whatever node is selected.
                     tvModeList.SelectedNode.Text = txtModeName.Text;
