@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using System.Drawing;
 using System.Globalization;
+using System.IO;
 using System.Net;
 using System.Windows.Forms;
 using Lorririx.API.Common;
@@ -508,6 +510,57 @@ namespace Lorririx.NetExam.BLL
         }
 
         /// <summary>
+        /// 将RichTextBox的内容写成RTF文件（文件名为.doc亦然）：每段的对齐方式，每个字的字体、字号与粗体，
+        /// 非ASCII字符写作\uN?，字处理软件即可读出中文
+        /// </summary>
+        /// <param name="rtb">试卷内容</param>
+        /// <param name="file">试卷Word文件</param>
+        private static void SaveRtf(RichTextBox rtb, string file)
+        {
+            string text = rtb.Text;
+            List<string> fonts = new List<string>();
+            StringBuilder body = new StringBuilder();
+            string format = "";
+            for (int i = 0; i < text.Length; i++)
+            {
+                rtb.Select(i, 1);
+                if (i == 0 || text[i - 1] == '\n')
+                    body.Append(rtb.SelectionAlignment == HorizontalAlignment.Center ? "\\pard\\qc " : rtb.SelectionAlignment == HorizontalAlignment.Right ? "\\pard\\qr " : "\\pard ");
+                Font font = rtb.SelectionFont;
+                string name = font.OriginalFontName ?? font.Name;
+                if (!fonts.Contains(name))
+                    fonts.Add(name);
+                string f = string.Format("\\f{0}\\fs{1}\\b{2} ", fonts.IndexOf(name), (int)(font.SizeInPoints * 2), font.Bold ? "" : "0");
+                if (f != format)
+                    body.Append(format = f);
+                body.Append(text[i] == '\n' ? "\\par\r\n" : RtfText(text[i].ToString()));
+            }
+            StringBuilder rtf = new StringBuilder("{\\rtf1\\ansi\\deff0{\\fonttbl");
+            for (int i = 0; i < fonts.Count; i++)
+                rtf.Append("{\\f" + i + "\\fnil " + RtfText(fonts[i]) + ";}");
+            rtf.Append("}\r\n" + body + "}");
+            File.WriteAllText(file, rtf.ToString(), Encoding.ASCII);
+        }
+
+        /// <summary>
+        /// RTF文本：\ { } 前加\，非ASCII字符写作\uN?（N为有符号16位值，?为读不懂\u者的替代字符）
+        /// </summary>
+        private static string RtfText(string value)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in value)
+            {
+                if (c == '\\' || c == '{' || c == '}')
+                    sb.Append("\\" + c);
+                else if (c > 127)
+                    sb.Append("\\u" + (short)c + "?");
+                else
+                    sb.Append(c);
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
         /// 导出试卷到Word
         /// </summary>
         /// <param name="file">试卷Word文件</param>
@@ -519,10 +572,11 @@ namespace Lorririx.NetExam.BLL
             RichTextBox rtb = new RichTextBox();
             rtb.SelectionFont = new System.Drawing.Font("楷体", 20);
             rtb.SelectionAlignment = HorizontalAlignment.Center;
-            // Takes the file name between the last backslash and the last dot as the title.
-            // "C:\\exam\\Math.rtf" gives "Math". If the last dot comes before the last backslash,
-            // or the name has no dot, Substring gets a negative length and throws.
-            rtb.AppendText(file.Substring(file.LastIndexOf('\\') + 1, file.LastIndexOf('.') - file.LastIndexOf('\\') - 1) + "\n\n");
+            // Takes the file name between the last backslash (or slash, as Mono's dialog gives) and
+            // the last dot as the title. "C:\\exam\\Math.rtf" gives "Math". If the last dot comes
+            // before the last separator, or the name has no dot, Substring gets a negative length
+            // and throws.
+            rtb.AppendText(file.Substring(file.LastIndexOfAny(new char[] { '\\', '/' }) + 1, file.LastIndexOf('.') - file.LastIndexOfAny(new char[] { '\\', '/' }) - 1) + "\n\n");
 
             rtb.SelectionFont = new System.Drawing.Font("楷体", 14);
             rtb.SelectionAlignment = HorizontalAlignment.Center;
@@ -581,7 +635,7 @@ namespace Lorririx.NetExam.BLL
             rtb.SelectionFont = new System.Drawing.Font("宋体", 12);
             rtb.AppendText(sbAnwser.ToString());
 
-            rtb.SaveFile(file);
+            SaveRtf(rtb, file);
         }
 
         /// <summary>
@@ -757,7 +811,7 @@ namespace Lorririx.NetExam.BLL
                 }
             }
 
-            rtb.SaveFile(file);
+            SaveRtf(rtb, file);
         }
 
         //试卷简洁输出
@@ -873,7 +927,7 @@ namespace Lorririx.NetExam.BLL
                 }
             }
 
-            rtb.SaveFile(file);
+            SaveRtf(rtb, file);
         }
     }
 }

@@ -195,7 +195,8 @@ namespace Lorririx.NetExam.UI
                     Enabled = false;
                     try
                     {
-                        PaperLogic.ExportPaperToWord(sfDlg.FileName, dsQuestion);
+                        // The paper is read afresh, so swaps made since it was shown are in the file.
+                        PaperLogic.ExportPaperToWord(sfDlg.FileName, paperBll.ReadPaper(PaperId, StoreId, ModeId));
                         MessageBox.Show("导出成功。");
                     }
                     catch (Exception ex)
@@ -231,9 +232,9 @@ namespace Lorririx.NetExam.UI
         {
             lblQuestion = (Label)sender;
             selectedQuestionId = lblQuestion.Name;
-            // The list of similar questions is reloaded only when the question type changes.
-            // Picking another question of the same type keeps the current list. The edit-mark
-            // button is enabled the first time a question is selected.
+            // The list of similar questions is reloaded only when the question type changes (or
+            // the paper did, which clears the type). Picking another question of the same type
+            // keeps the current list. The edit-mark button is enabled on the first selection.
             if (lblQuestion.Tag.ToString() != selectedQuestionType)
             {
                 selectedQuestionType = lblQuestion.Tag.ToString();
@@ -363,6 +364,10 @@ namespace Lorririx.NetExam.UI
                 btnOutportWord.Enabled = btnShowExchangePanel.Enabled = true;
                 PaperId = e.Node.Tag.ToString();
                 PaperName = e.Node.Text;
+                // Another paper: the swap list of the previous one goes, and is loaded for this
+                // paper when a question of it is selected.
+                selectedQuestionId = selectedQuestionType = "";
+                dgvQuestion.DataSource = null;
                 ShowPaper();
             }
             else
