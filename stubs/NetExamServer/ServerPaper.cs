@@ -33,8 +33,9 @@ namespace NetExamServer
         /// Makes paper number <paramref name="serial"/> of a template: for each Mode_Param row with
         /// questions, that many questions of its type, knowledge range and difficulty are picked at
         /// random from the bank (no question twice), each worth the row's total divided by its
-        /// count. Sort "1" keeps the questions of a type in random order, otherwise in bank order.
-        /// OrderId runs through the paper in type order. Returns the new paper's id.
+        /// count; a row whose count the bank can't meet fails the paper and nothing is stored. Sort
+        /// "1" keeps the questions of a type in random order, otherwise in bank order. OrderId runs
+        /// through the paper in type order. Returns the new paper's id.
         /// </summary>
         string CreatePaper(string modeId, int serial, string sort)
         {
@@ -74,6 +75,9 @@ namespace NetExamServer
                         if (picked.Count < amount && used.Add(q[0].ToString()))
                             picked.Add(q[0].ToString());
                     }
+                    if (picked.Count < amount)
+                        throw new Exception(string.Format("题库中的试题不足：{0}需要 {1} 题，只抽得 {2} 题。",
+                            Func.GetQuestionTypeName(row["QuesType"].ToString()), amount, picked.Count));
                     if (sort != "1")
                         picked.Sort((a, b) => Func.ConvertToInt32(a).CompareTo(Func.ConvertToInt32(b)));
                     foreach (string quesId in picked)
@@ -117,7 +121,8 @@ namespace NetExamServer
 
         /// <summary>
         /// Writes the paper's folder ExamPage\store\paper afresh: Paper.xml with one Subject a
-        /// question, in the form PaperLogic renders (a paper without an examinee's answers).
+        /// question, in the form PaperLogic renders (a paper without an examinee's answers). A paper
+        /// id with no Paper_List row in the bank is refused, so no other folder is touched.
         /// </summary>
         void ProductPaper(string storeId, string paperId)
         {
@@ -125,8 +130,11 @@ namespace NetExamServer
             SerialParameter[] paper = { new SerialParameter("@paper", paperId) };
             using (Db bank = Open(storeId))
                 ds = bank.Query(new[] { "select a.OrderId, a.Score, a.QuesType, b.* from Paper_Questions a inner join Store_Questions b on a.QuesId = b.QuesId where a.PaperId = @paper order by a.OrderId",
-                    "select QuesId, StepDescript from Store_OprateStep where QuesId in (select QuesId from Paper_Questions where PaperId = @paper)" },
-                    new[] { "question", "step" }, paper);
+                    "select QuesId, StepDescript from Store_OprateStep where QuesId in (select QuesId from Paper_Questions where PaperId = @paper)",
+                    "select PaperId from Paper_List where PaperId = @paper" },
+                    new[] { "question", "step", "paper" }, paper);
+            if (ds.Tables["paper"].Rows.Count == 0)
+                throw new Exception("试卷不存在：" + paperId);
             XmlDocument doc = new XmlDocument();
             XmlElement root = doc.CreateElement("Paper");
             root.SetAttribute("ExamId", paperId);
