@@ -58,11 +58,17 @@ namespace LorririxNetExam.Tests
         }
 
         /// <summary>
-        /// The text of an RTF file written by Mono's RichTextBox (characters as \'XXXX).
+        /// The text of an RTF file by the RTF rules: \uN? is the character N (a signed 16-bit value)
+        /// and its one-character fallback, \\ \{ \} are those characters, \par ends a line, other
+        /// control words go. The file must be RTF in plain ASCII.
         /// </summary>
         public static string Rtf(string file)
         {
-            return System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(file), @"\\'([0-9A-F]{4})", m => ((char)System.Convert.ToInt32(m.Groups[1].Value, 16)).ToString());
+            string rtf = File.ReadAllText(file);
+            Assert.StartsWith(@"{\rtf1", rtf);
+            Assert.True(rtf.All(c => c < 128));
+            return System.Text.RegularExpressions.Regex.Replace(rtf, @"\\u(-?\d+)\?|\\([\\{}])|\\par\r\n|\\[a-z]+-?\d* ?", m =>
+                m.Groups[1].Success ? ((char)short.Parse(m.Groups[1].Value)).ToString() : m.Groups[2].Success ? m.Groups[2].Value : m.Value.EndsWith("\n") ? "\n" : "");
         }
 
         public static TreeNode Find(TreeNodeCollection nodes, string tag)
@@ -167,6 +173,18 @@ namespace LorririxNetExam.Tests
                 Assert.True(pml.ModeNameIsExist(pme.ModeId, other.ModeName));
                 Assert.False(pml.ModeNameIsExist(pme.ModeId, pme.ModeName));
 
+                // A count set back to 0 is saved as 0; after a rename 表格视图 finds the new name.
+                grid.Rows[0].Cells["ColNumber"].Value = 0;
+                Ui.Call(page, "dgvParam_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["ColNumber"].Index, 0));
+                Ui.Get<TextBox>(page, "txtModeName").Text = "改名" + pme.ModeId;
+                Ui.Click(page, "tBtnSave_Click");
+                Assert.Equal("0", pml.GetModeParas(pme.ModeId).Select("KnowRange = 'k1'")[0]["Amount"].ToString());
+                Ui.Get<TextBox>(page, "txtKey").Text = "改名" + pme.ModeId;
+                Assert.Single(Ui.Get<DataView>(page, "dv"));
+
+                // 增减参数 offers the difficulty levels only, beside (不限).
+                Assert.Equal(new[] { "_all_", "0", "1", "2" }, Ui.Get<ComboBoxExt>(page, "cmbEasy").Items.Cast<MyListItem>().Select(i => i.ValueField));
+
                 // A row for a type with any knowledge point and difficulty.
                 ComboBox types = Ui.Get<ComboBox>(page, "cmbQuestionType");
                 types.SelectedValue = "3";
@@ -208,7 +226,15 @@ namespace LorririxNetExam.Tests
             pml.DelModes(new System.Collections.Generic.List<string> { pme.ModeId });
             Assert.False(pml.ModeIsExist(pme.ModeId));
             Assert.Empty(pml.GetModeParas(pme.ModeId).Rows);
-            pml.AddMode(read);
+            // 导入 on the page while the copy is open: the editor then shows the imported template.
+            using (FmPaperModeSet page = new FmPaperModeSet())
+            {
+                page.Show();
+                Select(page, Papers.Find(Ui.Get<TreeView>(page, "tvModeList").Nodes, copy.ModeId));
+                Ui.Modal(() => Ui.Click(page, "tBtnImport_Click"), f => Ui.ChooseFile(f, file));
+                Assert.Equal(pme.ModeName, Ui.Get<TextBox>(page, "txtModeName").Text);
+                Assert.Equal(pme.ModeId, Ui.Get<PaperModeEntity>(page, "pme").ModeId);
+            }
             PaperModeEntity back = pml.getMode(pme.ModeId, out schema);
             Assert.Equal(pme.StoreId, back.StoreId);
             Assert.Equal(new[] { 2, 0, 3 }, back.ParaCollection.Select(p => p.QuestionCount));
@@ -244,6 +270,24 @@ namespace LorririxNetExam.Tests
             Assert.Equal(5m, Func.ConvertToDecimal(questions.Select("QuesType = '1'")[0]["Score"].ToString()));
             Assert.Equal(2m, Func.ConvertToDecimal(questions.Select("QuesType = '3'")[0]["Score"].ToString()));
             Assert.True(File.Exists(StandIn.OnServer(@"ExamPage\" + bank + @"\" + papers.Rows[0]["PaperId"] + @"\Paper.xml")));
+
+            // The viewer's 保存 before a paper is chosen names no paper: refused, every paper's folder stays.
+            using (FmPaperViewer viewer = new FmPaperViewer(pme))
+                Ui.Click(viewer, "tBtnSave_Click");
+            Assert.True(File.Exists(StandIn.OnServer(@"ExamPage\" + bank + @"\" + papers.Rows[0]["PaperId"] + @"\Paper.xml")));
+            Assert.Equal("ERR:试卷不存在：x", RequestHandler.SendMsg("PAPER", "PRODUCTPAPER", new[] { bank, "x" }));
+
+            // Overlapping rows ask for more single choices than the bank holds: no paper, and the dialog says so.
+            PaperModeEntity overlap = Papers.NewTemplate(bank);
+            pml.AddParam(new PaperModeParaEntity { ModeId = overlap.ModeId, QuestionType = "1", KnowRange = "_all_", EasyLevel = "_all_", QuestionCount = 5, Score = 10 });
+            using (DlgGenPaper dlg = new DlgGenPaper(overlap))
+            {
+                Ui.Click(dlg, "btnOK_Click");
+                Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
+                Assert.Equal("只生成了 0 套试卷，请检查模板的试题设置。", Ui.Get<Label>(dlg, "lblMessage").Text);
+            }
+            Assert.Equal("ERR:题库中的试题不足：单选题需要 5 题，只抽得 4 题。", RequestHandler.SendMsg("PAPER", "CREATEPAPER", new[] { overlap.ModeId, "1", "0" }));
+            Assert.Empty(logic.ReadPaperList(overlap.ModeId).Rows);
 
             // A template without questions makes no paper.
             PaperModeEntity empty = Papers.NewTemplate(bank);
@@ -297,6 +341,11 @@ namespace LorririxNetExam.Tests
                 Assert.StartsWith("1、 " + newText + "(5)", labels[0].Text);
                 Assert.True(Ui.Get<ToolStripButton>(viewer, "tBtnSave").Enabled);
 
+                // 导出 of the paper on screen writes it as it now is.
+                string doc = Path.Combine(StandIn.ClientDir, "换题" + Ui.Get<string>(viewer, "PaperId") + ".doc");
+                Assert.Equal(new[] { "导出成功。" }, Ui.Modal(() => Ui.Click(viewer, "btnOutportWord_Click"), f => Ui.ChooseFile(f, doc)));
+                Assert.Contains("1、 " + newText + "(", Papers.Rtf(doc));
+
                 // The mark goes into the paper, not into a text; the paper's file follows on save.
                 PaperLogic logic = new PaperLogic(bank);
                 Assert.Equal(0, logic.setQuestionMark(labels[0].Name, "x"));
@@ -310,6 +359,17 @@ namespace LorririxNetExam.Tests
                 Assert.Equal(newId, first.GetAttribute("QuesId"));
                 Assert.Equal(7.5m, Func.ConvertToDecimal(first.GetAttribute("Score")));
                 Assert.False(Ui.Get<ToolStripButton>(viewer, "tBtnSave").Enabled);
+
+                // Another paper: its swap list starts empty and then offers only questions not in it.
+                logic.CreatePaper(pme.ModeId, 2, "0");
+                Ui.Call(viewer, "LoadPaperList");
+                TreeNode second = Ui.Get<TreeView>(viewer, "tvPaperList").Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Tag.ToString() != paperId);
+                Ui.Call(viewer, "tvPaperList_AfterSelect", null, new TreeViewEventArgs(second));
+                Assert.Equal(0, others.Rows.Count);
+                Ui.Call(view, "SelectQuestion", view.Controls[0].Controls.OfType<Label>().First(l => l.Tag != null));
+                DataTable inPaper = logic.ReadPaper(second.Tag.ToString(), bank, pme.ModeId).Tables["question"];
+                Assert.Equal(4, others.Rows.Count);
+                Assert.DoesNotContain(others.Rows.Cast<DataGridViewRow>(), r => inPaper.Select("QuesId = " + r.Cells["ColID"].Value).Length > 0);
             }
         }
 
@@ -321,7 +381,7 @@ namespace LorririxNetExam.Tests
             using (FmPaperViewer viewer = ViewerWithPaper(pme))
             {
                 string paperId = Ui.Get<string>(viewer, "PaperId");
-                string file = Path.Combine(StandIn.ClientDir, "试卷" + paperId + ".rtf");
+                string file = Path.Combine(StandIn.ClientDir, "试卷" + paperId + ".doc");
                 PaperLogic.ExportPaperToWord(file, Ui.Get<DataSet>(viewer, "dsQuestion"));
                 string text = Papers.Rtf(file);
                 Assert.Contains("姓名：____________", text);
@@ -375,7 +435,7 @@ namespace LorririxNetExam.Tests
 
             foreach (bool compact in new[] { true, false })
             {
-                string file = Path.Combine(StandIn.ClientDir, paperId + compact + ".rtf");
+                string file = Path.Combine(StandIn.ClientDir, paperId + compact + ".doc");
                 PaperLogic.ExportPaperToWordByXml(xml, file, "期中考试", "张三", "11", "2024-01-01", 12f, compact, "宋体");
                 string text = Papers.Rtf(file);
                 Assert.Contains("姓名：张三", text);

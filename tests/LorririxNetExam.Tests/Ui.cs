@@ -47,6 +47,17 @@ namespace LorririxNetExam.Tests
         }
 
         /// <summary>
+        /// Answers Mono's open or save file dialog (its form, inside Modal) with a file name, as
+        /// if typed and confirmed.
+        /// </summary>
+        public static void ChooseFile(Form dialogForm, string file)
+        {
+            object dialog = Get<object>(dialogForm, "owner");
+            Get<ComboBox>(dialog, "fileNameComboBox").Text = file;
+            Get<Button>(dialog, "openSaveButton").PerformClick();
+        }
+
+        /// <summary>
         /// Runs open, which may show modal windows: each MessageBox is answered with answer (its
         /// text is returned), each other modal window goes to dialog, which must close it.
         /// Mono's MessageBox keeps its text in msgbox_text.
