@@ -104,6 +104,7 @@ namespace LorririxNetExam.Tests
 
             DataTable bank = Import();
             Assert.Equal(new[] { "1+1=?", "沿用上一题型" }, bank.Rows.Cast<DataRow>().Select(r => r["Descript"]).ToArray());
+            Assert.Equal(new[] { "1+1=?", "沿用上一题型" }, bank.Rows.Cast<DataRow>().Select(r => r["Content"]).ToArray());
             Assert.Equal(new[] { "1", "1" }, bank.Rows.Cast<DataRow>().Select(r => r["QuesType"]).ToArray());
             Assert.Equal("A", bank.Rows[0]["QuesKey"]);
             Assert.Equal("算术", new QuestionBll().ReadStoreKownPoint(storeId).Select("DM = '" + bank.Rows[0]["KnowRange"] + "'")[0]["MC"]);
@@ -166,18 +167,24 @@ namespace LorririxNetExam.Tests
             Assert.Equal("1", Mapping("选项A").Cells["colCheck"].Value);
             Assert.NotEqual("1", Mapping("Kind").Cells["colCheck"].Value);
 
-            // By hand, as Mono's grid writes a user's clicks: the item's text, and True for a click on a box.
+            // By hand, as Mono's grid writes a user's clicks: the item's text, and True for a click on a
+            // box. 答案 was matched and checked: one click unchecks it, and a second, still in edit when
+            // 下一步 is pressed, checks it again.
             Mapping("Kind").Cells["colTargetField"].Value = "题型";
             Mapping("Kind").Cells["colCheck"].Value = true;
             Mapping("答案").Cells["colCheck"].Value = true;
+            DataGridView grid = Get<DataGridView>("dgvSelectedFields");
+            grid.CurrentCell = Mapping("答案").Cells["colCheck"];
+            Ui.Call(grid, "OnCellContentClick", new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex));
             Call("btnNext_Click");
             Assert.True(Get<Panel>("pnlStep3").Visible);
-            Assert.Equal(new[] { "Descript", "QuesType", "Option1" }, Get<DataGridView>("dgvData").Columns.Cast<DataGridViewColumn>().Select(c => c.Name).ToArray());
+            Assert.Equal(new[] { "Descript", "QuesType", "Option1", "QuesKey" }, Get<DataGridView>("dgvData").Columns.Cast<DataGridViewColumn>().Select(c => c.Name).ToArray());
 
             DataTable bank = Import();
             Assert.Equal("3", bank.Rows[0]["QuesType"]);
+            Assert.Equal("地球是圆的", bank.Rows[0]["Content"]);
             Assert.Equal("对", bank.Rows[0]["Option1"]);
-            Assert.Equal(DBNull.Value, bank.Rows[0]["QuesKey"]);
+            Assert.Equal("A", bank.Rows[0]["QuesKey"]);
         }
 
         [Fact]
@@ -188,7 +195,7 @@ namespace LorririxNetExam.Tests
             {
                 conn.Open();
                 new MySqlCommand("create table " + table + "(id int primary key, QuesType varchar(10), Descript text, Option1 text, QuesKey text, EasyLevel varchar(4));"
-                    + "insert into " + table + " values(1, '单选题', '中国的首都', '北京', 'A', '中'), (2, '单选题', null, 'x', 'A', null)", conn).ExecuteNonQuery();
+                    + "insert into " + table + " values(1, '单选题', '中国的首都<北京>', '北京', 'A', '中'), (2, '单选题', null, 'x', 'A', null)", conn).ExecuteNonQuery();
             }
 
             Open(5);
@@ -205,9 +212,22 @@ namespace LorririxNetExam.Tests
             Assert.Equal("共[1]条记录", Get<Label>("lblCount").Text);
 
             DataTable bank = Import();
-            Assert.Equal("中国的首都", bank.Rows[0]["Descript"]);
+            Assert.Equal("中国的首都&lt;北京&gt;", bank.Rows[0]["Content"]);
             Assert.Equal("1", bank.Rows[0]["EasyLevel"]);
             Assert.Single(bank.Rows);
+        }
+
+        [Fact]
+        public void AccessAndFoxproAreRefusedUnderMonoBeforeAnyConnection()
+        {
+            Open(6);
+            ComboBox type = Get<ComboBox>("cmbFileType");
+            foreach (int source in new[] { 2, 3 })
+            {
+                Assert.Equal(new[] { "本机运行环境没有OLE DB，无法读取Access或Foxpro数据，请另存为Excel后再导入。" }, Ui.Modal(() => type.SelectedIndex = source));
+                Assert.Equal(0, type.SelectedIndex);
+                Assert.Equal("Excel电子表格(*.xls;*.xlsx)|*.xls;*.xlsx", Get<OpenFileDialog>("dlgOpen").Filter);
+            }
         }
 
         [Fact]

@@ -424,6 +424,8 @@ namespace Lorririx.NetExam.BLL
         /// <returns></returns>
         private bool FieldChecked()
         {
+            // 点“下一步”时映射表格可能仍在编辑某个单元格（Mono不因按钮取得焦点而提交）：先结束编辑再读映射
+            dgvSelectedFields.EndEdit();
             tblField.AcceptChanges();
             // Question content and question type are the two required targets. Whichever source
             // row maps to them is forced to selected, even if the user unchecked it.
@@ -656,6 +658,13 @@ namespace Lorririx.NetExam.BLL
         /// <param name="e"></param>
         private void cmbFileType_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Mono的System.Data.OleDb未实现，建立OleDbConnection会使程序退出：不建立连接，先拒绝Access和Foxpro
+            if ((cmbFileType.SelectedIndex == 2 || cmbFileType.SelectedIndex == 3) && Type.GetType("Mono.Runtime") != null)
+            {
+                MessageBox.Show("本机运行环境没有OLE DB，无法读取Access或Foxpro数据，请另存为Excel后再导入。", "数据源不可用");
+                cmbFileType.SelectedIndex = 0;
+                return;
+            }
             // Changing the source type clears the path, which also disables the next button
             // through txtFilePath_TextChanged.
             txtFilePath.Clear();

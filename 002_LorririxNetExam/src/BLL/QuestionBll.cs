@@ -452,6 +452,8 @@ namespace Lorririx.NetExam.BLL
             if (tbl.Columns.Contains("QuesId"))
                 tbl.Columns.Remove("QuesId");
             tbl.TableName = "Store_Questions";
+            // 编辑器显示Content：各来源的题目都像Word导入一样由题干生成Content
+            DataImport.FillContent(tbl);
 
             QuesStoreHandler store = new QuesStoreHandler(storeId);
             int ret = store.ImportInto(tbl);

@@ -119,10 +119,23 @@ namespace Lorririx.API.Common
                     row[field] = row[field] + "\r\n" + line;
                 }
             }
-            foreach (DataRow r in tbl.Rows)
-                r["Content"] = r["Descript"].ToString().Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\r\n", "<br/>");
+            FillContent(tbl);
             tbl.AcceptChanges();
             return tbl;
+        }
+
+        /// <summary>
+        /// 格式内容（Content）为空的题目由题干生成：&amp;、&lt;、&gt;与换行写成HTML，编辑器显示的正是Content
+        /// </summary>
+        public static void FillContent(DataTable tbl)
+        {
+            if (!tbl.Columns.Contains("Content"))
+                tbl.Columns.Add("Content");
+            foreach (DataRow r in tbl.Rows)
+            {
+                if (r.RowState != DataRowState.Deleted && r["Content"].ToString() == "")
+                    r["Content"] = r["Descript"].ToString().Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\r\n", "<br/>");
+            }
         }
 
         /// <summary>
