@@ -177,6 +177,44 @@ namespace LorririxNetExam.Tests
         }
 
         [Fact]
+        public void AddStartsEachQuestionFreshAndShowsPointsMadeWithItsKnowledgePointButton()
+        {
+            Open();
+            Get<TabControl>("tabQuestion").SelectedIndex = 1;
+            Ui.Modal(() => Ui.Click(editor, "tBtnAdd_Click"), f =>
+            {
+                Editor stem = Ui.Get<Editor>(f, "editor1");
+                stem.BodyText = "哪些是偶数";
+                Ui.Get<TextBox>(f, "txtMultiOption1").Text = "2";
+                Ui.Get<TextBox>(f, "txtMultiOption2").Text = "3";
+                Ui.Get<TextBox>(f, "txtMultiOption3").Text = "4";
+                Ui.Get<CheckBox>(f, "rdbMultiAnswerA").Checked = true;
+                Ui.Click(f, "btnSave_Click");
+                Ui.Get<ToolStripComboBox>(f, "cmbQuesType").ComboBox.SelectedValue = "3";
+                stem.BodyText = "2是偶数";
+                Ui.Click(f, "btnSave_Click");
+                f.Close();
+            });
+            Assert.Equal(new[] { "2:2,3,4,A", "3:,,,对" }, Bank(storeId).Skip(3).Select(r => r["QuesType"] + ":" + r["Option1"] + "," + r["Option2"] + "," + r["Option3"] + "," + r["QuesKey"]));
+
+            // 修改知识点 alone, with no question saved, still reloads the window's points.
+            Ui.Modal(() => Ui.Click(editor, "tBtnAdd_Click"), f =>
+            {
+                if (f is DlgKownPointSet)
+                {
+                    Ui.Get<TextBox>(f, "txtCode").Text = "YQ";
+                    Ui.Get<TextBox>(f, "txtName").Text = "元曲";
+                    Ui.Click(f, "btnAdd_Click");
+                }
+                else
+                    Ui.Click(f, "btnSetKownPoint_Click");
+                f.Close();
+            });
+            Assert.Equal(new[] { "唐诗", "宋词", "元曲" }, Get<TreeView>("tvKnow").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Contains("元曲", ((DataTable)Get<DataGridViewComboBoxColumn>("colKown").DataSource).Rows.Cast<DataRow>().Select(r => r["MC"]));
+        }
+
+        [Fact]
         public void EditorOpensTheRowMovesToTheNextAndSavesItInPlace()
         {
             Open();
@@ -393,6 +431,8 @@ namespace LorririxNetExam.Tests
                 other.Show();
                 ImportThroughWizard(other, xls);
                 Assert.Equal(2, Ui.Get<DataGridView>(other, "dgvQuestion").Rows.Count);
+                // The points the import made show at once.
+                Assert.Equal(new[] { "唐诗", "宋词" }, Ui.Get<TreeView>(other, "tvKnow").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             }
             DataTable points = bll.ReadStoreKownPoint(target);
             Assert.Equal(Texts(storeId), Texts(target));

@@ -34,7 +34,7 @@ namespace Lorririx.NetExam.UI
         string[] arrBlank = new string[60];
         int idx = 0;
         /// <summary>
-        /// 是否已添加过题目
+        /// 是否已添加过题目或修改过知识点（关闭时返回OK，调用方重新载入题目和知识点）
         /// </summary>
         private bool IsAdded = false;
         /// <summary>
@@ -527,6 +527,9 @@ namespace Lorririx.NetExam.UI
                             // IsAdded makes the dialog return OK when it closes. The caller can
                             // use this to reload its list.
                             IsAdded = true;
+                            // 上传成功、表单已清空时，下一题从新的实体开始，不带上一题的选项等字段
+                            if (QuestionId == "")
+                                question = new QuestionEntity();
                         }
 
                     }
@@ -716,8 +719,8 @@ namespace Lorririx.NetExam.UI
 
         private void DlgQuesEditor_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // The dialog result is set while closing, so any question added in this session
-            // reports OK to the caller.
+            // The dialog result is set while closing, so any question added or knowledge point
+            // changed in this session reports OK to the caller.
             if (this.IsAdded)
                 this.DialogResult = DialogResult.OK;
             editor1.Dispose();
@@ -790,6 +793,7 @@ namespace Lorririx.NetExam.UI
                 if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     BindKownPoint();
+                    IsAdded = true;
                 }
             }
             catch

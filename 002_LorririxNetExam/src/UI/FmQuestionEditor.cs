@@ -405,10 +405,14 @@ namespace Lorririx.NetExam.UI
                 dlgEditor.doRefresh += new DlgQuestionEditor.QuestionRefreshHandler(LocalMemoryUpdate);
                 dlgEditor.doMoveNext += new DlgQuestionEditor.MoveNextHandler(dlgEditor_doMoveNext);
                 dlgEditor.doMovePrev += new DlgQuestionEditor.MovePrevHandler(dlgEditor_doMovePrev);
-                // Only an OK result reloads from the store. Any other result keeps the grid as it
-                // is.
+                // Only an OK result (a question added or a knowledge point changed) reloads the
+                // questions and knowledge points from the store. Any other result keeps the grid
+                // as it is.
                 if (dlgEditor.ShowDialog() == DialogResult.OK)
+                {
                     LoadData();
+                    BindKownPoint();
+                }
                 dlgEditor.Dispose();
             }
             catch (Exception err)
@@ -425,7 +429,9 @@ namespace Lorririx.NetExam.UI
             DlgImportQuestion dlgImport = new DlgImportQuestion(StoreId, FilterCode(KownFilter), FilterCode(EasyFilter));
             if (dlgImport.ShowDialog() == DialogResult.OK)
             {
+                // 导入可能带来新的知识点
                 LoadData();
+                BindKownPoint();
             }
         }
 
@@ -488,7 +494,12 @@ namespace Lorririx.NetExam.UI
                 dlgEditor.doRefresh += new DlgQuestionEditor.QuestionRefreshHandler(LocalMemoryUpdate);
                 dlgEditor.doMoveNext += new DlgQuestionEditor.MoveNextHandler(dlgEditor_doMoveNext);
                 dlgEditor.doMovePrev += new DlgQuestionEditor.MovePrevHandler(dlgEditor_doMovePrev);
-                dlgEditor.ShowDialog();
+                // OK means the editor's 修改知识点 changed the knowledge points
+                if (dlgEditor.ShowDialog() == DialogResult.OK)
+                {
+                    LoadData();
+                    BindKownPoint();
+                }
             }
             catch { }
         }
@@ -850,8 +861,9 @@ namespace Lorririx.NetExam.UI
                     dt.AcceptChanges();
                     bll.ImportQuestions(StoreId, dt);
                     // Reloads from the store so the imported rows appear with the ids the store
-                    // gave them.
+                    // gave them, and the knowledge points the import made.
                     LoadData();
+                    BindKownPoint();
                 }
                 else
                 {
