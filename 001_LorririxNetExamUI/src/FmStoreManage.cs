@@ -255,7 +255,7 @@ namespace Lorririx.NetExam.UI
         {
             DataRow row = SelectedStore;
             if (row != null)
-                Run(() => { storeBll.UpgradeStore(row["StoreId"].ToString()); return "OK"; });
+                Run(() => { SchoolLogic.UpgradeStore(row["StoreId"].ToString()); return "OK"; });
         }
 
         private void InitializeComponent()

@@ -41,6 +41,11 @@ namespace NetExamServer
                         string file = Path.GetFileName(Param(req, 1));
                         if (!File.Exists(MapPath(@"data\" + file)))
                             return Error("题库文件不存在：" + file);
+                        using (Db sys = OpenSystem())
+                        {
+                            if (sys.ExecuteScalar("select count(*) from Store_List where FileName = @file collate nocase", new[] { new SerialParameter("@file", file) }) != "0")
+                                return Error("题库文件已被其他题库使用：" + file);
+                        }
                         using (Db bank = new Db(MapPath(@"data\" + file)))
                             bank.Script("StoreDB.sql");
                         string id = Func.ShortGuid();

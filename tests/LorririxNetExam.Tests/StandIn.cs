@@ -45,5 +45,17 @@ namespace LorririxNetExam.Tests
         {
             return Site.MapPath(relative);
         }
+
+        /// <summary>
+        /// Turns a bank into one of an older version: no KnowText, RepeatFlag, Title or Result,
+        /// and one result row that holds only its Score, 5.
+        /// </summary>
+        public static QuesStoreHandler MakeOldBank(string storeId)
+        {
+            QuesStoreHandler bank = new QuesStoreHandler(storeId);
+            bank.ExecCommand(new[] { "alter table Store_Questions drop column KnowText", "alter table Store_Questions drop column RepeatFlag",
+                "alter table Paper_Questions drop column Title", "alter table Rslt_Questions drop column Result", "insert into Rslt_Questions(QuesId, Score) values(1, 5)" });
+            return bank;
+        }
     }
 }

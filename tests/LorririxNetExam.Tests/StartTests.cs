@@ -101,8 +101,10 @@ namespace LorririxNetExam.Tests
                 copyTarget.SelectedItem = copyTarget.Items.Cast<MyListItem>().First(i => i.ValueField == otherId);
                 Ui.Click(page, "btnCopy_Click");
                 Assert.Equal("操作结果：OK", status.Text);
+                QuesStoreHandler oldBank = StandIn.MakeOldBank(storeId);
                 Ui.Click(page, "btnUpgrade_Click");
                 Assert.Equal("操作结果：OK", status.Text);
+                Assert.Equal("5", oldBank.ExecuteScalar("select Result from Rslt_Questions"));
                 RequestHandler.ExecCommand("insert into Mode_List(ModeId,StoreId) values('" + storeId + "','" + storeId + "')");
                 Ui.Click(page, "btnDelete_Click");
                 Assert.Equal("该题库已被试卷模板使用，不能删除。", status.Text);
@@ -117,6 +119,12 @@ namespace LorririxNetExam.Tests
                 value.Text = "none.db";
                 Ui.Click(page, "btnAttach_Click");
                 Assert.StartsWith("操作结果：题库文件不存在", status.Text);
+                // A file that a bank already uses is not attached a second time.
+                string file = "Store_" + new QuestionStoreBll().CreateNewStore("", "root") + ".db";
+                value.Text = file;
+                Ui.Click(page, "btnAttach_Click");
+                Assert.StartsWith("操作结果：题库文件已被其他题库使用", status.Text);
+                Assert.Equal("1", RequestHandler.ExecuteScalar("select count(*) from Store_List where FileName='" + file + "'"));
             }
         }
 

@@ -325,11 +325,14 @@ namespace LorririxNetExam.Tests
         public void UpgradeMendsBanksAndAddsMissingParams()
         {
             string bank = new QuestionStoreBll().CreateNewStore("", "root");
-            new QuesStoreHandler(bank).ExecCommand("drop table Store_Pwd");
+            StandIn.MakeOldBank(bank).ExecCommand("drop table Store_Pwd");
             RequestHandler.ExecCommand("delete from Sys_Param where ParaName='ClosePwdFlag'");
             SchoolLogic.setSysParam("AutoBakSpan", "1");
             SchoolLogic.DatabaseUpgrade();
             SchoolLogic.resetSysParam();
+            // The old results get their Result, and the bank then has the current columns.
+            Assert.Equal("5", new QuesStoreHandler(bank).ExecuteScalar("select Result from Rslt_Questions"));
+            Assert.Equal("0", new QuesStoreHandler(bank).ExecuteScalar("select count(RepeatFlag) + count(KnowText) from Store_Questions"));
             Assert.Equal("0", new QuesStoreHandler(bank).ExecuteScalar("select count(*) from Store_Pwd"));
             Assert.Equal("0", Scalar("select ParaValue from Sys_Param where ParaName='ClosePwdFlag'"));
             Assert.Equal("1", Scalar("select ParaValue from Sys_Param where ParaName='AutoBakSpan'"));

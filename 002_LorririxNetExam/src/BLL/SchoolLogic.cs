@@ -107,12 +107,17 @@ namespace Lorririx.NetExam.BLL
         /// </summary>
         public static void DatabaseUpgrade()
         {
-            QuestionStoreBll storeBll = new QuestionStoreBll();
             foreach (DataRow row in RequestHandler.ExecuteQuery("select StoreId from Store_List where Type = 0", "Store_List").Tables[0].Rows)
-            {
-                storeBll.UpgradeStore(row["StoreId"].ToString());
-                new QuestionBll().UpdateSchema(row["StoreId"].ToString());
-            }
+                UpgradeStore(row["StoreId"].ToString());
+        }
+
+        /// <summary>
+        /// 升级一个题库：先做旧题库的修补（含旧成绩填入 Result），再补齐当前版本的表结构
+        /// </summary>
+        public static void UpgradeStore(string storeId)
+        {
+            new QuestionBll().UpdateSchema(storeId);
+            new QuestionStoreBll().UpgradeStore(storeId);
         }
     }
 }
