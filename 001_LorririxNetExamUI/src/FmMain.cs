@@ -26,7 +26,7 @@ namespace Lorririx.NetExam.UI
             AddPage("系统设置", () =>
             {
                 FmSystemManage page = new FmSystemManage(false);
-                page.ServerChanged += delegate { ShowServer(); };
+                page.ServerChanged += delegate { ShowServer(); DropPagesBut(page); };
                 return page;
             });
             ShowServer();
@@ -39,6 +39,21 @@ namespace Lorririx.NetExam.UI
         private void ShowServer()
         {
             lblServer.Text = string.Format("考点服务器：{0}:{1}    用户：{2}", SysEnv.ServerIP, SysEnv.ServerPort, SysEnv.UserId == string.Empty ? "(管理员)" : SysEnv.UserId);
+        }
+
+        /// <summary>
+        /// 换了考点服务器：关掉其他页面，下次显示时从新服务器重新创建
+        /// </summary>
+        private void DropPagesBut(Form keep)
+        {
+            foreach (ToolStripButton button in new List<ToolStripButton>(pages.Keys))
+            {
+                if (pages[button] != keep)
+                {
+                    pages[button].Dispose();
+                    pages.Remove(button);
+                }
+            }
         }
 
         /// <summary>

@@ -389,6 +389,9 @@ namespace LorririxNetExam.Tests
                 // From the page: the new server asks for a login, and the main window's status line
                 // shows the server and the user in use.
                 RequestHandler.ExecCommand("127.0.0.1", otherPort, "insert into Sys_User(UserId,UserName,Password,UserRole,RoleName,GroupId) values('t-other','other','pw','1','管理员','')");
+                SysEnv.ServerPort = otherPort;
+                string otherBank = new QuestionStoreBll().CreateNewStore("", "root");
+                SysEnv.ServerPort = sitePort;
                 using (FmMain main = new FmMain())
                 {
                     Ui.Call(main, "ShowPage", Ui.Get<ToolStrip>(main, "tsNavigate").Items.Cast<ToolStripItem>().First(i => i.Text == "系统设置"));
@@ -406,6 +409,15 @@ namespace LorririxNetExam.Tests
                     });
                     Assert.Equal(otherPort, SysEnv.ServerPort);
                     Assert.Equal("考点服务器：127.0.0.1:" + otherPort + "    用户：t-other", Ui.Get<ToolStripStatusLabel>(main, "lblServer").Text);
+
+                    // The bank page made before the switch is made afresh from the new server.
+                    Ui.Call(main, "ShowPage", Ui.Get<ToolStrip>(main, "tsNavigate").Items[0]);
+                    FmStoreManage banks = Ui.Get<Panel>(main, "pnlPage").Controls.OfType<FmStoreManage>().Single();
+                    TreeView tree = Ui.Get<TreeView>(banks, "tvTree");
+                    tree.SelectedNode = tree.Nodes.Find(otherBank, true)[0];
+                    Ui.Get<ToolStripComboBox>(banks, "cmbValue").Text = "彼处";
+                    Ui.Click(banks, "btnRename_Click");
+                    Assert.Equal("彼处", RequestHandler.ExecuteScalar("select StoreName from Store_List where StoreId='" + otherBank + "'"));
                 }
             }
             finally
