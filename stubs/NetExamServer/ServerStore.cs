@@ -45,13 +45,12 @@ namespace NetExamServer
                         {
                             if (sys.ExecuteScalar("select count(*) from Store_List where FileName = @file collate nocase", new[] { new SerialParameter("@file", file) }) != "0")
                                 return Error("题库文件已被其他题库使用：" + file);
-                        }
-                        using (Db bank = new Db(MapPath(@"data\" + file)))
-                            bank.Script("StoreDB.sql");
-                        string id = Func.ShortGuid();
-                        using (Db sys = OpenSystem())
+                            using (Db bank = new Db(MapPath(@"data\" + file)))
+                                bank.Script("StoreDB.sql");
+                            string id = Func.ShortGuid();
                             AddStore(sys, id, Param(req, 0), file, Param(req, 2), Param(req, 3));
-                        return Text(id);
+                            return Text(id);
+                        }
                     }
                 case "UPGRADESTORE":
                     using (Db bank = Open(Param(req, 0)))
