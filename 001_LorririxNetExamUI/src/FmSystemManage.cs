@@ -167,7 +167,7 @@ namespace Lorririx.NetExam.UI
         void InitializeLoad()
         {
 
-            // Any load failure is ignored, and the form shows whatever was bound before the error.
+            // A load failure is reported, and the form shows whatever was bound before the error.
             try
             {
                 school = new SchoolEntity();
@@ -186,7 +186,10 @@ namespace Lorririx.NetExam.UI
                 btnConnectCenter.Enabled = txtCenterServer.Text != String.Empty;
 
             }
-            catch { }
+            catch (Exception err)
+            {
+                MessageBox.Show(err.Message, "加载失败");
+            }
 
         }
 
@@ -652,16 +655,17 @@ namespace Lorririx.NetExam.UI
                             flag = 2;
                             auditStatus = ExamIssueLogic.DownLoadExam(txtCenterServer.Text.Trim(),
                                 dgr.Cells[0].Value.ToString(), this.school.SchoolId);
-                            // The status cell (column 6, ColStatus) is set before the reply is
-                            // checked, so it changes even when the operation then reports failure.
-                            dgr.Cells[6].Value = "已接收"; 
+                            // The status cell (column 6, ColStatus) changes only when the reply is OK.
+                            if (auditStatus == "OK")
+                                dgr.Cells[6].Value = "已接收"; 
                         }
                         else if (dgvCenterExamList.Columns[e.ColumnIndex] == this.ColUpload)
                         {
                             flag = 9;
                             auditStatus = ResultLogic.UploadResult(txtCenterServer.Text.Trim(),
                                 dgr.Cells[0].Value.ToString(), this.school.SchoolId);           
-                            dgr.Cells[6].Value = "成绩已上传"; 
+                            if (auditStatus == "OK")
+                                dgr.Cells[6].Value = "成绩已上传"; 
                         }
                         // auditStatus is reused here to hold the download or upload reply. On a
                         // click outside the two link columns it still holds "1", flag stays 0, and
@@ -794,10 +798,19 @@ namespace Lorririx.NetExam.UI
             {
 
                 this.Enabled = false;
-
-                FileTransfer.DownFile(saveFileDialog1.FileName, @"\data_bak\" + filename);
-                MessageBox.Show("下载完成!");
-                this.Enabled = true;
+                try
+                {
+                    FileTransfer.DownFile(saveFileDialog1.FileName, @"\data_bak\" + filename);
+                    MessageBox.Show("下载完成!");
+                }
+                catch (Exception err)
+                {
+                    MessageBox.Show(err.Message, "下载失败");
+                }
+                finally
+                {
+                    this.Enabled = true;
+                }
             }
 
         }
@@ -860,8 +873,9 @@ namespace Lorririx.NetExam.UI
                 SchoolLogic.resetSysParam();
                 MessageBox.Show("数据升级完成!");
             }
-            catch
+            catch (Exception err)
             {
+                MessageBox.Show(err.Message, "数据升级失败");
             }
         }
 
@@ -919,9 +933,19 @@ namespace Lorririx.NetExam.UI
             {
 
                 this.Enabled = false;
-                RequestHandler.SendMsg("FILE", "DELFILE", new String[] { @"data_bak\" + filename });
-                this.BindBakList();
-                this.Enabled = true;
+                try
+                {
+                    RequestHandler.SendMsg("FILE", "DELFILE", new String[] { @"data_bak\" + filename });
+                    this.BindBakList();
+                }
+                catch (Exception err)
+                {
+                    MessageBox.Show(err.Message, "删除失败");
+                }
+                finally
+                {
+                    this.Enabled = true;
+                }
             }
         }
 
@@ -1879,7 +1903,6 @@ namespace Lorririx.NetExam.UI
             this.linkDataInitialize.TabStop = true;
             this.linkDataInitialize.Text = "进行系统初始化";
             this.linkDataInitialize.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkDataInitialize_LinkClicked);
-            this.linkDataInitialize.Click += new EventHandler(this.btnDataInitialize_Click);
             // 
             // label7
             // 

@@ -266,6 +266,30 @@ namespace LorririxNetExam.Tests
                 Ui.Call(page, "BindBakList");
                 Assert.Empty(list.Items);
                 Assert.False(Ui.Get<Button>(page, "btnDelBakFile").Enabled || Ui.Get<Button>(page, "btnDwonBak").Enabled || Ui.Get<Button>(page, "btnRestore").Enabled);
+
+                // A download of a backup that is gone from the server, and a delete while the
+                // server is down, are reported, and the page is enabled again.
+                Assert.Equal("OK", RequestHandler.BackupSysDataBase());
+                Ui.Call(page, "BindBakList");
+                list.Items[0].Selected = true;
+                File.Delete(StandIn.OnServer(@"data_bak\" + list.Items[0].Text));
+                string shown = Assert.Single(Ui.Modal(() => Ui.Click(page, "btnDwonBak_Click"), f => Ui.ChooseFile(f, Path.Combine(StandIn.ClientDir, "gone.bak"))));
+                Assert.NotEqual("下载完成!", shown);
+                Assert.True(page.Enabled);
+                int port = SysEnv.ServerPort;
+                System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                closed.Start();
+                SysEnv.ServerPort = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+                closed.Stop();
+                try
+                {
+                    Assert.Equal(2, Ui.Modal(() => Ui.Click(page, "miDelete_Click")).Count);
+                }
+                finally
+                {
+                    SysEnv.ServerPort = port;
+                }
+                Assert.True(page.Enabled);
             }
         }
 
@@ -311,6 +335,18 @@ namespace LorririxNetExam.Tests
         {
             string bank = new QuestionStoreBll().CreateNewStore("", "root");
             AddUser("u-init", "初始化");
+            // One click on the link asks the double confirmation alone; cancelled, it empties nothing.
+            using (FmSystemManage page = new FmSystemManage(false))
+            {
+                LinkLabel link = Ui.Get<LinkLabel>(page, "linkDataInitialize");
+                link.Handle.ToString();
+                Assert.Equal(new[] { "您确定要初始化系统数据库吗？所有数据都将丢失！" }, Ui.Modal(delegate
+                {
+                    Ui.Call(link, "WndProc", Message.Create(link.Handle, 0x201, (System.IntPtr)1, (System.IntPtr)0x00050005));
+                    Ui.Call(link, "WndProc", Message.Create(link.Handle, 0x202, System.IntPtr.Zero, (System.IntPtr)0x00050005));
+                }, null, DialogResult.Cancel));
+            }
+            Assert.True(UserDal.getUser());
             SchoolLogic.setSysParam("ErrLogFlag", "1");
             SchoolLogic.DataInitialize();
             Assert.Equal("0", Scalar("select (select count(*) from Store_List) + (select count(*) from Sys_User) + (select count(*) from Schl_BaseInfo)"));
