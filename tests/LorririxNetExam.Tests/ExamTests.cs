@@ -152,7 +152,8 @@ namespace LorririxNetExam.Tests
                 ExamTimeLength = "30", ExamPageType = "0", ExamModeID = pme.ModeId, ExamQuestionStore = pme.StoreId, TotalScore = 16, TrainMode = "1", PassScore = 60,
                 Master = "", Option = "1|0|0|1|0|1|0|0", Range = g11, Notice = "须知", RetryTimes = 3, GroupId = "root", MinTimeLen = 20 };
             ExamIssueLogic.AddExamInfo(exam);
-            RequestHandler.ExecCommand("delete from Stdnt_ExamInfo");
+            // Another exam's candidates, seated up to 40 in its sitting 1, leave this exam's seat numbers as they are.
+            RequestHandler.ExecCommand("insert into Stdnt_ExamInfo(StudentId,ExamId,RoomId,ExamTimeId,SeatNo) values('z" + exam.ExamID + "','z" + exam.ExamID + "',1,1,40)");
             ExamIssueLogic.GenExamTime(exam.Range, exam.ExamID, exam.ExamStartTime, exam.ExamStopTime, exam.RetryTimes);
 
             // The page opens the edit dialog with the exam as stored, minimum time and folder included.

@@ -225,14 +225,14 @@ namespace Lorririx.NetExam.BLL
             {
                 sqlStr = new string[] {
                         "select StudentId from Stdnt_BaseInfo where OnlineState='1' and StudentId not in (select StudentId from Stdnt_ExamInfo where ExamId = '"+ SqlText(ExamId) +"')",
-                        "select ExamTimeId,max(SeatNo) as SeatNo from Stdnt_ExamInfo where ExamTimeId = (select max(ExamTimeId) from Stdnt_ExamInfo where ExamId = '"+ SqlText(ExamId) +"')"
+                        "select ExamTimeId,max(SeatNo) as SeatNo from Stdnt_ExamInfo where ExamId = '"+ SqlText(ExamId) +"' and ExamTimeId = (select max(ExamTimeId) from Stdnt_ExamInfo where ExamId = '"+ SqlText(ExamId) +"')"
                     };
             }
             else
             { 
                 sqlStr = new string[] {
                         string.Format("select StudentId from Stdnt_BaseInfo where OnlineState='1' and GroupId in ({0}) and StudentId not in(select StudentId from Stdnt_ExamInfo where ExamId = '{1}')",Func.AddFormat(strRange),SqlText(ExamId)), 
-                        "select ExamTimeId,max(SeatNo) as SeatNo from Stdnt_ExamInfo where ExamTimeId = (select max(ExamTimeId) from Stdnt_ExamInfo where ExamId = '"+ SqlText(ExamId) +"')"
+                        "select ExamTimeId,max(SeatNo) as SeatNo from Stdnt_ExamInfo where ExamId = '"+ SqlText(ExamId) +"' and ExamTimeId = (select max(ExamTimeId) from Stdnt_ExamInfo where ExamId = '"+ SqlText(ExamId) +"')"
                     };
             }
 
@@ -541,6 +541,7 @@ namespace Lorririx.NetExam.BLL
                 lstSql.Add("delete from Exam_List where ExamId='"+SqlText(id)+"'");
                 lstSql.Add("delete from Exam_Time where ExamId='" + SqlText(id) + "'");
                 lstSql.Add("delete from Stdnt_ExamInfo where ExamId='" + SqlText(id) + "'");
+                lstSql.Add("delete from Exam_School where ExamId='" + SqlText(id) + "'");
             }
 
             RequestHandler.ExecCommand(lstSql.ToArray());
