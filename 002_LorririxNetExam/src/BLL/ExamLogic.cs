@@ -252,8 +252,10 @@ namespace Lorririx.NetExam.BLL
             {
                 if (ds.Tables["Stdnt_ExamInfo"].Rows.Count > 0)
                 {
-                    iExamTimeId = Func.ConvertToInt32(ds.Tables["Stdnt_ExamInfo"].Rows[0]["ExamTimeId"].ToString());
-                    iSeatNo = Func.ConvertToInt32(ds.Tables["Stdnt_ExamInfo"].Rows[0]["SeatNo"].ToString());
+                    // 接着该考试的最后一个考次编排：iExamTimeId为它之前的考次数，座位号接着已排的最大座位号
+                    iExamTimeId = Math.Max(Func.ConvertToInt32(ds.Tables["Stdnt_ExamInfo"].Rows[0]["ExamTimeId"].ToString()) - 1, 0);
+                    iSeatNo = Func.ConvertToInt32(ds.Tables["Stdnt_ExamInfo"].Rows[0]["SeatNo"].ToString()) + 1;
+                    ExamTimes = iExamTimeId + iExamTimes;
                 }
                 foreach (DataRow dr in ds.Tables["Stdnt_BaseInfo"].Rows)
                 {
@@ -281,14 +283,14 @@ namespace Lorririx.NetExam.BLL
             {
                 sqls = new string[] { 
                     "select StudentId from Stdnt_BaseInfo where OnlineState='1' and StudentId not in (select StudentId from Stdnt_ExamInfo where ExamId = '" + EscapeSql(ExamId) + "')",
-                    "select ExamTimeId,max(SeatNo) as SeatNo from Stdnt_ExamInfo where ExamTimeId = (select max(ExamTimeId) from Stdnt_ExamInfo where ExamId = '" + EscapeSql(ExamId) + "')" 
+                    "select ExamTimeId,max(SeatNo) as SeatNo from Stdnt_ExamInfo where ExamId = '" + EscapeSql(ExamId) + "' and ExamTimeId = (select max(ExamTimeId) from Stdnt_ExamInfo where ExamId = '" + EscapeSql(ExamId) + "')" 
                 };
             }
             else
             {
                 sqls = new string[] { 
                     string.Format("select StudentId from Stdnt_BaseInfo where OnlineState='1' and GroupId in ({0}) and StudentId not in(select StudentId from Stdnt_ExamInfo where ExamId = '{1}')", Func.AddFormat(EscapeSql(strRange)), EscapeSql(ExamId)),
-                    "select ExamTimeId,max(SeatNo) as SeatNo from Stdnt_ExamInfo where ExamTimeId = (select max(ExamTimeId) from Stdnt_ExamInfo where ExamId = '" + EscapeSql(ExamId) + "')" 
+                    "select ExamTimeId,max(SeatNo) as SeatNo from Stdnt_ExamInfo where ExamId = '" + EscapeSql(ExamId) + "' and ExamTimeId = (select max(ExamTimeId) from Stdnt_ExamInfo where ExamId = '" + EscapeSql(ExamId) + "')" 
                 };
             }
             string[] tables = new string[] { "Stdnt_BaseInfo", "Stdnt_ExamInfo" };
@@ -402,15 +404,17 @@ namespace Lorririx.NetExam.BLL
         public static DataSet ReadExamTimesInfo(string strKSH, string strKCH, string strKSSJ)
         {
             string strSQL = "";
+            SerialParameter[] pms = new SerialParameter[0];
             if (strKSSJ == string.Empty)
             {
                 strSQL = "select StartTime,EndTime from Exam_Time where ExamId='" + EscapeSql(strKSH) + "' and RoomId=" + Func.ConvertToInt32(strKCH) + " and TimeSpan is not null";
             }
             else
             {
-                strSQL = "select StartTime,EndTime from Exam_Time where ExamId='" + EscapeSql(strKSH) + "' and RoomId=" + Func.ConvertToInt32(strKCH) + " and TimeSpan<>#" + strKSSJ + "#";
+                strSQL = "select StartTime,EndTime from Exam_Time where ExamId='" + EscapeSql(strKSH) + "' and RoomId=" + Func.ConvertToInt32(strKCH) + " and TimeSpan<>@TimeSpan";
+                pms = new SerialParameter[] { new SerialParameter("@TimeSpan", strKSSJ) };
             }
-            return DbHandler.ExecuteQuery(strSQL, "ExamTimeId");
+            return DbHandler.ExecuteQuery(strSQL, "ExamTimeId", pms);
         }
         /// <summary>
         /// 读取考生考次信息
@@ -450,7 +454,7 @@ namespace Lorririx.NetExam.BLL
                         break;
                     }
                     // 设置ok=1
-                    ds.Tables["KCI"].Rows.Find("+dr+")["ok"] = 1;
+                    aRow["ok"] = 1;
                     // 更新该考生所属的考试
                     strSQL = "update Stdnt_ExamInfo set ExamId='" + EscapeSql(ExamId) + "',RoomId=" + Convert.ToInt32(RoomId) + ",ExamTimeId=" + ExamTimes + ",SeatNo='" + j + "," + k + "' where StudentId='" + EscapeSql(aRow["StudentId"].ToString().Trim()) + "'";
                     DbHandler.ExecCommand(strSQL);
@@ -487,7 +491,7 @@ namespace Lorririx.NetExam.BLL
         public static void ExportExam(string examId, string targetFile)
         {
             string dbFile = targetFile;
-            string tmpDir = dbFile.Split('.')[0];
+            string tmpDir = Path.ChangeExtension(dbFile, null);
             if (File.Exists(targetFile)) File.Delete(targetFile);
             if (!Directory.Exists(tmpDir)) Directory.CreateDirectory(tmpDir);
 
@@ -547,6 +551,7 @@ namespace Lorririx.NetExam.BLL
                     exam.ImportInto(dt);
                 }
                 FileSystemHelper.CopyDirectory(Application.StartupPath + "\\Material\\store_" + storeId, tmpDir + "\\Material");
+                exam.Close();
                 bool z=FileSystemHelper.Compress2(tmpDir + "\\", tmpDir + ".exm");
                 if (z)
                 {
