@@ -193,9 +193,20 @@ namespace LorririxNetExam.Tests
                 Ui.Get<ToolStripComboBox>(f, "cmbQuesType").ComboBox.SelectedValue = "3";
                 stem.BodyText = "2是偶数";
                 Ui.Click(f, "btnSave_Click");
+                // A fill-in question saved on the second page of blanks; the next one starts on
+                // the first page again.
+                Ui.Get<ToolStripComboBox>(f, "cmbQuesType").ComboBox.SelectedValue = "4";
+                stem.BodyText = "最小的偶数是__";
+                Ui.Get<TextBox>(f, "txtBlankAnswer1").Text = "0";
+                Ui.Click(f, "btnBlankDown_Click");
+                Ui.Click(f, "btnSave_Click");
+                Assert.Equal("第1空", Ui.Get<Label>(f, "lblBlank1").Text);
+                stem.BodyText = "最小的质数是__";
+                Ui.Get<TextBox>(f, "txtBlankAnswer1").Text = "2";
+                Ui.Click(f, "btnSave_Click");
                 f.Close();
             });
-            Assert.Equal(new[] { "2:2,3,4,A", "3:,,,对" }, Bank(storeId).Skip(3).Select(r => r["QuesType"] + ":" + r["Option1"] + "," + r["Option2"] + "," + r["Option3"] + "," + r["QuesKey"]));
+            Assert.Equal(new[] { "2:2,3,4,A", "3:,,,对", "4:,,,0", "4:,,,2" }, Bank(storeId).Skip(3).Select(r => r["QuesType"] + ":" + r["Option1"] + "," + r["Option2"] + "," + r["Option3"] + "," + r["QuesKey"]));
 
             // 修改知识点 alone, with no question saved, still reloads the window's points.
             Ui.Modal(() => Ui.Click(editor, "tBtnAdd_Click"), f =>

@@ -371,6 +371,9 @@ namespace Lorririx.NetExam.UI
             lblAttNotice.Visible = false;
             for (int i = 0; i < arrBlank.Length; i++)
                 arrBlank[i] = "";
+            // The blanks go back to the first page, so the boxes and labels show slots 1 to 6.
+            idx = 0;
+            showBlankText();
             // The notice text is regenerated only for an operation question when auto-generation
             // is on.
             if (ucOprate1.OprateType != null && question.questionType == "5" && chkAuto.Checked)
@@ -615,6 +618,7 @@ namespace Lorririx.NetExam.UI
             catch
             {
                 this.Enabled = true;
+                ucMsg1.CloseMsg();
                 return false;
             }
         }
@@ -729,7 +733,7 @@ namespace Lorririx.NetExam.UI
         private void btnBrowse_Click(object sender, EventArgs e)
         {
             OpenFileDialog ofd = new OpenFileDialog();
-            ofd.Filter = "所有文件|*.*|word文档(*.doc)|*.doc;*.rtf|excel文档(*.xls)|*.xls|音频文件(*.wma,*.wav,*.mp3)|*.wma;*.wav;*.mp3|视频文件（*.wmv,*.avi,*.mp3,*.mp4）|*.wmv;*.avi;*.mp3;mp4";
+            ofd.Filter = "所有文件|*.*|word文档(*.doc)|*.doc;*.rtf|excel文档(*.xls)|*.xls|音频文件(*.wma,*.wav,*.mp3)|*.wma;*.wav;*.mp3|视频文件（*.wmv,*.avi,*.mp3,*.mp4）|*.wmv;*.avi;*.mp3;*.mp4";
             if (ofd.ShowDialog() == DialogResult.OK)
             {
                 txtMetrialFile.Text = ofd.FileName;
