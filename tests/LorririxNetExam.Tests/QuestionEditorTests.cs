@@ -7,6 +7,7 @@ using Lorririx.API.Common;
 using Lorririx.API.Controls;
 using Lorririx.Controls.HtmlEditor;
 using Lorririx.NetExam.BLL;
+using Lorririx.NetExam.BLL.QuestionStore;
 using Lorririx.NetExam.UI;
 using Xunit;
 
@@ -223,6 +224,64 @@ namespace LorririxNetExam.Tests
             });
             Assert.Equal(new[] { "唐诗", "宋词", "元曲" }, Get<TreeView>("tvKnow").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Contains("元曲", ((DataTable)Get<DataGridViewComboBoxColumn>("colKown").DataSource).Rows.Cast<DataRow>().Select(r => r["MC"]));
+        }
+
+        [Fact]
+        public void OlderEditorAddsEachNewQuestionFreshAfterTheLast()
+        {
+            using (DlgQuesEditor dlg = new DlgQuesEditor(storeId, "1"))
+            {
+                dlg.doRefresh += delegate { };
+                dlg.Show();
+                ucEditor stem = Ui.Get<ucEditor>(dlg, "ucEditor1");
+                stem.Text = "李白是唐朝的吗";
+                Ui.Get<TextBox>(dlg, "txtSingleOption1").Text = "是";
+                Ui.Get<RadioButton>(dlg, "rdbSingleA").Checked = true;
+                Ui.Click(dlg, "btnSave_Click");
+                Ui.Get<ToolStripComboBox>(dlg, "cmbQuesType").ComboBox.SelectedValue = "3";
+                stem.Text = "杜甫是唐朝的";
+                Ui.Get<RadioButton>(dlg, "rdbJudgeAnswerYes").Checked = true;
+                Ui.Click(dlg, "btnSave_Click");
+                Ui.Get<ToolStripComboBox>(dlg, "cmbQuesType").ComboBox.SelectedValue = "4";
+                stem.Text = "李白字__";
+                Ui.Get<TextBox>(dlg, "txtBlankAnswer1").Text = "太白";
+                Ui.Click(dlg, "btnBlankDown_Click");
+                Ui.Click(dlg, "btnSave_Click");
+                stem.Text = "杜甫字__";
+                Ui.Get<TextBox>(dlg, "txtBlankAnswer1").Text = "子美";
+                Ui.Click(dlg, "btnSave_Click");
+            }
+            Assert.Equal(new[] { "1:李白是唐朝的吗,是,A", "3:杜甫是唐朝的,,对", "4:李白字__,1,太白", "4:杜甫字__,1,子美" },
+                Bank(storeId).Skip(3).Select(r => r["QuesType"] + ":" + r["Descript"] + "," + r["Option1"] + "," + r["QuesKey"]));
+        }
+
+        [Fact]
+        public void OlderEditorSavesTheOperationQuestionItWasMovedTo()
+        {
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OpratQuestionDynPanle.xml"), Path.Combine(SysEnv.AppPath, "OpratQuestionDynPanle.xml"), true);
+            QuestionEntity[] qs = new QuestionEntity[2];
+            for (int i = 0; i < 2; i++)
+            {
+                qs[i] = new QuestionEntity();
+                qs[i].StoreId = storeId;
+                qs[i].questionType = "5";
+                qs[i].questionDescript = qs[i].questionContent = "Word操作" + i;
+                qs[i].optionA = "2";
+                OprateStepEntity step = new OprateStepEntity("", "", "218", "替换" + i, "甲", "乙", "", "", "", "", "", "");
+                step.HasScore = "4";
+                qs[i].AddOprateStep(step);
+                qs[i].questionID = bll.AddQuestion(storeId, qs[i]);
+            }
+            using (DlgQuesEditor dlg = new DlgQuesEditor(storeId, qs[0]))
+            {
+                dlg.doRefresh += delegate { };
+                dlg.Show();
+                dlg.BindQuestion(qs[1]);
+                Assert.Equal("Word操作1", Ui.Get<ucEditor>(dlg, "ucEditor1").Text);
+                Ui.Click(dlg, "btnSave_Click");
+            }
+            Assert.Equal("5|2", Bank(storeId)[4]["QuesType"] + "|" + Bank(storeId)[4]["Option1"]);
+            Assert.Equal(new[] { "替换1:218:4" }, bll.getOprateStepByQuestId(storeId, qs[1].questionID).Rows.Cast<DataRow>().Select(r => r["StepDescript"] + ":" + r["OprateCode"] + ":" + r["HasScore"]));
         }
 
         [Fact]

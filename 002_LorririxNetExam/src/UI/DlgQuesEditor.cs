@@ -138,6 +138,8 @@ namespace Lorririx.NetExam.UI
         {
             try
             {
+                // Saves and step changes work on the entity shown, not on the one bound before.
+                question = entity;
                 ResetUI();
 
                 QuestionId = entity.questionID;
@@ -222,7 +224,9 @@ namespace Lorririx.NetExam.UI
                     case "5":
                         dt = store.getOprateStepByQuestId(entity.StoreId, entity.questionID);
                         entity.AddOprateStep(dt);
-                        // Once steps exist, the operation type is locked.
+                        // The question's own operation type is shown; once steps exist, it is
+                        // locked.
+                        ucOprate1.SetOprateType(entity.optionA);
                         ucOprate1.SetOprateTypeEnable(entity.OprateStepCollection.Count == 0);
                         break;
                     case "6":
@@ -339,11 +343,13 @@ namespace Lorririx.NetExam.UI
 
         #region 重置UI
         /// <summary>
-        /// Clears every answer panel, the step collection and the blank buffer, whatever the
-        /// current type. The question type, knowledge point and difficulty are kept.
+        /// Clears the question id (the next save adds a question), every answer panel, the step
+        /// collection and the blank buffer, whatever the current type. The question type,
+        /// knowledge point and difficulty are kept.
         /// </summary>
         private void ResetUI()
         {
+            QuestionId = "";
             ucEditor1.Clear();
             txtMetrialFile.Clear();
 
@@ -359,6 +365,9 @@ namespace Lorririx.NetExam.UI
 
             for (int i = 0; i < arrBlank.Length; i++)
                 arrBlank[i] = "";
+            // The blanks go back to the first page, so the boxes and labels show slots 1 to 6.
+            idx = 0;
+            showBlankText();
         }
 
         private void ResetContainer(Panel pnl)
@@ -475,8 +484,9 @@ namespace Lorririx.NetExam.UI
                         default:
                             break;
                     }
-                    // No QuestionId means the question has not been stored yet. After the first
-                    // successful add, the returned id is kept so later saves update it.
+                    // No QuestionId means the question has not been stored yet. After an add, the
+                    // returned id is kept so later saves update it, until ResetUI clears the form
+                    // for the next question.
                     if (string.IsNullOrEmpty(QuestionId))
                     {
                          string id = store.AddQuestion(StoreId, question);
@@ -501,7 +511,10 @@ namespace Lorririx.NetExam.UI
 
                             IsAdded = true;
 
-                           
+                            // Once the form is cleared, the next question starts from a fresh
+                            // entity and carries none of this one's fields.
+                            if (QuestionId == "")
+                                question = new QuestionEntity();
                         }
                     }
                     else
@@ -559,6 +572,7 @@ namespace Lorririx.NetExam.UI
             }
             catch
             {
+                ucMsg1.CloseMsg();
                 return false;
             }
         }
@@ -658,7 +672,7 @@ namespace Lorririx.NetExam.UI
         private void btnBrowse_Click(object sender, EventArgs e)
         {
             OpenFileDialog ofdMetir = new OpenFileDialog();
-            ofdMetir.Filter = "所有文件|*.*|word文档(*.doc)|*.doc;*.rtf|excel文档(*.xls)|*.xls|音频文件(*.wma,*.wav,*.mp3)|*.wma;*.wav;*.mp3|视频文件（*.wmv,*.avi,*.mp3,*.mp4）|*.wmv;*.avi;*.mp3;mp4";
+            ofdMetir.Filter = "所有文件|*.*|word文档(*.doc)|*.doc;*.rtf|excel文档(*.xls)|*.xls|音频文件(*.wma,*.wav,*.mp3)|*.wma;*.wav;*.mp3|视频文件（*.wmv,*.avi,*.mp3,*.mp4）|*.wmv;*.avi;*.mp3;*.mp4";
             if (ofdMetir.ShowDialog() == DialogResult.OK)
             {
                 txtMetrialFile.Text = ofdMetir.FileName;
