@@ -329,9 +329,9 @@ namespace Lorririx.NetExam.UI
         /// </summary>
         private void LayoutGriedViewColumnText()
         {
-            // The answer column and the A header are reset here because type 7 changes them. Every
-            // other case relies on these defaults.
-            ColAnswer.Visible = true;
+            // The answer, knowledge point and file columns and the A header are reset here because
+            // type 7 changes them. Every other case relies on these defaults.
+            ColAnswer.Visible = colKown.Visible = ColFile.Visible = true;
             ColX1.HeaderText = "选项A";
             switch (questionType)
             {
@@ -600,10 +600,11 @@ namespace Lorririx.NetExam.UI
                 try
                 {
                     // Add comes first and delete second. If the add throws, the source row is
-                    // neither deleted in the store nor removed locally.
+                    // neither deleted in the store nor removed locally; the local row is removed
+                    // only when the store reports it deleted.
                     store.AddQuestion(selectedStoreId, question);
-                    store.DelQuestion(StoreId, row["QuesId"].ToString().Trim());
-                    row.Delete();
+                    if (store.DelQuestion(StoreId, row["QuesId"].ToString().Trim()) > 0)
+                        row.Delete();
                 }
                 catch { }
             }
