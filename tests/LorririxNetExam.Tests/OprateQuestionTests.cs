@@ -165,6 +165,10 @@ namespace LorririxNetExam.Tests
             QuestionEntity back = SaveAndReopen(out id);
             Assert.Equal(new[] { "40:1:学生.mdb|", "41:1:成绩|", "42:2:姓名|文本", "42:2:分数|数字", "43:3:姓名=张三,分数=90,|", "43:3:姓名=李四,分数=80,|" }, Steps(back));
             Assert.Equal("50", back.OprateStepCollection[2].Para3);
+
+            // The next question may be of another type, whose steps are added again.
+            uc.SetOprateType("1");
+            Assert.True(uc.Controls.Find("btnStepAdd", false)[0].Enabled);
         }
 
         [Fact]

@@ -116,6 +116,9 @@ namespace Lorririx.API.Controls
         {
             cbOprateStepType2.Visible = false;
             cmbOprateList.Enabled = true ;
+            // A finished PowerPoint or Access flow leaves adding disabled; every type starts with
+            // it enabled again.
+            btnStepAdd.Enabled = true;
             // Changing the type throws away any step data collected so far.
             stepEntity = new OprateStepEntity();
             if (cmbOprateList.SelectedValue != null)
@@ -575,12 +578,14 @@ namespace Lorririx.API.Controls
                             {
                                 str2[i] = str1[i];
                             }
-                            // In this later-step branch a failed parameter check leaves bo
-                            // unchanged, unlike the first-step branch, which sets it to true.
                             if (AddParamsToOprateStep(stepEntity,str2))
                             {
                                 stepEntity.OprateStepID = MC.Trim();
                                 bo = false;
+                            }
+                            else
+                            {
+                                bo = true;
                             }
                         }
                         else
@@ -646,6 +651,10 @@ namespace Lorririx.API.Controls
                             {
                                 stepEntity.OprateStepID = MC.Trim();
                                 bo = false;
+                            }
+                            else
+                            {
+                                bo = true;
                             }
                         }
                         else
