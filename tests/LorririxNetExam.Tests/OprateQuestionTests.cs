@@ -10,6 +10,7 @@ using Lorririx.NetExam.BLL;
 using Lorririx.NetExam.BLL.QuestionStore;
 using Lorririx.NetExam.UC.AccessPanel;
 using Lorririx.NetExam.UC.PowerpointPanel;
+using Lorririx.NetExam.UI;
 using Xunit;
 
 namespace LorririxNetExam.Tests
@@ -169,6 +170,84 @@ namespace LorririxNetExam.Tests
             // The next question may be of another type, whose steps are added again.
             uc.SetOprateType("1");
             Assert.True(uc.Controls.Find("btnStepAdd", false)[0].Enabled);
+        }
+
+        /// <summary>
+        /// DlgGenOprateQuestion, the dialog form of the same steps, for the question it is given.
+        /// </summary>
+        QuestionEntity InDialog(string kind, Action<DlgGenOprateQuestion> work)
+        {
+            QuestionEntity given = new QuestionEntity();
+            given.knowPoint = kind;
+            using (DlgGenOprateQuestion dlg = new DlgGenOprateQuestion(given))
+            {
+                Ui.Call(dlg, "DlgGenOprateQuestion_Load", dlg, EventArgs.Empty);
+                work(dlg);
+            }
+            return given;
+        }
+
+        static Control DialogPanel(DlgGenOprateQuestion dlg)
+        {
+            return Ui.Get<GroupBox>(dlg, "gbOprateStepPanel").Controls[0];
+        }
+
+        static string LocalFile(string name, byte[] content)
+        {
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(StandIn.ClientDir, Func.ShortGuid())).FullName, name);
+            File.WriteAllBytes(file, content);
+            return file;
+        }
+
+        [Fact]
+        public void DialogAccessQuestionGetsAStepForEachRow()
+        {
+            QuestionEntity made = InDialog("5", dlg =>
+            {
+                ((AccessStep1)DialogPanel(dlg)).txtFile.Text = "学生";
+                Ui.Click(dlg, "btnStepAdd_Click");
+                ((AccessStep2)DialogPanel(dlg)).txtTable.Text = "成绩";
+                Ui.Click(dlg, "btnStepAdd_Click");
+                AccessStep3 fields = (AccessStep3)DialogPanel(dlg);
+                fields.txtName.Text = "姓名";
+                fields.btnAdd_Click(null, EventArgs.Empty);
+                Ui.Click(dlg, "btnStepAdd_Click");
+                DataTable data = ((AccessStep4)DialogPanel(dlg)).TblData;
+                data.Rows.Add("张三");
+                data.Rows.Add("李四");
+                Ui.Click(dlg, "btnStepAdd_Click");
+            });
+            Assert.Equal(new[] { "40:学生.mdb", "41:成绩", "42:姓名", "43:姓名=张三,", "43:姓名=李四," },
+                made.OprateStepCollection.Select(s => s.OprateStepID + ":" + s.Para1));
+        }
+
+        [Fact]
+        public void DialogWordQuestionOpensTheLastFileChosenAndKeepsItsContent()
+        {
+            string first = LocalFile("甲.doc", new byte[] { 1 });
+            string second = LocalFile("乙.doc", new byte[] { 2 });
+            QuestionEntity made = InDialog("2", dlg =>
+            {
+                foreach (string file in new[] { first, second })
+                    Ui.Modal(() => Ui.Click(dlg, "btnSelectFile_Click"), f => Ui.ChooseFile(f, file));
+                Ui.Click(dlg, "btnStepAdd_Click");
+                Assert.Empty(Ui.Modal(() => Ui.Click(dlg, "btnQuestionAdd_Click")));
+            });
+            Assert.Equal(new[] { "20:0", "21:1" }, made.OprateStepCollection.Select(s => s.OprateStepID + ":" + s.HasScore));
+            Assert.EndsWith("乙.doc", made.OprateStepCollection[0].Para1);
+            Assert.Equal("这是一道Word操作题，操作步骤如下：", made.questionContent);
+        }
+
+        [Fact]
+        public void DialogTypingQuestionKeepsItsText()
+        {
+            string text = LocalFile("范文.txt", System.Text.Encoding.GetEncoding("gb2312").GetBytes("春眠不觉晓，\r\n处处闻啼鸟。"));
+            QuestionEntity made = InDialog("0", dlg =>
+            {
+                Ui.Modal(() => Ui.Click(dlg, "btnSelectFile_Click"), f => Ui.ChooseFile(f, text));
+                Assert.Empty(Ui.Modal(() => Ui.Click(dlg, "btnQuestionAdd_Click")));
+            });
+            Assert.Equal("春眠不觉晓，处处闻啼鸟。", made.questionContent);
         }
 
         [Fact]

@@ -228,9 +228,10 @@ namespace Lorririx.NetExam.UI
                     tmpStep.OprateStepID = qe.knowPoint + "0";
                     tmpStep.StepDescript = "打开题目文件夹下的 [" + fileName + "] 文件";
                     tmpStep.Para1 = fileName;
-                    // Each successful pick adds another open-file step. Choosing a file twice
-                    // records two of them.
-                    qe.OprateStepCollection.Add(tmpStep);
+                    // A later pick replaces the open-file step of the earlier one, so the question
+                    // opens one file.
+                    int old = qe.OprateStepCollection.FindIndex(delegate(OprateStepEntity step) { return step.OprateStepID == tmpStep.OprateStepID; });
+                    if (old >= 0) qe.OprateStepCollection[old] = tmpStep; else qe.OprateStepCollection.Add(tmpStep);
                 }
             }
             else if (qe.knowPoint == "3")  //Excel表格
@@ -246,7 +247,8 @@ namespace Lorririx.NetExam.UI
                     tmpStep.OprateStepID = qe.knowPoint + "0";
                     tmpStep.StepDescript = "打开题目文件夹下的 [" + fileName + "] 文件";
                     tmpStep.Para1 = fileName;
-                    qe.OprateStepCollection.Add(tmpStep);
+                    int old = qe.OprateStepCollection.FindIndex(delegate(OprateStepEntity step) { return step.OprateStepID == tmpStep.OprateStepID; });
+                    if (old >= 0) qe.OprateStepCollection[old] = tmpStep; else qe.OprateStepCollection.Add(tmpStep);
                 }
             }
             else if (qe.knowPoint == "0")    //文字录入题
@@ -668,11 +670,11 @@ namespace Lorririx.NetExam.UI
                             {
                                 bo = true;
                                 // This branch runs when this is not the first entry of the current
-                                // add. It tries to withdraw the iStep entries already recorded, so
-                                // a partly entered stage is not kept.
+                                // add. It withdraws the iStep entries already recorded, the last
+                                // ones of the list, so a partly entered stage is not kept.
                                 for (int i = 0; i < iStep; i++)
                                 {
-                                    qe.OprateStepCollection.RemoveAt(i);
+                                    qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
                                 }
                             }
 
@@ -750,7 +752,7 @@ namespace Lorririx.NetExam.UI
                                 bo = true;
                                 for (int i = 0; i < iStep; i++)
                                 {
-                                    qe.OprateStepCollection.RemoveAt(i);
+                                    qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
                                 }
                             }
 
@@ -974,6 +976,7 @@ namespace Lorririx.NetExam.UI
                 foreach (DataRow dr in sa4.TblData.Rows)
                 {
                     iStep += 1;
+                    me = new OprateStepEntity();
                     string sDes = "";
                     string sPara = "";
                     foreach (DataColumn dc in sa4.TblData.Columns)
@@ -1219,9 +1222,12 @@ namespace Lorririx.NetExam.UI
                     string sourceFilePath = txtMetrialFile.Text.Trim();
                     string dstFileName = System.IO.Path.GetFileName(txtMetrialFile.Text.Trim());
 
-                    // InitialUI resets questionContent to the intro text. For Word and Excel, that
-                    // replaces the "steps below" text set when the file was chosen.
+                    // InitialUI resets questionContent to the intro text, so the finished
+                    // question's content (for Word and Excel the "steps below" text set when the
+                    // file was chosen) is put back after it.
+                    string content = qe.questionContent;
                     InitialUI();
+                    qe.questionContent = content;
                 }
                 else if (qe.knowPoint.Trim() == "0")//如果是文字录入题
                 {
@@ -1234,7 +1240,10 @@ namespace Lorririx.NetExam.UI
                         qe.easyLevel = iel.EasyLevel;
                         qe.optionA = iel.GetLimitedTime();
                     }
+                    // The loaded text stays the question's content after the reset.
+                    string content = qe.questionContent;
                     InitialUI();
+                    qe.questionContent = content;
                 }
                 else
                 {
