@@ -28,11 +28,12 @@ namespace Lorririx.NetExam.UC.PowerpointPanel
 		#region 构造函数
 		/// <summary>
 		/// Second-step panel with three exclusive choices: plain text in a box, art text, or a
-		/// clip-art picture. The id is kept in Text, and the ID field is not assigned here.
+		/// clip-art picture. The id is kept in Text and in the ID field.
 		/// </summary>
 		public PPTStep2(string id)
 		{
 			this.Text = id;
+			this.ID = id;
 			rbInsertTextGroup = new RadioButton();
 			rbInsertText = new RadioButton();
 			rbInsertImage = new RadioButton();

@@ -147,6 +147,7 @@ namespace Lorririx.NetExam.UC.PowerpointPanel
 		public PPTStep3(string id)
 		{
 			this.Text = id;
+			this.ID = id;
 			InitializeComponent();
 			// Runs after InitializeComponent because the items are added there. Each list starts
 			// on its first entry while still disabled.
