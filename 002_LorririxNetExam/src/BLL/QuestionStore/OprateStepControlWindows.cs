@@ -244,9 +244,9 @@ namespace Lorririx.NetExam.BLL.QuestionStore
 
         private string getDirName(string ss)
         {
-            // A backslash is added when the last path segment is longer than one character, e.g.
-            // "D:\work" becomes "D:\work\", while "D:\a" and "D:\" are left as they are.
-            if (ss.Split('\\')[ss.Split('\\').Length - 1].Length > 1)
+            // A backslash is added when the last path segment is not empty, e.g. "D:\work"
+            // becomes "D:\work\" and "D:\a" becomes "D:\a\", while "D:\" is left as it is.
+            if (ss.Split('\\')[ss.Split('\\').Length - 1].Length > 0)
             {
                 return ss + "\\";
             }
