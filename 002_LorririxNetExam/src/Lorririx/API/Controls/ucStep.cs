@@ -129,7 +129,8 @@ namespace Lorririx.API.Controls
 		{
 			// MouseLeave also fires when the pointer moves onto the child label or the remove
 			// icon. The bounds check keeps the highlight and the icon while the pointer is still
-			// inside the row.
+			// inside the row. The label and the icon hand their own MouseLeave here too, for the
+			// pointer that leaves the row straight from them.
 			if(!this.RectangleToScreen(this.ClientRectangle).Contains(Control.MousePosition))
 			{
 				btnRemove.Visible = false;
@@ -187,6 +188,7 @@ namespace Lorririx.API.Controls
 			this.lblStep.Text = "label1";
 			this.lblStep.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.lblStep.Click += new System.EventHandler(this.lblStep_Click);
+			this.lblStep.MouseLeave += new System.EventHandler(this.ucStep_MouseLeave);
 			// 
 			// btnRemove
 			// 
@@ -199,6 +201,7 @@ namespace Lorririx.API.Controls
 			this.toolTip1.SetToolTip(this.btnRemove, "删除该步骤");
 			this.btnRemove.Visible = false;
 			this.btnRemove.Click += new System.EventHandler(this.btnRemove_Click);
+			this.btnRemove.MouseLeave += new System.EventHandler(this.ucStep_MouseLeave);
 			// 
 			// ucStep
 			// 
