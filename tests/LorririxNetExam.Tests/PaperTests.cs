@@ -199,6 +199,11 @@ namespace LorririxNetExam.Tests
                 pml.DelParam(new System.Collections.Generic.List<string> { added.Id.ToString() });
                 Assert.Equal(3, pml.GetModeParas(pme.ModeId).Rows.Count);
             }
+
+            // A template read by getMode and saved as it is keeps its row totals.
+            DataTable schema;
+            pml.UpdateModePara(pml.getMode(other.ModeId, out schema));
+            Assert.Equal(new[] { 10m, 0m, 6m }, pml.getMode(other.ModeId, out schema).ParaCollection.Select(p => p.SumScore));
         }
 
         [Fact]

@@ -368,7 +368,8 @@ namespace Lorririx.NetExam.BLL
 
         /// <summary>
         /// Updates Amount and Score in place by row Id. Rows whose Id is not in ParaCollection are
-        /// kept, and an Id of 0 matches nothing.
+        /// kept, and an Id of 0 matches nothing. Score holds the row total: SumScore for a row read
+        /// by getMode (Score is then per question), else Score.
         /// </summary>
         public void UpdateModePara(PaperModeEntity pme)
         {
@@ -377,7 +378,7 @@ namespace Lorririx.NetExam.BLL
                 EscapeSql(pme.ModeName), EscapeSql(pme.StoreId), pme.TotalScore, EscapeSql(pme.KnowPoint), EscapeSql(pme.PaperTypeId), EscapeSql(pme.ModeId)));
             foreach (PaperModeParaEntity pmpe in pme.ParaCollection)
             {
-                lstSql.Add(string.Format("update Mode_Param set Amount={0},Score={1} where ID={2}", pmpe.QuestionCount, pmpe.Score, pmpe.Id));
+                lstSql.Add(string.Format("update Mode_Param set Amount={0},Score={1} where ID={2}", pmpe.QuestionCount, pmpe.SumScore != 0 ? pmpe.SumScore : pmpe.Score, pmpe.Id));
             }
             RequestHandler.ExecCommand(lstSql.ToArray());
             try

@@ -19,7 +19,8 @@ namespace Lorririx.NetExam.BLL
         private int enableCount;
         /// <summary>
         /// In GetModeEntity and getMode, Score is per question and SumScore is the stored total. In
-        /// GetModeDetail and on every save, the value written and read is Score.
+        /// GetModeDetail and UpdateMode, the value written and read is Score; AddMode and
+        /// UpdateModePara write SumScore when it is set, else Score.
         /// </summary>
         private decimal score;
         private decimal sumScore;
