@@ -429,6 +429,12 @@ namespace LorririxNetExam.Tests
             XmlElement first = (XmlElement)xml.SelectSingleNode("//Subject");
             first.SetAttribute("Answer", "B");
             first.SetAttribute("Result", "0");
+            // An operation question of two steps, the examinee's answer one line a step.
+            XmlElement oprate = (XmlElement)xml.DocumentElement.AppendChild(xml.ImportNode(first, true));
+            oprate.SetAttribute("QuesType", "5");
+            oprate.SetAttribute("OrderNo", "6");
+            oprate.SetAttribute("Answer", "已打开\n已保存");
+            oprate.SelectSingleNode("Descript").InnerText = "打开文件[br]保存文件";
             string review = PaperLogic.getHtmlPaperView(xml);
             Assert.Contains("扣：5 分", review);
             Assert.Contains("正确答案：A", review);
@@ -446,6 +452,9 @@ namespace LorririxNetExam.Tests
                 Assert.Contains("姓名：张三", text);
                 Assert.Contains("考生答案：B", text);
                 Assert.Equal(!compact, text.Contains("     A、甲"));
+                // The mark follows the whole stem; every step is listed with its answer.
+                Assert.Contains("、 " + first.SelectSingleNode("Descript").InnerText + "  (0分)", text);
+                Assert.Contains("\n打开文件   【已打开】\n保存文件   【已保存】", text);
             }
         }
     }

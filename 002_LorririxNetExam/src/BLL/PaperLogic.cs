@@ -692,12 +692,11 @@ namespace Lorririx.NetExam.BLL
                         rtb.AppendText("\n" + node.Attributes["OrderNo"].Value.Trim() + "、 ");
                         rtb.AppendText(hts.Convert(node.SelectSingleNode("Descript").InnerText).TrimEnd('\n'));
 
-                        // Overwrites the last two characters of the converted description, so
-                        // whatever text it ends with loses those two characters to the mark
-                        // suffix. At a length under 2 the selection runs past the text or starts
-                        // at -1.
-                        rtb.SelectionStart = rtb.TextLength - 1;
-                        rtb.SelectionLength = 2;
+                        // The mark suffix goes after the converted description, which ends in
+                        // visible text (Convert and TrimEnd leave no line break), so nothing of
+                        // it is overwritten.
+                        rtb.SelectionStart = rtb.TextLength;
+                        rtb.SelectionLength = 0;
                         // The mark shown is the Result attribute, the marks awarded, not the Score
                         // maximum. A Result of "5.00" prints as "5", but "5.50" keeps its
                         // decimals.
@@ -776,11 +775,10 @@ namespace Lorririx.NetExam.BLL
                                 // steps.
                                 string[] sAry = node.SelectSingleNode("Descript").InnerText.Replace("[br]", "|").Trim(new char[] { '|' }).Split('|');
                                 string[] sKey = node.Attributes["Answer"].Value.Replace("\n", "|").Trim(new char[] { '|' }).Split('|');
-                                // The loop stops one short of sAry's length, so the last segment
-                                // after the final "[br]" is never printed. Each step j is paired
-                                // with the j-th line of the answer, and a blank answer line prints
-                                // as "未操作".
-                                for (int j = 0; j < sAry.Length-1; j++)
+                                // Every step is printed, the last one after the final "[br]" too.
+                                // Each step j is paired with the j-th line of the answer, and a
+                                // blank answer line prints as "未操作".
+                                for (int j = 0; j < sAry.Length; j++)
                                 {
                                     sb.Append("\n" + sAry[j]);
                                     if (j < sKey.Length)
@@ -845,12 +843,10 @@ namespace Lorririx.NetExam.BLL
                         rtb.AppendText("\n" + node.Attributes["OrderNo"].Value.Trim() + "、 ");
                         rtb.AppendText(hts.Convert(node.SelectSingleNode("Descript").InnerText));
                         
-                        // Unlike the standard style, the description here is not trimmed of
-                        // trailing newlines first, so the two characters replaced can be newline
-                        // characters rather than visible text. At a length under 2 the selection
-                        // runs past the text or starts at -1.
-                        rtb.SelectionStart = rtb.TextLength-1;
-                        rtb.SelectionLength = 2;
+                        // As in the standard style, the mark suffix goes after the description
+                        // (Convert leaves no trailing line break), so nothing of it is overwritten.
+                        rtb.SelectionStart = rtb.TextLength;
+                        rtb.SelectionLength = 0;
                         rtb.SelectedText = "  (" + node.Attributes["Result"].Value.Trim().Replace(".00", "") + "分)";
                         StringBuilder sb = new StringBuilder();
                         string strKey = "";
@@ -906,7 +902,7 @@ namespace Lorririx.NetExam.BLL
                             case "5":
                                 string[] sAry = node.SelectSingleNode("Descript").InnerText.Replace("[br]", "|").Trim(new char[] { '|' }).Split('|');
                                 string[] sKey = node.Attributes["Answer"].Value.Replace("\n", "|").Trim(new char[] { '|' }).Split('|');
-                                for (int j = 0; j < sAry.Length-1; j++)
+                                for (int j = 0; j < sAry.Length; j++)
                                 {
                                     sb.Append("\n" + sAry[j]);
                                     if (j < sKey.Length)
