@@ -8,6 +8,7 @@ using Lorririx.API.Common;
 using Lorririx.API.Controls;
 using Lorririx.NetExam.BLL;
 using Lorririx.NetExam.BLL.QuestionStore;
+using Lorririx.NetExam.UC;
 using Lorririx.NetExam.UC.AccessPanel;
 using Lorririx.NetExam.UC.PowerpointPanel;
 using Xunit;
@@ -194,6 +195,22 @@ namespace LorririxNetExam.Tests
                 }
             }
             Assert.Equal(38, q.OprateStepCollection.Select(s => s.OprateStepID).Distinct().Count());
+        }
+
+        [Fact]
+        public void TypingQuestionTimeLimitFollowsTheLevelsRate()
+        {
+            InputEasyLevel level = new InputEasyLevel();
+            level.iTextLength = 150;
+            level.EasyLevel = "0";
+            form.Controls.Add(level);
+            form.Show();
+            Assert.Equal("900", level.GetLimitedTime());
+            // A rate typed as 0 goes no lower than 1 character a minute.
+            NumericUpDown rate = Ui.Get<NumericUpDown>(level, "numEasy");
+            rate.Text = "0";
+            Ui.Call(rate, "ValidateEditText");
+            Assert.Equal("9000", level.GetLimitedTime());
         }
     }
 }

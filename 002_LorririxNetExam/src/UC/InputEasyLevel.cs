@@ -121,6 +121,7 @@ namespace Lorririx.NetExam.UC
 			// numEasy
 			// 
 			this.numEasy.Location = new System.Drawing.Point(174, 77);
+			this.numEasy.Minimum = new System.Decimal(new int[] {1, 0, 0, 0});
 			this.numEasy.Name = "numEasy";
 			this.numEasy.Size = new System.Drawing.Size(52, 21);
 			this.numEasy.TabIndex = 18;
@@ -140,6 +141,7 @@ namespace Lorririx.NetExam.UC
 																	  0,
 																	  0,
 																	  0});
+			this.numMiddle.Minimum = new System.Decimal(new int[] {1, 0, 0, 0});
 			this.numMiddle.Name = "numMiddle";
 			this.numMiddle.Size = new System.Drawing.Size(52, 21);
 			this.numMiddle.TabIndex = 17;
@@ -159,6 +161,7 @@ namespace Lorririx.NetExam.UC
 																	0,
 																	0,
 																	0});
+			this.numHard.Minimum = new System.Decimal(new int[] {1, 0, 0, 0});
 			this.numHard.Name = "numHard";
 			this.numHard.Size = new System.Drawing.Size(52, 21);
 			this.numHard.TabIndex = 16;
@@ -242,7 +245,8 @@ namespace Lorririx.NetExam.UC
 			else
 				iMinuteInputWord = numEasy.Value;
 			// Converts characters per minute into seconds per character. At 30 per minute and
-			// iTextLength 150, that is 2 s × 150 = 300 s, and the cast drops any fraction.
+			// iTextLength 150, that is 2 s × 150 = 300 s, and the cast drops any fraction. The
+			// rate boxes go no lower than 1, so the division never meets 0.
 			double dWordSecond = 60/(double)iMinuteInputWord;
 			timelimit = (int)(dWordSecond * iTextLength);
 			return timelimit.ToString();
