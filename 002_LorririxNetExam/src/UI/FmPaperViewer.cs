@@ -55,10 +55,10 @@ namespace Lorririx.NetExam.UI
             ModeId = pme.ModeId;
             paperBll = new PaperLogic(pme.StoreId);
             LoadPaperList();
-            // Nodes[0] is the "所有试卷" root that LoadPaperList adds before it reads anything. If
-            // that root has no children, the template has no papers yet, so the generate dialog
-            // opens straight away.
-            if (tvPaperList.Nodes[0].Nodes.Count == 0)
+            // Nodes[0] is the "所有试卷" root that LoadPaperList adds before it reads anything, and
+            // removes again when the list can't be read. If that root has no children, the
+            // template has no papers yet, so the generate dialog opens straight away.
+            if (tvPaperList.Nodes.Count > 0 && tvPaperList.Nodes[0].Nodes.Count == 0)
             {
                 btnGenPaper_Click(new object(), new EventArgs());
             }
@@ -91,7 +91,11 @@ namespace Lorririx.NetExam.UI
                 // may no longer be in the list.
                 ucPaperViewer1.Clear();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                tvPaperList.Nodes.Clear();
+                MessageBox.Show(ex.Message, "试卷列表读取失败");
+            }
         }
 
         private void ShowPaper2()
@@ -101,6 +105,7 @@ namespace Lorririx.NetExam.UI
                 dsQuestion = paperBll.ReadPaper(PaperId, StoreId, ModeId);
                 ucPaperViewer1.PaperTitle = PaperName;
                 ucPaperViewer1.ShowPaperByDataSet(dsQuestion);
+                ucPaperViewer1.onQustionSelecttionChanged -= new UcPaperViewer.QustionSelecttionChangedHander(QuestionSelectChanged);
                 ucPaperViewer1.onQustionSelecttionChanged += new UcPaperViewer.QustionSelecttionChangedHander(QuestionSelectChanged);
                 tBtnSave.Enabled = btnEditMark.Enabled = false;
             }
@@ -114,6 +119,7 @@ namespace Lorririx.NetExam.UI
                 dsQuestion = paperBll.ReadPaper(PaperId, StoreId, ModeId);
                 ucPaperViewer1.PaperTitle = PaperName;
                 ucPaperViewer1.ShowPaperByDataSet(dsQuestion);
+                ucPaperViewer1.onQustionSelecttionChanged -= new UcPaperViewer.QustionSelecttionChangedHander(QuestionSelectChanged);
                 ucPaperViewer1.onQustionSelecttionChanged += new UcPaperViewer.QustionSelecttionChangedHander(QuestionSelectChanged);
                 tBtnSave.Enabled = btnEditMark.Enabled = false;
             }
