@@ -93,10 +93,22 @@ namespace LorririxNetExam.Tests
             book.Tables.Add(sheet);
             new ExcelHelper(xls).WriteBook(book);
 
+            // A sheet without 题型 is refused and the wizard stays on the first page; the next file
+            // chosen there is read afresh.
+            string noType = Path.Combine(dir, "缺题型.xls");
+            DataSet bad = new DataSet();
+            bad.Tables.Add("试题").Columns.Add("题目内容");
+            bad.Tables[0].Rows.Add("旧文件的题");
+            new ExcelHelper(noType).WriteBook(bad);
             Open(0);
+            Get<TextBox>("txtFilePath").Text = noType;
+            Get<ComboBox>("txtTableName").DataSource = new DataImport().GetExcelTables(noType);
+            Assert.Equal(new[] { "数据格式缺少【题型】列，已被系统拒绝。" }, Ui.Modal(() => Call("btnNext_Click")));
+            Assert.True(Get<Panel>("pnlStep1").Visible);
+
             Get<TextBox>("txtFilePath").Text = xls;
             Get<ComboBox>("txtTableName").DataSource = new DataImport().GetExcelTables(xls);
-            Call("btnNext_Click");
+            Assert.Empty(Ui.Modal(() => Call("btnNext_Click")));
 
             Assert.True(Get<Panel>("pnlStep3").Visible);
             Assert.Equal("共[3]条记录", Get<Label>("lblCount").Text);
@@ -185,6 +197,48 @@ namespace LorririxNetExam.Tests
             Assert.Equal("地球是圆的", bank.Rows[0]["Content"]);
             Assert.Equal("对", bank.Rows[0]["Option1"]);
             Assert.Equal("A", bank.Rows[0]["QuesKey"]);
+        }
+
+        [Fact]
+        public void ProgressTimerStopsWhenThePreviewOrTheImportFails()
+        {
+            // 题目内容 is mapped to Descript while the source's own Descript column is left out:
+            // renaming the first meets the second, and the preview fails.
+            string xml = Path.Combine(dir, "重名.xml");
+            DataSet ds = new DataSet("题库");
+            DataTable tbl = ds.Tables.Add("题目");
+            foreach (string col in new[] { "题目内容", "Descript", "题型" })
+                tbl.Columns.Add(col);
+            tbl.Rows.Add("地球是圆的", "备注", "判断题");
+            ds.WriteXml(xml);
+
+            Open(6);
+            Get<TextBox>("txtFilePath").Text = xml;
+            Get<ComboBox>("txtTableName").DataSource = new DataImport().GetXMLTables(xml);
+            Call("btnNext_Click");
+            Mapping("Descript").Cells["colTargetField"].Value = "";
+            Assert.Single(Ui.Modal(() => Call("btnNext_Click")));
+            Assert.True(Get<Panel>("pnlStep2").Visible);
+            Assert.False(Get<Timer>("timer1").Enabled);
+            dlg.Dispose();
+
+            // The bank is gone when "导入" is pressed.
+            string xls = Path.Combine(dir, "题.xls");
+            DataSet book = new DataSet();
+            book.Tables.Add("试题");
+            book.Tables[0].Columns.Add("题型");
+            book.Tables[0].Columns.Add("题目内容");
+            book.Tables[0].Rows.Add("判断题", "地球是圆的");
+            new ExcelHelper(xls).WriteBook(book);
+            Open(0);
+            Get<TextBox>("txtFilePath").Text = xls;
+            Get<ComboBox>("txtTableName").DataSource = new DataImport().GetExcelTables(xls);
+            Call("btnNext_Click");
+            Assert.True(Get<Panel>("pnlStep3").Visible);
+            new QuestionStoreBll().DelStore(storeId, "Store_" + storeId + ".db");
+            Assert.Single(Ui.Modal(() => Call("btnNext_Click")));
+            Assert.Equal("导入", Get<Button>("btnNext").Text);
+            Assert.False(Get<Timer>("timer1").Enabled);
         }
 
         [Fact]

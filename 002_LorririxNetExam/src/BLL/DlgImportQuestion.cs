@@ -278,13 +278,15 @@ namespace Lorririx.NetExam.BLL
                         }
                         catch (Exception ex)
                         {
-                            iStep--;
+                            timer1.Enabled = false;
+                            // 标准格式和Word跳过了映射步骤，退回第一页，下一步时重新读入文件
+                            iStep -= (rdbStandard.Checked || pnlWord.Visible) ? 2 : 1;
                             MessageBox.Show(ex.Message, "文件打开失败");
                         }
                     }
                     else
                     {
-                        iStep--;
+                        iStep -= (rdbStandard.Checked || pnlWord.Visible) ? 2 : 1;
                     }
                     break;
                 case 3:   //导入
@@ -309,6 +311,7 @@ namespace Lorririx.NetExam.BLL
                         }
                         catch (Exception ex)
                         {
+                            timer1.Enabled = false;
                             // On failure the step counter returns to the preview, so pressing "导入"
                             // again retries the import.
                             iStep--;
@@ -320,9 +323,11 @@ namespace Lorririx.NetExam.BLL
                         iStep--;
                         lblImportMsg.Text = "请点击[完成]按钮开始导入";
                     }
-                    // Both buttons are re-enabled on every outcome so the user can retry or close.
+                    // Both buttons are re-enabled on every outcome so the user can retry or close;
+                    // cancel comes back until an import has worked.
                     btnPrev.Enabled = true;
                     btnNext.Enabled = true;
+                    btnCancel.Visible = !IsOk;
                     break;
 
                 case 4: //关闭
