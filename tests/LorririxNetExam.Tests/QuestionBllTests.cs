@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using Lorririx.API.Common;
 using Lorririx.NetExam.BLL;
 using Lorririx.NetExam.BLL.QuestionStore;
@@ -83,6 +84,52 @@ namespace LorririxNetExam.Tests
             bll.DelKownPoint(storeId, "K9");
             Assert.Single(bll.ReadStoreKownPoint(storeId).Rows);
             Assert.Equal("", bll.ReadQuestionList(storeId).Tables["Store_Questions"].Rows[0]["KnowRange"]);
+        }
+
+        [Fact]
+        public void SheetWithoutQuesIdIsImported()
+        {
+            string xls = Path.Combine(StandIn.ClientDir, Func.ShortGuid() + ".xls");
+            DataSet book = new DataSet();
+            DataTable sheet = book.Tables.Add("Store_Questions");
+            foreach (string col in new[] { "QuesType", "Descript", "QuesKey" })
+                sheet.Columns.Add(col);
+            sheet.Rows.Add("3", "地球<是>圆的", "A");
+            new ExcelHelper(xls).WriteBook(book);
+
+            bll.ImportQuestions(storeId, xls);
+            DataRow row = bll.ReadQuestionList(storeId).Tables["Store_Questions"].Rows[0];
+            Assert.Equal("地球<是>圆的", row["Descript"]);
+            Assert.Equal("地球&lt;是&gt;圆的", row["Content"]);
+        }
+
+        [Fact]
+        public void KnowledgePointsOfLaterImportsGetCodesOfTheirOwn()
+        {
+            // 数学 and 诗学 have the same pinyin initials.
+            foreach (string know in new[] { "数学", "诗学" })
+            {
+                DataTable tbl = new DataTable();
+                foreach (string col in new[] { "QuesType", "Descript", "KnowText" })
+                    tbl.Columns.Add(col);
+                tbl.Rows.Add("3", know + "题", know);
+                bll.ImportQuestions(storeId, tbl);
+            }
+            DataTable points = bll.ReadStoreKownPoint(storeId);
+            Assert.Equal(2, points.Rows.Count);
+            Assert.NotEqual(points.Rows[0]["DM"], points.Rows[1]["DM"]);
+            foreach (DataRow q in bll.ReadQuestionList(storeId).Tables["Store_Questions"].Rows)
+                Assert.Equal(q["KnowText"], points.Select("DM = '" + q["KnowRange"] + "'")[0]["MC"]);
+        }
+
+        [Fact]
+        public void SchemaUpdateGoesOnPastAColumnTheBankHas()
+        {
+            // An older bank that has KnowText but no Result, with a result that holds only its Score.
+            QuesStoreHandler bank = new QuesStoreHandler(storeId);
+            bank.ExecCommand(new[] { "alter table Rslt_Questions drop column Result", "insert into Rslt_Questions(QuesId, Score) values(1, 5)" });
+            bll.UpdateSchema(storeId);
+            Assert.Equal("5", bank.ExecuteScalar("select Result from Rslt_Questions"));
         }
     }
 }

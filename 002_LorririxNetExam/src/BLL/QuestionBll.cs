@@ -434,9 +434,10 @@ namespace Lorririx.NetExam.BLL
             if (tbl != null)
             {
                 tbl.TableName = "Store_Questions";
-                // Remove throws if the sheet has no QuesId column. Dropping the column lets the
-                // bank assign new ids.
-                tbl.Columns.Remove("QuesId");
+                // Dropping the QuesId column, where the sheet has one, lets the bank assign new ids.
+                if (tbl.Columns.Contains("QuesId"))
+                    tbl.Columns.Remove("QuesId");
+                DataImport.FillContent(tbl);
 
                 QuesStoreHandler store = new QuesStoreHandler(storeId);
                 int ret = store.ImportInto(tbl);
@@ -573,13 +574,16 @@ namespace Lorririx.NetExam.BLL
             string sql = string.Format("select distinct KnowText from Store_Questions where KnowText is not null and KnowText<>'' and KnowText not in (select MC from Store_KownPoint)");
             DataTable _tbl = store.ExecuteQuery(sql, "KnowText").Tables[0];
             // New codes are the pinyin string of the name plus a running number starting at 1. For
-            // example, the second new name gets the suffix 2. The counter restarts on every call.
+            // example, the second new name gets the suffix 2. A code that the bank already uses
+            // (from an earlier import) is skipped, so no two points share a code.
             int _cnt = 1;
             List<string> _lst = new List<string>();
             foreach (DataRow r in _tbl.Rows)
             {
 
                 string _newCode = Func.GetPYString(r[0].ToString()) + _cnt.ToString ();
+                while (store.ExecuteScalar("select count(*) from Store_KownPoint where DM=@DM", new SerialParameter[] { new SerialParameter("@DM", _newCode) }) != "0")
+                    _newCode = Func.GetPYString(r[0].ToString()) + (++_cnt).ToString();
                 _lst.Add(string.Format("insert into Store_KownPoint(DM,MC) Values('{0}','{1}')",SqlText(_newCode), SqlText(r[0].ToString())));
                 _cnt++;
             }
@@ -660,9 +664,8 @@ namespace Lorririx.NetExam.BLL
         {
             try
             {
-                // Statements run one at a time, in order. The first one that throws ends the
-                // upgrade, and the error is swallowed, so the later statements in the list do not
-                // run.
+                // Statements run one at a time, in order. One that throws (a column the bank
+                // already has) is skipped and the later statements still run.
                 QuesStoreHandler store = new QuesStoreHandler(StoreId);
                 string[] ss = new string[]{ "alter table Store_Questions add column KnowText varchar(100)",
                                           "alter table Rslt_Questions add Result decimal",
@@ -672,7 +675,13 @@ namespace Lorririx.NetExam.BLL
                                         };
                 foreach (var s in ss)
                 {
-                    store.ExecCommand(s);
+                    try
+                    {
+                        store.ExecCommand(s);
+                    }
+                    catch
+                    {
+                    }
                 }
                 
             }
