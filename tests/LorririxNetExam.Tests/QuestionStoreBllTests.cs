@@ -1,5 +1,6 @@
 using System.Data;
 using System.IO;
+using System.Linq;
 using Lorririx.API.Common;
 using Lorririx.NetExam.BLL;
 using Xunit;
@@ -92,8 +93,14 @@ namespace LorririxNetExam.Tests
             File.WriteAllText(Path.Combine(StandIn.ClientDir, "m.txt"), "素材");
             RequestHandler.SendFile(Path.Combine(StandIn.ClientDir, "m.txt"), @"material\Store_" + id + @"\m.txt");
             string archive = Path.Combine(StandIn.ClientDir, id + ".zip");
+            // Another bank's file, left behind by an earlier backup that failed, is not packed.
+            string staging = Directory.CreateDirectory(Path.Combine(StandIn.ClientDir, "temp", "store_bak", "data")).FullName;
+            File.WriteAllText(Path.Combine(staging, "Store_other.db"), "另一个题库");
 
             Assert.True(bll.BackupStore(archive, file));
+            string unpacked = Path.Combine(StandIn.ClientDir, "unpacked-" + id);
+            FileSystemHelper.DeCompress(archive, unpacked);
+            Assert.Equal(new[] { file }, Directory.GetFiles(Path.Combine(unpacked, "store_bak", "data")).Select(Path.GetFileName).ToArray());
             Assert.False(bll.BackupStore(archive, ""));
             questions.EmptyQustion(id);
             RequestHandler.SendMsg("FILE", "DELDIR", new[] { @"material\Store_" + id });

@@ -218,6 +218,9 @@ namespace Lorririx.NetExam.BLL
                 // The bank's material folder on the server is named after the data file without
                 // its extension.
                 string path = Path.GetFileNameWithoutExtension(storeFile);
+                // Leftovers of an earlier restore, or of a backup that failed, are cleared first,
+                // so only this bank's files go into the archive.
+                FileSystemHelper.DelTree(backupPath);
                 // The local staging tree mirrors the server layout (data\ and material\).
                 // RestoreStore expects this same layout inside the archive.
                 RequestHandler.DownFile(backupPath + @"\data\" + storeFile, @"data\" + storeFile);
