@@ -241,6 +241,70 @@ namespace LorririxNetExam.Tests
             Assert.Equal(new[] { 10m, 0m, 6m }, back.ParaCollection.Select(p => p.SumScore));
         }
 
+        /// <summary>
+        /// A left click on the node, as the tree's MouseDown handler sees it.
+        /// </summary>
+        static void ClickNode(Form page, TreeNode node)
+        {
+            System.Drawing.Rectangle r = node.Bounds;
+            Ui.Call(page, "tvModeList_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + r.Height / 2, 0));
+        }
+
+        static string Export(PaperModeEntity pme)
+        {
+            string file = Path.Combine(StandIn.ClientDir, "导出" + pme.ModeId + ".pme");
+            using (FileStream fs = new FileStream(file, FileMode.Create))
+                new XmlSerializer(typeof(PaperModeEntity)).Serialize(fs, pme);
+            return file;
+        }
+
+        [Fact]
+        public void TemplatePageOffersEditsForSavingAndRefusesABadFile()
+        {
+            string bank = Papers.NewBank("root");
+            PaperModeEntity first = Papers.NewTemplate(bank);
+            PaperModeEntity second = Papers.NewTemplate(bank);
+            FmPaperModeSet page = new FmPaperModeSet();
+            try
+            {
+                page.Show();
+                TreeView tree = Ui.Get<TreeView>(page, "tvModeList");
+                TreeNode firstNode = Papers.Find(tree.Nodes, first.ModeId);
+                ClickNode(page, firstNode);
+                Assert.Equal(first.ModeId, Ui.Get<PaperModeEntity>(page, "pme").ModeId);
+
+                // A count changed, then a click on another template: the change is offered for saving.
+                DataGridView grid = Ui.Get<DataGridView>(page, "dgvParam");
+                grid.Rows[1].Cells["ColNumber"].Value = 1;
+                Ui.Call(page, "dgvParam_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["ColNumber"].Index, 1));
+                Assert.Equal(new[] { "是否保存当前更改?" }, Ui.Modal(() => ClickNode(page, Papers.Find(tree.Nodes, second.ModeId))));
+                Assert.Equal("1", pml.GetModeParas(first.ModeId).Select("KnowRange = 'k2'")[0]["Amount"].ToString());
+                Assert.Equal(first.ModeName, firstNode.Text);
+                PaperModeEntity shown = Ui.Get<PaperModeEntity>(page, "pme");
+                Assert.Equal(second.ModeId, shown.ModeId);
+
+                // A file that is no template is refused with a message and let go; so is a template
+                // that exists. The template on screen stays.
+                string bad = Path.Combine(StandIn.ClientDir, "坏" + first.ModeId + ".pme");
+                File.WriteAllText(bad, "不是模板");
+                Assert.Single(Ui.Modal(() => Ui.Click(page, "tBtnImport_Click"), f => Ui.ChooseFile(f, bad)));
+                using (new FileStream(bad, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+                string existing = Export(first);
+                Assert.Equal(new[] { "抱歉，模板已存在，无法导入。" }, Ui.Modal(() => Ui.Click(page, "tBtnImport_Click"), f => Ui.ChooseFile(f, existing)));
+                Assert.Same(shown, Ui.Get<PaperModeEntity>(page, "pme"));
+
+                // A right click on empty space: no node, so the menu offers no template operation.
+                Ui.Call(page, "tvModeList_MouseDown", null, new MouseEventArgs(MouseButtons.Right, 1, 2, tree.ClientSize.Height - 2, 0));
+                Ui.Call(page, "contextMenuStrip1_Opening", null, new System.ComponentModel.CancelEventArgs());
+                Assert.False(Ui.Get<ToolStripMenuItem>(page, "mniExport").Enabled);
+                Assert.False(Ui.Get<ToolStripMenuItem>(page, "mniDel").Enabled);
+            }
+            finally
+            {
+                Ui.Modal(page.Dispose, null, DialogResult.No);
+            }
+        }
+
         [Fact]
         public void PapersAreGeneratedFromTheTemplate()
         {

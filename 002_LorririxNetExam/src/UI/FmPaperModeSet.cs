@@ -1275,8 +1275,8 @@ namespace Lorririx.NetExam.UI
         {
             try
             {
-                // Selecting a node drops any pending change flag without prompting. Unsaved grid
-                // edits are discarded when the user picks another node.
+                // A click on another node has already offered unsaved edits for saving
+                // (tvModeList_MouseDown), so the change flag starts afresh here.
                 IsChanged = false;
                 ResetAll();
                 tableLayoutPanel1.Enabled = false;
@@ -1313,7 +1313,7 @@ namespace Lorririx.NetExam.UI
             }
             catch (Exception E)
             {
-                string ss = E.Message;
+                MessageBox.Show(E.Message);
             }
 
         }
@@ -1397,9 +1397,21 @@ namespace Lorririx.NetExam.UI
                 settings.DtdProcessing = DtdProcessing.Prohibit;
                 settings.XmlResolver = null;
                 XmlReader reader = XmlReader.Create(fs, settings);
-                PaperModeEntity imported = (PaperModeEntity)xs.Deserialize(reader);
-                reader.Close();
-                fs.Close();
+                PaperModeEntity imported;
+                try
+                {
+                    imported = (PaperModeEntity)xs.Deserialize(reader);
+                }
+                catch (Exception E)
+                {
+                    MessageBox.Show(E.Message, "操作失败");
+                    return;
+                }
+                finally
+                {
+                    reader.Close();
+                    fs.Close();
+                }
                 // Import is refused when the ModeId already exists. After an import the tree is
                 // reloaded and the imported template's node selected, which loads it into the editor.
                 if (!pml.ModeIsExist(imported.ModeId))
@@ -1580,14 +1592,13 @@ namespace Lorririx.NetExam.UI
 
         private void contextMenuStrip1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // A template node allows everything but New; other nodes allow only New. With no
-            // node selected, the items keep their previous state.
+            // A template node allows everything but New; other nodes, or none, allow only New.
             if (tvModeList.SelectedNode != null && tvModeList.SelectedNode.Name == "ModeNode")
             {
                 mniCopyTo.Enabled = mniDel.Enabled = mniExport.Enabled = mniGenPaper.Enabled = mniDistribExam.Enabled = true;
                 mniNew.Enabled = false;
             }
-            else if (tvModeList.SelectedNode != null)
+            else
             {
                 mniCopyTo.Enabled = mniDel.Enabled = mniExport.Enabled = mniGenPaper.Enabled = mniDistribExam.Enabled = false;
                 mniNew.Enabled = true;
@@ -1597,17 +1608,19 @@ namespace Lorririx.NetExam.UI
         /// <summary>
         /// Right-click does not select a tree node by default, so the hit node is selected here to
         /// make the context menu act on it. A click on empty space clears the selection and the
-        /// editor.
+        /// editor. Unsaved edits are first offered for saving while their node is still selected.
         /// </summary>
         private void tvModeList_MouseDown(object sender, MouseEventArgs e)
         {
             TreeViewHitTestInfo info = tvModeList.HitTest(e.X, e.Y);
+            if (info.Node != tvModeList.SelectedNode) CheckSave();
             if (info.Node != null)
             {
                 tvModeList.SelectedNode = info.Node;
             }
             else
             {
+                IsChanged = false;
                 ResetAll();
                 tBtnDel.Enabled = tBtnNewExam.Enabled = tBtnGenPaper.Enabled = false;
                 tvModeList.SelectedNode = null;
@@ -1733,8 +1746,10 @@ namespace Lorririx.NetExam.UI
                     dgvParam.DataSource = new BindingCollection<PaperModeParaEntity>(pme.ParaCollection);
                 }
             }
-            catch
-            { }
+            catch (Exception E)
+            {
+                MessageBox.Show(E.Message);
+            }
         }
 
         private void dgvModeList_SelectionChanged(object sender, EventArgs e)
