@@ -306,6 +306,100 @@ namespace LorririxNetExam.Tests
         }
 
         [Fact]
+        public void OldTemplateScreenKeepsRowRangesAndMarksTheTemplateEdited()
+        {
+            string bank = Papers.NewBank("root");
+            PaperModeEntity other = Papers.NewTemplate(bank);
+            FmPaperMode form = new FmPaperMode();
+            try
+            {
+                form.Show();
+                TreeView tree = Ui.Get<TreeView>(form, "tvModeList");
+                ClickNode(form, Papers.Find(tree.Nodes, bank));
+                Ui.Click(form, "tBtnNew_Click");
+                string modeId = Ui.Get<PaperModeEntity>(form, "pme").ModeId;
+                Assert.Same(Papers.Find(tree.Nodes, modeId), tree.SelectedNode);
+
+                // Both knowledge points for the template, 加法 alone for a row of 2 single choices at 5.
+                Ui.Get<Lorririx.NetExam.ucKownPoint>(form, "ucKownPoint12").SetKownpointShow("加法,减法");
+                CheckedListBox rowPoints = Ui.Get<CheckedListBox>(form, "clbKnowPoint");
+                rowPoints.SetItemChecked(rowPoints.Items.IndexOf("加法"), true);
+                Ui.Click(form, "clbKnowPoint_Leave");
+                NumericUpDown count = Ui.Get<NumericUpDown>(form, "numQuetionNum");
+                count.Value = 2;
+                Ui.Get<NumericUpDown>(form, "numMiScore").Value = 5;
+                Ui.Click(form, "btnParamAdd_Click");
+                ListView rows = Ui.Get<ListView>(form, "lvParam");
+                Assert.Equal("加法", rows.Items[0].SubItems[4].Text);
+
+                // The row chosen again and changed keeps its own range.
+                rows.Items[0].Selected = true;
+                Ui.Click(form, "lvParam_SelectedIndexChanged");
+                count.Value = 3;
+                Ui.Click(form, "btnParaUpdate_Click");
+                Assert.Equal(new[] { "3", "15", "加法" }, new[] { 1, 2, 4 }.Select(i => rows.Items[0].SubItems[i].Text));
+
+                // A click on another template offers the edits for saving.
+                Assert.Equal(new[] { "是否保存当前更改?" }, Ui.Modal(() => ClickNode(form, Papers.Find(tree.Nodes, other.ModeId))));
+                DataRow saved = pml.GetModeParas(modeId).Rows.Cast<DataRow>().Single();
+                Assert.Equal("加法", saved["KnowRange"].ToString());
+                Assert.Equal("3", saved["Amount"].ToString());
+                Assert.Equal(15m, Func.ConvertToDecimal(saved["Score"].ToString()));
+                Assert.Equal(other.ModeId, tree.SelectedNode.Tag);
+
+                // 表格视图 opens the new template while the other stays selected in the tree: a row
+                // added marks the new template's node.
+                TabControl tabs = Ui.Get<TabControl>(form, "tabControl1");
+                DataGridView list = Ui.Get<DataGridView>(form, "dgvModeList");
+                System.Action<string> open = id =>
+                {
+                    tabs.SelectedTab = Ui.Get<TabPage>(form, "tabPage2");
+                    list.CurrentCell = list.Rows[Ui.Get<DataView>(form, "dv").Cast<DataRowView>().ToList().FindIndex(r => r["ModeId"].ToString() == id)].Cells[1];
+                    Ui.Click(form, "dgvModeList_SelectionChanged");
+                    Assert.Equal(id, Ui.Get<PaperModeEntity>(form, "pme").ModeId);
+                };
+                open(modeId);
+                count.Value = 1;
+                Ui.Click(form, "btnParamAdd_Click");
+                Assert.Equal(other.ModeName, Papers.Find(tree.Nodes, other.ModeId).Text);
+                Assert.EndsWith("(未保存)", Papers.Find(tree.Nodes, modeId).Text);
+
+                // After a click on empty tree space no node is selected; a template opened from
+                // 表格视图 still takes changes and deletions of its rows.
+                tabs.SelectedTab = Ui.Get<TabPage>(form, "tabPage1");
+                Assert.Equal(new[] { "是否保存当前更改?" }, Ui.Modal(() =>
+                    Ui.Call(form, "tvModeList_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 2, tree.ClientSize.Height - 2, 0)), null, DialogResult.No));
+                Assert.Null(tree.SelectedNode);
+                Assert.False(Ui.Get<TableLayoutPanel>(form, "tableLayoutPanel1").Enabled);
+                Ui.Call(form, "contextMenuStrip1_Opening", null, new System.ComponentModel.CancelEventArgs());
+                Assert.False(Ui.Get<ToolStripMenuItem>(form, "mniDel").Enabled);
+                open(other.ModeId);
+                rows.Items[0].Selected = true;
+                Ui.Click(form, "lvParam_SelectedIndexChanged");
+                Ui.Click(form, "btnParaUpdate_Click");
+                Ui.Click(form, "btnParamDel_Click");
+                Assert.EndsWith("(未保存)", Papers.Find(tree.Nodes, other.ModeId).Text);
+                string copy = Path.Combine(StandIn.ClientDir, "另存" + other.ModeId + ".pme");
+                Ui.Modal(() => Ui.Click(form, "tBtnOutport_Click"), f => Ui.ChooseFile(f, copy));
+                Assert.Contains(other.ModeId, File.ReadAllText(copy));
+
+                // A file that is no template is refused with a message; so is a template that exists.
+                // The template on screen stays.
+                PaperModeEntity shown = Ui.Get<PaperModeEntity>(form, "pme");
+                string bad = Path.Combine(StandIn.ClientDir, "坏" + modeId + ".pme");
+                File.WriteAllText(bad, "不是模板");
+                Assert.Single(Ui.Modal(() => Ui.Click(form, "tBtnImport_Click"), f => Ui.ChooseFile(f, bad)));
+                string existing = Export(pml.GetModeDetail(modeId));
+                Assert.Equal(new[] { "抱歉，模板已存在，无法导入。" }, Ui.Modal(() => Ui.Click(form, "tBtnImport_Click"), f => Ui.ChooseFile(f, existing)));
+                Assert.Same(shown, Ui.Get<PaperModeEntity>(form, "pme"));
+            }
+            finally
+            {
+                Ui.Modal(form.Dispose, null, DialogResult.No);
+            }
+        }
+
+        [Fact]
         public void PapersAreGeneratedFromTheTemplate()
         {
             string bank = Papers.NewBank("root");

@@ -1074,8 +1074,8 @@ namespace Lorririx.NetExam.UI
         {
             try
             {
-                // Selecting a node discards the dirty flag without asking. Unsaved edits on the
-                // previous template are dropped here.
+                // A click on another node has already offered unsaved edits for saving
+                // (tvModeList_MouseDown), so the dirty flag starts afresh here.
                 IsDuty = false;
                 ResetAll();
                 this.tBtnDel.Enabled = this.tBtnNewExam.Enabled = this.tBtnGenPaper.Enabled = this.tBtnOutport.Enabled =  false;
@@ -1106,8 +1106,9 @@ namespace Lorririx.NetExam.UI
                
                 
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -1205,8 +1206,12 @@ namespace Lorririx.NetExam.UI
                     cmbQuestionType.SelectedIndex = Math.Min(cmbQuestionType.SelectedIndex + 1, cmbQuestionType.Items.Count - 1);
                 btnParamDel.Enabled = btnParaUpdate.Enabled = false;
                 tBtnSave.Enabled = txtModeName.Text.Trim() != "";
-                 tvModeList.SelectedNode.ForeColor = Color.Red;
-                 tvModeList.SelectedNode.Text = txtModeName.Text.Trim() + "(未保存)";
+                 TreeNode node = ModeNode();
+                 if (node != null)
+                 {
+                     node.ForeColor = Color.Red;
+                     node.Text = txtModeName.Text.Trim() + "(未保存)";
+                 }
                  IsDuty = true;
             }
             catch
@@ -1231,8 +1236,12 @@ namespace Lorririx.NetExam.UI
                 tBtnSave.Enabled = txtModeName.Text.Trim() != "";
                 
                TotalScore();
-               tvModeList.SelectedNode.ForeColor = Color.Red;
-               tvModeList.SelectedNode.Text = txtModeName.Text.Trim() + "(未保存)";
+               TreeNode node = ModeNode();
+               if (node != null)
+               {
+                   node.ForeColor = Color.Red;
+                   node.Text = txtModeName.Text.Trim() + "(未保存)";
+               }
                IsDuty = true;
             }
         }
@@ -1246,9 +1255,27 @@ namespace Lorririx.NetExam.UI
             TotalScore();
             if (lvParam.Items.Count > 0 )tBtnSave.Enabled = txtModeName.Text.Trim() != "";
             else tBtnSave.Enabled = false;
-            tvModeList.SelectedNode.ForeColor = Color.Red;
-            tvModeList.SelectedNode.Text = txtModeName.Text.Trim() + "(未保存)";
+            TreeNode node = ModeNode();
+            if (node != null)
+            {
+                node.ForeColor = Color.Red;
+                node.Text = txtModeName.Text.Trim() + "(未保存)";
+            }
             IsDuty = true;
+        }
+        /// <summary>
+        /// 当前模板在树中的节点：由表格视图打开的模板未必是树中选中的节点
+        /// </summary>
+        private TreeNode ModeNode()
+        {
+            foreach (TreeNode node in tvModeList.Nodes[0].Nodes)
+            {
+                foreach (TreeNode node2 in node.Nodes)
+                {
+                    if (txtModeName.Tag != null && node2.Tag.ToString().Trim() == txtModeName.Tag.ToString().Trim()) return node2;
+                }
+            }
+            return null;
         }
         /// <summary>
         /// 试卷模板参数名称的唯一性应由 "题型"和"难易度"共同确认
@@ -1292,16 +1319,18 @@ namespace Lorririx.NetExam.UI
         {
             try
             {
-                // Each comma-separated name that matches a list item becomes the SelectedItem, so
-                // only the last match stays selected. Check states are not restored.
+                // Each comma-separated name that matches a list item is checked again, and the row
+                // shows its own range ("···") as clbKnowPoint_Leave does.
+                ResetQuestionKnowleadge();
                 string[] ss = s.Split(',');
                 foreach (string str in ss)
                 {
-                    foreach (object i in clbKnowPoint.Items)
+                    for (int i = 0; i < clbKnowPoint.Items.Count; i++)
                     {
-                        if (i.ToString() == str) clbKnowPoint.SelectedItem = i;
+                        if (clbKnowPoint.Items[i].ToString() == str) clbKnowPoint.SetItemChecked(i, true);
                     }
                 }
+                if (clbKnowPoint.CheckedItems.Count > 0) txtKnowPoint.Text = "···";
             }
             catch
             {
@@ -1416,14 +1445,26 @@ namespace Lorririx.NetExam.UI
                 settings.DtdProcessing = DtdProcessing.Prohibit;
                 settings.XmlResolver = null;
                 XmlReader reader = XmlReader.Create(fm, settings);
-                pme = (PaperModeEntity)xs.Deserialize(reader);
-                reader.Close();
-                fm.Close();
+                PaperModeEntity imported;
+                try
+                {
+                    imported = (PaperModeEntity)xs.Deserialize(reader);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "操作失败");
+                    return;
+                }
+                finally
+                {
+                    reader.Close();
+                    fm.Close();
+                }
                 // An import is refused when its ModeId already exists. After a successful import,
                 // the whole tree and grid are reloaded.
-                if (!pml.ModeIsExist(pme.ModeId))
+                if (!pml.ModeIsExist(imported.ModeId))
                 {
-                    pml.AddMode(pme);
+                    pml.AddMode(imported);
                     InitializeLoad();
                 }
                 else
@@ -1438,8 +1479,8 @@ namespace Lorririx.NetExam.UI
         /// </summary>
         private void tBtnOutport_Click(object sender, EventArgs e)
         {
-            // The default file name is the node text, which may include the "(未保存)" suffix.
-            saveFileDialog1.FileName = tvModeList.SelectedNode.Text;
+            // The default file name is the name of the template that is written.
+            saveFileDialog1.FileName = pme.ModeName;
             saveFileDialog1.Filter = "试卷模板文件(*.pme)|*.pme";
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -1611,10 +1652,8 @@ namespace Lorririx.NetExam.UI
                     entity.SourseStoreId = cmbSourceStore.SelectedValue.ToString().Trim();
 
                     entity.KnowPoint = ucKownPoint12.GetKnowpointString();
-                    // Master is written from UserId here, while new templates take ProdID as
-                    // Master and the enable check compares against ProdID. Keep this in mind when
-                    // changing either side.
-                    entity.Master = Lorririx.API.Common.SysEnv.UserId;
+                    // Master is the product ID, as for a new template and the enable check.
+                    entity.Master = Lorririx.API.Common.SysEnv.ProdID;
                     entity.PaperTypeId = (cmbPaperType.SelectedValue != null) ? cmbPaperType.SelectedValue.ToString() : "";
                     
                     PaperModeParaEntity para;
@@ -1756,7 +1795,7 @@ namespace Lorririx.NetExam.UI
                 this.mniCopyTo.Enabled = this.mniDel.Enabled = this.mniExport.Enabled = this.mniGenPaper.Enabled = this.mniDistribExam.Enabled = true;
                 mniNew.Enabled = false;
             }
-            else if (tvModeList.SelectedNode != null)
+            else
             {
                 this.mniCopyTo.Enabled = this.mniDel.Enabled = this.mniExport.Enabled = this.mniGenPaper.Enabled  = false;
                 mniDistribExam.Enabled = false;
@@ -1767,16 +1806,19 @@ namespace Lorririx.NetExam.UI
         private void tvModeList_MouseDown(object sender, MouseEventArgs e)
         {
             // A click on empty space clears the selection and the editor, so the context menu
-            // opens in the no-node state.
+            // opens in the no-node state. Unsaved edits are first offered for saving.
             TreeViewHitTestInfo info = tvModeList.HitTest(e.X, e.Y);
+            if (info.Node != tvModeList.SelectedNode) CheckSave();
             if (info.Node != null)
             {
                 tvModeList.SelectedNode = info.Node;
             }
             else
             {
+                IsDuty = false;
                 ResetAll();
                 this.tBtnDel.Enabled = this.tBtnNewExam.Enabled = this.tBtnGenPaper.Enabled = this.tBtnOutport.Enabled =  false;
+                this.tableLayoutPanel1.Enabled = false;
                 tvModeList.SelectedNode = null;
             }
         }
