@@ -285,18 +285,8 @@ namespace LorririxNetExam.Tests
                 Assert.Equal(new[] { "是否保存当前更改?" }, Ui.Modal(() => ClickNode(page, Papers.Find(tree.Nodes, second.ModeId))));
                 Assert.Equal("1", pml.GetModeParas(first.ModeId).Select("KnowRange = 'k2'")[0]["Amount"].ToString());
                 Assert.Equal(first.ModeName, firstNode.Text);
-                PaperModeEntity shown = Ui.Get<PaperModeEntity>(page, "pme");
-                Assert.Equal(second.ModeId, shown.ModeId);
-
-                // A file that is no template is refused with a message and let go; so is a template
-                // that exists. The template on screen stays.
-                string bad = Path.Combine(StandIn.ClientDir, "坏" + first.ModeId + ".pme");
-                File.WriteAllText(bad, "不是模板");
-                Assert.Single(Ui.Modal(() => Ui.Click(page, "tBtnImport_Click"), f => Ui.ChooseFile(f, bad)));
-                using (new FileStream(bad, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
-                string existing = Export(first);
-                Assert.Equal(new[] { "抱歉，模板已存在，无法导入。" }, Ui.Modal(() => Ui.Click(page, "tBtnImport_Click"), f => Ui.ChooseFile(f, existing)));
-                Assert.Same(shown, Ui.Get<PaperModeEntity>(page, "pme"));
+                Assert.Equal(second.ModeId, Ui.Get<PaperModeEntity>(page, "pme").ModeId);
+                ImportsAreRefusedAndTheTemplateStays(page, first);
 
                 // A right click on empty space: no node, so the menu offers no template operation.
                 Ui.Call(page, "tvModeList_MouseDown", null, new MouseEventArgs(MouseButtons.Right, 1, 2, tree.ClientSize.Height - 2, 0));
@@ -308,6 +298,23 @@ namespace LorririxNetExam.Tests
             {
                 Ui.Modal(page.Dispose, null, DialogResult.No);
             }
+        }
+
+        /// <summary>
+        /// On a template screen (FmPaperModeSet or FmPaperMode): a file that is no template is
+        /// refused with a message and let go; so is the export of a template that exists. The
+        /// template on screen stays.
+        /// </summary>
+        static void ImportsAreRefusedAndTheTemplateStays(Form form, PaperModeEntity existingTemplate)
+        {
+            PaperModeEntity shown = Ui.Get<PaperModeEntity>(form, "pme");
+            string bad = Path.Combine(StandIn.ClientDir, "坏" + existingTemplate.ModeId + ".pme");
+            File.WriteAllText(bad, "不是模板");
+            Assert.Single(Ui.Modal(() => Ui.Click(form, "tBtnImport_Click"), f => Ui.ChooseFile(f, bad)));
+            using (new FileStream(bad, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+            string existing = Export(existingTemplate);
+            Assert.Equal(new[] { "抱歉，模板已存在，无法导入。" }, Ui.Modal(() => Ui.Click(form, "tBtnImport_Click"), f => Ui.ChooseFile(f, existing)));
+            Assert.Same(shown, Ui.Get<PaperModeEntity>(form, "pme"));
         }
 
         [Fact]
@@ -388,15 +395,7 @@ namespace LorririxNetExam.Tests
                 Ui.Modal(() => Ui.Click(form, "tBtnOutport_Click"), f => Ui.ChooseFile(f, copy));
                 Assert.Contains(other.ModeId, File.ReadAllText(copy));
 
-                // A file that is no template is refused with a message; so is a template that exists.
-                // The template on screen stays.
-                PaperModeEntity shown = Ui.Get<PaperModeEntity>(form, "pme");
-                string bad = Path.Combine(StandIn.ClientDir, "坏" + modeId + ".pme");
-                File.WriteAllText(bad, "不是模板");
-                Assert.Single(Ui.Modal(() => Ui.Click(form, "tBtnImport_Click"), f => Ui.ChooseFile(f, bad)));
-                string existing = Export(pml.GetModeDetail(modeId));
-                Assert.Equal(new[] { "抱歉，模板已存在，无法导入。" }, Ui.Modal(() => Ui.Click(form, "tBtnImport_Click"), f => Ui.ChooseFile(f, existing)));
-                Assert.Same(shown, Ui.Get<PaperModeEntity>(form, "pme"));
+                ImportsAreRefusedAndTheTemplateStays(form, pml.GetModeDetail(modeId));
             }
             finally
             {
