@@ -189,6 +189,8 @@ namespace Lorririx.NetExam.UI
             catch (Exception err)
             {
                 MessageBox.Show(err.Message, "加载失败");
+                // Options changed after a failed load are still saved.
+                isLoaded = true;
             }
 
         }

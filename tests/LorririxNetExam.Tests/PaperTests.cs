@@ -286,6 +286,13 @@ namespace LorririxNetExam.Tests
                 Assert.Equal("1", pml.GetModeParas(first.ModeId).Select("KnowRange = 'k2'")[0]["Amount"].ToString());
                 Assert.Equal(first.ModeName, firstNode.Text);
                 Assert.Equal(second.ModeId, Ui.Get<PaperModeEntity>(page, "pme").ModeId);
+
+                // So is a change before a key that moves to another template.
+                grid.Rows[1].Cells["ColNumber"].Value = 1;
+                Ui.Call(page, "dgvParam_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["ColNumber"].Index, 1));
+                Assert.Equal(new[] { "是否保存当前更改?" }, Ui.Modal(() => Ui.Call(tree, "OnKeyDown", new KeyEventArgs(Keys.Up))));
+                Assert.Equal("1", pml.GetModeParas(second.ModeId).Select("KnowRange = 'k2'")[0]["Amount"].ToString());
+                Assert.Equal(first.ModeId, Ui.Get<PaperModeEntity>(page, "pme").ModeId);
                 ImportsAreRefusedAndTheTemplateStays(page, first);
 
                 // A right click on empty space: no node, so the menu offers no template operation.
@@ -358,6 +365,16 @@ namespace LorririxNetExam.Tests
                 Assert.Equal("3", saved["Amount"].ToString());
                 Assert.Equal(15m, Func.ConvertToDecimal(saved["Score"].ToString()));
                 Assert.Equal(other.ModeId, tree.SelectedNode.Tag);
+
+                // So are edits before a key that moves to the next template; Yes saves the one left.
+                rows.Items[0].Selected = true;
+                Ui.Click(form, "lvParam_SelectedIndexChanged");
+                count.Value = 1;
+                Ui.Click(form, "btnParaUpdate_Click");
+                Assert.Equal(new[] { "是否保存当前更改?" }, Ui.Modal(() => Ui.Call(tree, "OnKeyDown", new KeyEventArgs(Keys.Down))));
+                Assert.Equal(new[] { "1", "0", "3" }, pml.GetModeParas(other.ModeId).Rows.Cast<DataRow>().Select(r => r["Amount"].ToString()));
+                Assert.Equal(modeId, Ui.Get<PaperModeEntity>(form, "pme").ModeId);
+                ClickNode(form, Papers.Find(tree.Nodes, other.ModeId));
 
                 // 表格视图 opens the new template while the other stays selected in the tree: a row
                 // added marks the new template's node.

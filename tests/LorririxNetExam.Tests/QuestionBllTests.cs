@@ -87,20 +87,20 @@ namespace LorririxNetExam.Tests
         }
 
         [Fact]
-        public void SheetWithoutQuesIdIsImported()
+        public void ExportedFileIsImportedIntoAnotherBank()
         {
+            bll.AddKownPoint(storeId, "K1", "地理");
+            QuestionEntity q = Question("3", "地球<是>圆的");
+            q.knowPoint = "K1";
+            bll.AddQuestion(storeId, q);
             string xls = Path.Combine(StandIn.ClientDir, Func.ShortGuid() + ".xls");
-            DataSet book = new DataSet();
-            DataTable sheet = book.Tables.Add("Store_Questions");
-            foreach (string col in new[] { "QuesType", "Descript", "QuesKey" })
-                sheet.Columns.Add(col);
-            sheet.Rows.Add("3", "地球<是>圆的", "A");
-            new ExcelHelper(xls).WriteBook(book);
+            bll.ExportQuestions(storeId, xls);
 
-            bll.ImportQuestions(storeId, xls);
-            DataRow row = bll.ReadQuestionList(storeId).Tables["Store_Questions"].Rows[0];
-            Assert.Equal("地球<是>圆的", row["Descript"]);
-            Assert.Equal("地球&lt;是&gt;圆的", row["Content"]);
+            string target = new QuestionStoreBll().CreateNewStore("", "root");
+            bll.ImportQuestions(target, xls);
+            DataRow row = bll.ReadQuestionList(target).Tables["Store_Questions"].Rows[0];
+            Assert.Equal("3|地球<是>圆的|地球&lt;是&gt;圆的|A", row["QuesType"] + "|" + row["Descript"] + "|" + row["Content"] + "|" + row["QuesKey"]);
+            Assert.Equal("地理", bll.ReadStoreKownPoint(target).Select("DM = '" + row["KnowRange"] + "'")[0]["MC"]);
         }
 
         [Fact]

@@ -119,6 +119,8 @@ namespace Lorririx.NetExam.BLL
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
+            // After a restart, an import that has already worked still tells the caller to reload.
+            DialogResult = IsOk ? DialogResult.OK : DialogResult.Cancel;
             Close();
         }
 
@@ -220,6 +222,7 @@ namespace Lorririx.NetExam.BLL
                     btnPrev.Text = "上一步";
                     pnlStep1.Visible = true;
                     pnlStep2.Visible = pnlStep3.Visible = false;
+                    btnCancel.Visible = true;
                     if (txtFilePath.Text.Trim() == "" || txtTableName.Text == "")
                         btnNext.Enabled = false;
                     else
@@ -324,10 +327,10 @@ namespace Lorririx.NetExam.BLL
                         lblImportMsg.Text = "请点击[完成]按钮开始导入";
                     }
                     // Both buttons are re-enabled on every outcome so the user can retry or close;
-                    // cancel comes back until an import has worked.
+                    // cancel comes back unless this import has worked (iStep stays at 3).
                     btnPrev.Enabled = true;
                     btnNext.Enabled = true;
-                    btnCancel.Visible = !IsOk;
+                    btnCancel.Visible = iStep < 3;
                     break;
 
                 case 4: //关闭

@@ -437,10 +437,25 @@ namespace Lorririx.NetExam.BLL
                 // Dropping the QuesId column, where the sheet has one, lets the bank assign new ids.
                 if (tbl.Columns.Contains("QuesId"))
                     tbl.Columns.Remove("QuesId");
+                // A file written by ExportQuestions has display headings and type names: they are
+                // turned back into the bank's columns and type codes, as for a dropped file.
+                Dictionary<string, string> cols = QuestionFieldBinder.getQuestionColumnDictionary();
+                foreach (string key in cols.Keys)
+                {
+                    if (tbl.Columns.Contains(key))
+                        tbl.Columns[key].ColumnName = cols[key];
+                }
+                if (tbl.Columns.Contains("QuesType"))
+                {
+                    foreach (DataRow r in tbl.Rows)
+                        r["QuesType"] = Func.GetQuestionTypeCode(r["QuesType"].ToString().Trim());
+                }
                 DataImport.FillContent(tbl);
 
                 QuesStoreHandler store = new QuesStoreHandler(storeId);
                 int ret = store.ImportInto(tbl);
+                // The exported 知识点 names come back as codes, as for a table import.
+                AutoPushKnowpoint(storeId);
             }
         }
         /// <summary>
@@ -449,7 +464,7 @@ namespace Lorririx.NetExam.BLL
         /// <param name="sourcefile"></param>
         public void ImportQuestions(string storeId, DataTable tbl)
         {
-            // Unlike the file overload, this one accepts tables with no QuesId column.
+            // As in the file overload, a table with no QuesId column is accepted.
             if (tbl.Columns.Contains("QuesId"))
                 tbl.Columns.Remove("QuesId");
             tbl.TableName = "Store_Questions";

@@ -743,6 +743,7 @@ namespace Lorririx.NetExam.UI
             this.tvModeList.SelectedImageIndex = 0;
             this.tvModeList.Size = new System.Drawing.Size(223, 526);
             this.tvModeList.TabIndex = 34;
+            this.tvModeList.BeforeSelect += new System.Windows.Forms.TreeViewCancelEventHandler(this.tvModeList_BeforeSelect);
             this.tvModeList.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterSelect);
             this.tvModeList.DoubleClick += new System.EventHandler(this.tBtnGenPaper_Click);
             this.tvModeList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tvModeList_MouseDown);
@@ -1074,8 +1075,9 @@ namespace Lorririx.NetExam.UI
         {
             try
             {
-                // A click on another node has already offered unsaved edits for saving
-                // (tvModeList_MouseDown), so the dirty flag starts afresh here.
+                // A click or a key that moves to another node has already offered unsaved edits
+                // for saving (tvModeList_MouseDown, tvModeList_BeforeSelect), so the dirty flag starts
+                // afresh here.
                 IsDuty = false;
                 ResetAll();
                 this.tBtnDel.Enabled = this.tBtnNewExam.Enabled = this.tBtnGenPaper.Enabled = this.tBtnOutport.Enabled =  false;
@@ -1803,6 +1805,15 @@ namespace Lorririx.NetExam.UI
             }
         }
 
+        /// <summary>
+        /// A node reached with the keyboard: unsaved edits are first offered for saving while their
+        /// node is still selected, as a click does in tvModeList_MouseDown.
+        /// </summary>
+        private void tvModeList_BeforeSelect(object sender, TreeViewCancelEventArgs e)
+        {
+            if (e.Action == TreeViewAction.ByKeyboard) CheckSave();
+        }
+
         private void tvModeList_MouseDown(object sender, MouseEventArgs e)
         {
             // A click on empty space clears the selection and the editor, so the context menu
@@ -1829,6 +1840,9 @@ namespace Lorririx.NetExam.UI
         {
             if (IsDuty)
             {
+                // The flag is cleared before asking: the save removes and re-adds the template's
+                // node, and the selections that makes must not ask again.
+                IsDuty = false;
                 if (MessageBox.Show("是否保存当前更改?", "询问", MessageBoxButtons.YesNo, MessageBoxIcon.Question)
                     == DialogResult.Yes)
                 {

@@ -870,6 +870,7 @@ namespace Lorririx.NetExam.UI
             this.tvModeList.SelectedImageIndex = 0;
             this.tvModeList.Size = new System.Drawing.Size(223, 526);
             this.tvModeList.TabIndex = 34;
+            this.tvModeList.BeforeSelect += new System.Windows.Forms.TreeViewCancelEventHandler(this.tvModeList_BeforeSelect);
             this.tvModeList.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterSelect);
             this.tvModeList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tvModeList_MouseDown);
             // 
@@ -1275,8 +1276,9 @@ namespace Lorririx.NetExam.UI
         {
             try
             {
-                // A click on another node has already offered unsaved edits for saving
-                // (tvModeList_MouseDown), so the change flag starts afresh here.
+                // A click or a key that moves to another node has already offered unsaved edits
+                // for saving (tvModeList_MouseDown, tvModeList_BeforeSelect), so the change flag starts
+                // afresh here.
                 IsChanged = false;
                 ResetAll();
                 tableLayoutPanel1.Enabled = false;
@@ -1603,6 +1605,15 @@ namespace Lorririx.NetExam.UI
                 mniCopyTo.Enabled = mniDel.Enabled = mniExport.Enabled = mniGenPaper.Enabled = mniDistribExam.Enabled = false;
                 mniNew.Enabled = true;
             }
+        }
+
+        /// <summary>
+        /// A node reached with the keyboard: unsaved edits are first offered for saving while their
+        /// node is still selected, as a click does in tvModeList_MouseDown.
+        /// </summary>
+        private void tvModeList_BeforeSelect(object sender, TreeViewCancelEventArgs e)
+        {
+            if (e.Action == TreeViewAction.ByKeyboard) CheckSave();
         }
 
         /// <summary>

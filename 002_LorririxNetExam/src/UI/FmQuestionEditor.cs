@@ -601,10 +601,12 @@ namespace Lorririx.NetExam.UI
                 {
                     // Add comes first and delete second. If the add throws, the source row is
                     // neither deleted in the store nor removed locally; the local row is removed
-                    // only when the store reports it deleted.
-                    store.AddQuestion(selectedStoreId, question);
+                    // only when the store reports it deleted, else the copy is taken back out.
+                    string copyId = store.AddQuestion(selectedStoreId, question);
                     if (store.DelQuestion(StoreId, row["QuesId"].ToString().Trim()) > 0)
                         row.Delete();
+                    else
+                        store.DelQuestion(selectedStoreId, copyId);
                 }
                 catch { }
             }
