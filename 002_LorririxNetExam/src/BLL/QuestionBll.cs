@@ -434,9 +434,6 @@ namespace Lorririx.NetExam.BLL
             if (tbl != null)
             {
                 tbl.TableName = "Store_Questions";
-                // Dropping the QuesId column, where the sheet has one, lets the bank assign new ids.
-                if (tbl.Columns.Contains("QuesId"))
-                    tbl.Columns.Remove("QuesId");
                 // A file written by ExportQuestions has display headings and type names: they are
                 // turned back into the bank's columns and type codes, as for a dropped file.
                 Dictionary<string, string> cols = QuestionFieldBinder.getQuestionColumnDictionary();
@@ -450,12 +447,9 @@ namespace Lorririx.NetExam.BLL
                     foreach (DataRow r in tbl.Rows)
                         r["QuesType"] = Func.GetQuestionTypeCode(r["QuesType"].ToString().Trim());
                 }
-                DataImport.FillContent(tbl);
-
-                QuesStoreHandler store = new QuesStoreHandler(storeId);
-                int ret = store.ImportInto(tbl);
-                // The exported 知识点 names come back as codes, as for a table import.
-                AutoPushKnowpoint(storeId);
+                // The table import drops QuesId, fills Content from the stem and turns the
+                // exported 知识点 names back into codes.
+                ImportQuestions(storeId, tbl);
             }
         }
         /// <summary>
@@ -464,7 +458,7 @@ namespace Lorririx.NetExam.BLL
         /// <param name="sourcefile"></param>
         public void ImportQuestions(string storeId, DataTable tbl)
         {
-            // As in the file overload, a table with no QuesId column is accepted.
+            // A table with no QuesId column is accepted; the file overload hands its sheet on here.
             if (tbl.Columns.Contains("QuesId"))
                 tbl.Columns.Remove("QuesId");
             tbl.TableName = "Store_Questions";
