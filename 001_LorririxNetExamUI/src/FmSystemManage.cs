@@ -33,7 +33,7 @@ namespace Lorririx.NetExam.UI
         TextBox txtServer;
         Label label21;
         Label label22;
-        Button btnBroswer;
+        Button btnBrowser;
         ToolStripButton tBtnSetServerIp;
         TabPage tabPage4;
         Label lblMsg;
@@ -89,9 +89,9 @@ namespace Lorririx.NetExam.UI
         Label label9;
         Button btnSaveBakParam;
         ListView lvBakList;
-        LinkLabel lnkBrowserLoacalBak;
-        LinkLabel lnkBakeup;
-        Button btnDwonBak;
+        LinkLabel lnkBrowserLocalBak;
+        LinkLabel lnkBackup;
+        Button btnDownBak;
         Button btnRestore;
         Label lblLocalBakFile;
         ComboBox cmbAutoBakSpan;
@@ -738,7 +738,7 @@ namespace Lorririx.NetExam.UI
             this.dgvCenterExamList.DataSource = null; 
         }
 
-        private void lnkBakeup_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void lnkBackup_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try
             {
@@ -770,7 +770,7 @@ namespace Lorririx.NetExam.UI
             }
         }
 
-        private void lnkBrowserLoacalBak_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void lnkBrowserLocalBak_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
 
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
@@ -785,10 +785,10 @@ namespace Lorririx.NetExam.UI
 
         private void lvBakList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            btnRestore.Enabled = this.btnDwonBak.Enabled = this.btnDelBakFile.Enabled =  this.lvBakList.SelectedItems.Count > 0;
+            btnRestore.Enabled = this.btnDownBak.Enabled = this.btnDelBakFile.Enabled =  this.lvBakList.SelectedItems.Count > 0;
         }
 
-        private void btnDwonBak_Click(object sender, EventArgs e)
+        private void btnDownBak_Click(object sender, EventArgs e)
         {
 
             // The download and delete buttons are enabled only while one backup is selected, and
@@ -1164,7 +1164,7 @@ namespace Lorririx.NetExam.UI
             this.txtServer = new TextBox();
             this.label21 = new Label();
             this.label22 = new Label();
-            this.btnBroswer = new Button();
+            this.btnBrowser = new Button();
             this.tabPage4 = new TabPage();
             this.lblMsg = new Label();
             this.tabControl2 = new TabControl();
@@ -1192,10 +1192,10 @@ namespace Lorririx.NetExam.UI
             this.btnDelBakFile = new Button();
             this.cmbAutoBakSpan = new ComboBox();
             this.lblLocalBakFile = new Label();
-            this.btnDwonBak = new Button();
+            this.btnDownBak = new Button();
             this.btnRestore = new Button();
-            this.lnkBakeup = new LinkLabel();
-            this.lnkBrowserLoacalBak = new LinkLabel();
+            this.lnkBackup = new LinkLabel();
+            this.lnkBrowserLocalBak = new LinkLabel();
             this.lvBakList = new ListView();
             this.columnHeader1 = new ColumnHeader();
             this.columnHeader2 = new ColumnHeader();
@@ -1430,14 +1430,14 @@ namespace Lorririx.NetExam.UI
             this.label22.TabIndex = 2;
             this.label22.Text = "文件路径：";
             // 
-            // btnBroswer
+            // btnBrowser
             // 
-            this.btnBroswer.Location = new Point(358, 24);
-            this.btnBroswer.Name = "btnBroswer";
-            this.btnBroswer.Size = new Size(75, 23);
-            this.btnBroswer.TabIndex = 1;
-            this.btnBroswer.Text = "浏览";
-            this.btnBroswer.UseVisualStyleBackColor = true;
+            this.btnBrowser.Location = new Point(358, 24);
+            this.btnBrowser.Name = "btnBrowser";
+            this.btnBrowser.Size = new Size(75, 23);
+            this.btnBrowser.TabIndex = 1;
+            this.btnBrowser.Text = "浏览";
+            this.btnBrowser.UseVisualStyleBackColor = true;
             // 
             // tabPage4
             // 
@@ -1691,10 +1691,10 @@ namespace Lorririx.NetExam.UI
             this.groupBox6.Controls.Add(this.ucMsg1);
             this.groupBox6.Controls.Add(this.cmbAutoBakSpan);
             this.groupBox6.Controls.Add(this.lblLocalBakFile);
-            this.groupBox6.Controls.Add(this.btnDwonBak);
+            this.groupBox6.Controls.Add(this.btnDownBak);
             this.groupBox6.Controls.Add(this.btnRestore);
-            this.groupBox6.Controls.Add(this.lnkBakeup);
-            this.groupBox6.Controls.Add(this.lnkBrowserLoacalBak);
+            this.groupBox6.Controls.Add(this.lnkBackup);
+            this.groupBox6.Controls.Add(this.lnkBrowserLocalBak);
             this.groupBox6.Controls.Add(this.lvBakList);
             this.groupBox6.Controls.Add(this.label9);
             this.groupBox6.Controls.Add(this.label1);
@@ -1742,15 +1742,15 @@ namespace Lorririx.NetExam.UI
             this.lblLocalBakFile.Size = new Size(0, 12);
             this.lblLocalBakFile.TabIndex = 26;
             // 
-            // btnDwonBak
+            // btnDownBak
             // 
-            this.btnDwonBak.Enabled = false;
-            this.btnDwonBak.Location = new Point(498, 86);
-            this.btnDwonBak.Name = "btnDwonBak";
-            this.btnDwonBak.Size = new Size(39, 23);
-            this.btnDwonBak.TabIndex = 25;
-            this.btnDwonBak.Text = "下载";
-            this.btnDwonBak.Click += new EventHandler(this.btnDwonBak_Click);
+            this.btnDownBak.Enabled = false;
+            this.btnDownBak.Location = new Point(498, 86);
+            this.btnDownBak.Name = "btnDownBak";
+            this.btnDownBak.Size = new Size(39, 23);
+            this.btnDownBak.TabIndex = 25;
+            this.btnDownBak.Text = "下载";
+            this.btnDownBak.Click += new EventHandler(this.btnDownBak_Click);
             // 
             // btnRestore
             // 
@@ -1763,28 +1763,28 @@ namespace Lorririx.NetExam.UI
             this.btnRestore.UseVisualStyleBackColor = true;
             this.btnRestore.Click += new EventHandler(this.btnRestore_Click);
             // 
-            // lnkBakeup
+            // lnkBackup
             // 
-            this.lnkBakeup.AutoSize = true;
-            this.lnkBakeup.Location = new Point(279, 91);
-            this.lnkBakeup.Name = "lnkBakeup";
-            this.lnkBakeup.Size = new Size(77, 12);
-            this.lnkBakeup.TabIndex = 22;
-            this.lnkBakeup.TabStop = true;
-            this.lnkBakeup.Text = "立即手动备份";
-            this.lnkBakeup.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkBakeup_LinkClicked);
+            this.lnkBackup.AutoSize = true;
+            this.lnkBackup.Location = new Point(279, 91);
+            this.lnkBackup.Name = "lnkBackup";
+            this.lnkBackup.Size = new Size(77, 12);
+            this.lnkBackup.TabIndex = 22;
+            this.lnkBackup.TabStop = true;
+            this.lnkBackup.Text = "立即手动备份";
+            this.lnkBackup.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkBackup_LinkClicked);
             // 
-            // lnkBrowserLoacalBak
+            // lnkBrowserLocalBak
             // 
-            this.lnkBrowserLoacalBak.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
-            this.lnkBrowserLoacalBak.AutoSize = true;
-            this.lnkBrowserLoacalBak.Location = new Point(91, 319);
-            this.lnkBrowserLoacalBak.Name = "lnkBrowserLoacalBak";
-            this.lnkBrowserLoacalBak.Size = new Size(149, 12);
-            this.lnkBrowserLoacalBak.TabIndex = 19;
-            this.lnkBrowserLoacalBak.TabStop = true;
-            this.lnkBrowserLoacalBak.Text = "选择本地备份文件进行还原";
-            this.lnkBrowserLoacalBak.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkBrowserLoacalBak_LinkClicked);
+            this.lnkBrowserLocalBak.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.lnkBrowserLocalBak.AutoSize = true;
+            this.lnkBrowserLocalBak.Location = new Point(91, 319);
+            this.lnkBrowserLocalBak.Name = "lnkBrowserLocalBak";
+            this.lnkBrowserLocalBak.Size = new Size(149, 12);
+            this.lnkBrowserLocalBak.TabIndex = 19;
+            this.lnkBrowserLocalBak.TabStop = true;
+            this.lnkBrowserLocalBak.Text = "选择本地备份文件进行还原";
+            this.lnkBrowserLocalBak.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkBrowserLocalBak_LinkClicked);
             // 
             // lvBakList
             // 
@@ -2444,7 +2444,7 @@ namespace Lorririx.NetExam.UI
             this.mniDownBak.Name = "mniDownBak";
             this.mniDownBak.Size = new Size(160, 22);
             this.mniDownBak.Text = "下载";
-            this.mniDownBak.Click += new EventHandler(this.btnDwonBak_Click);
+            this.mniDownBak.Click += new EventHandler(this.btnDownBak_Click);
             // 
             // toolStripMenuItem1
             // 

@@ -265,7 +265,7 @@ namespace LorririxNetExam.Tests
                 RequestHandler.SendMsg("FILE", "DELFILE", new[] { @"data_bak\" + name });
                 Ui.Call(page, "BindBakList");
                 Assert.Empty(list.Items);
-                Assert.False(Ui.Get<Button>(page, "btnDelBakFile").Enabled || Ui.Get<Button>(page, "btnDwonBak").Enabled || Ui.Get<Button>(page, "btnRestore").Enabled);
+                Assert.False(Ui.Get<Button>(page, "btnDelBakFile").Enabled || Ui.Get<Button>(page, "btnDownBak").Enabled || Ui.Get<Button>(page, "btnRestore").Enabled);
 
                 // A download of a backup that is gone from the server, and a delete while the
                 // server is down, are reported, and the page is enabled again.
@@ -273,7 +273,7 @@ namespace LorririxNetExam.Tests
                 Ui.Call(page, "BindBakList");
                 list.Items[0].Selected = true;
                 File.Delete(StandIn.OnServer(@"data_bak\" + list.Items[0].Text));
-                string shown = Assert.Single(Ui.Modal(() => Ui.Click(page, "btnDwonBak_Click"), f => Ui.ChooseFile(f, Path.Combine(StandIn.ClientDir, "gone.bak"))));
+                string shown = Assert.Single(Ui.Modal(() => Ui.Click(page, "btnDownBak_Click"), f => Ui.ChooseFile(f, Path.Combine(StandIn.ClientDir, "gone.bak"))));
                 Assert.NotEqual("下载完成!", shown);
                 Assert.True(page.Enabled);
                 int port = SysEnv.ServerPort;
