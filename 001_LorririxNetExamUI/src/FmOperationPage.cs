@@ -90,8 +90,7 @@ namespace Lorririx.NetExam.UI
         {
             try
             {
-                object result = operation();
-                lblStatus.Text = "操作结果：" + result;
+                lblStatus.Text = "操作结果：" + operation();
             }
             catch (Exception ex)
             {

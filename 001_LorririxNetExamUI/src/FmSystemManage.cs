@@ -348,7 +348,7 @@ namespace Lorririx.NetExam.UI
         }
 
 
-        private void txtSchoolID_TextChanged(object sender, EventArgs e)
+        private void txtPlaceId_TextChanged(object sender, EventArgs e)
         {
             // The save button is enabled only while both the site id and the site name contain
             // non-whitespace text.
@@ -395,8 +395,8 @@ namespace Lorririx.NetExam.UI
                         // A local file is restored through the server's temp\temp.bak path.
                         // Success is an exact "OK" here, while btnRestore_Click only requires the
                         // reply to start with "OK".
-                        String str = RequestHandler.RestoreDataBase(lblLocalBakFile.Text.Trim(), @"\temp\temp.bak");
-                        if (str == "OK")
+                        String reply = RequestHandler.RestoreDataBase(lblLocalBakFile.Text.Trim(), @"\temp\temp.bak");
+                        if (reply == "OK")
                         {
                             MessageBox.Show("还原成功!");
                             this.lblLocalBakFile.Text = "";
@@ -404,7 +404,7 @@ namespace Lorririx.NetExam.UI
                         }
                         else
                         {
-                            MessageBox.Show("还原失败，服务器返回的原因是：\n" + str);
+                            MessageBox.Show("还原失败，服务器返回的原因是：\n" + reply);
                         }
                     }
                 }
@@ -574,10 +574,10 @@ namespace Lorririx.NetExam.UI
 
                 RequestInfo req = new RequestInfo("REMOTE", "TESTCON");
                 req.Params = new String[] { txtCenterServer.Text.Trim(), txtPlaceId.Text };
-                byte[] obj =  RequestHandler.SendMsg(req);
+                byte[] reply =  RequestHandler.SendMsg(req);
                 // SendMsg returns raw bytes, or null when nothing came back. Null becomes "", and
                 // the caller treats that as a failed connection.
-                return obj == null ? "" : System.Text.Encoding.Default.GetString(obj); 
+                return reply == null ? "" : System.Text.Encoding.Default.GetString(reply); 
 
         }
 
@@ -585,14 +585,14 @@ namespace Lorririx.NetExam.UI
         {
             RequestInfo req = new RequestInfo("REMOTE", "CONNECT");
             req.Params = new String[] { txtCenterServer.Text.Trim(), txtPlaceId.Text };
-            byte[] obj = RequestHandler.SendMsg(req);
-            return obj == null ? "" : System.Text.Encoding.Default.GetString(obj); 
+            byte[] reply = RequestHandler.SendMsg(req);
+            return reply == null ? "" : System.Text.Encoding.Default.GetString(reply); 
         }
 
         private void btnConnectCenter_Click(object sender, EventArgs e)
         {
-            string str= TestConnection();
-            if (str == "OK")
+            string reply= TestConnection();
+            if (reply == "OK")
             {
 
                 string auditStatus = getSchoolAudit();
@@ -649,41 +649,40 @@ namespace Lorririx.NetExam.UI
                     if (e.RowIndex > -1)
                     {
 
-                        DataGridView dgv = (DataGridView)sender;
                         DataGridViewRow dgr = dgvCenterExamList.Rows[e.RowIndex];
-                        int flag = 0;
+                        int status = 0;
                         if ((dgvCenterExamList.Columns[e.ColumnIndex] == this.ColDown))
                         {
-                            flag = 2;
+                            status = 2;
                             auditStatus = ExamIssueLogic.DownLoadExam(txtCenterServer.Text.Trim(),
-                                dgr.Cells[0].Value.ToString(), this.school.SchoolId);
-                            // The status cell (column 6, ColStatus) changes only when the reply is OK.
+                                dgr.Cells[ColExamId.Index].Value.ToString(), this.school.SchoolId);
+                            // The status cell changes only when the reply is OK.
                             if (auditStatus == "OK")
-                                dgr.Cells[6].Value = "已接收"; 
+                                dgr.Cells[ColStatus.Index].Value = "已接收"; 
                         }
                         else if (dgvCenterExamList.Columns[e.ColumnIndex] == this.ColUpload)
                         {
-                            flag = 9;
+                            status = 9;
                             auditStatus = ResultLogic.UploadResult(txtCenterServer.Text.Trim(),
-                                dgr.Cells[0].Value.ToString(), this.school.SchoolId);           
+                                dgr.Cells[ColExamId.Index].Value.ToString(), this.school.SchoolId);           
                             if (auditStatus == "OK")
-                                dgr.Cells[6].Value = "成绩已上传"; 
+                                dgr.Cells[ColStatus.Index].Value = "成绩已上传"; 
                         }
                         // auditStatus is reused here to hold the download or upload reply. On a
-                        // click outside the two link columns it still holds "1", flag stays 0, and
+                        // click outside the two link columns it still holds "1", status stays 0, and
                         // neither branch below fires.
                         if (auditStatus == "OK")
                         {
-                            // flag records which action succeeded: 2 for an exam download and 9
+                            // status records which action succeeded: 2 for an exam download and 9
                             // for a result upload. It goes to the center together with the site id
                             // and the exam id from the hidden first column.
                             ExamIssueLogic.UpdateExamSchoolStatus(this.txtCenterServer.Text.Trim(), 1103,
-                                dgr.Cells[0].Value.ToString(), this.school.SchoolId, flag);
+                                dgr.Cells[ColExamId.Index].Value.ToString(), this.school.SchoolId, status);
 
                             MessageBox.Show(dgvCenterExamList.Columns[e.ColumnIndex].HeaderText + "操作成功！", "提示");
                               
                         }
-                        else if (flag != 0)
+                        else if (status != 0)
                         {
                             MessageBox.Show("操作失败！" + auditStatus, "提示");
                         }   
@@ -747,15 +746,15 @@ namespace Lorririx.NetExam.UI
                 // UI thread. The list is refreshed only when the backup succeeds.
                 this.ucMsg1.ShowMsg("正在执行备份，如果数据库较大，这可能需要比较长的时间，请耐心等待...", 999, 1);
                 Application.DoEvents();
-                String str = RequestHandler.BackupSysDataBase();
-                if (str == "OK")
+                String reply = RequestHandler.BackupSysDataBase();
+                if (reply == "OK")
                 {
                     BindBakList();
                     MessageBox.Show("备份成功!");
                 }
                 else
                 {
-                    MessageBox.Show(str, "提示");
+                    MessageBox.Show(reply, "提示");
                 }
 
             }
@@ -828,14 +827,14 @@ namespace Lorririx.NetExam.UI
                     String filename = this.lvBakList.SelectedItems[0].Text;
                     // Backups listed by the server live under data_bak on the server, so the path
                     // is built from the selected name.
-                    String str = RequestHandler.RestoreDataBase(@"\data_bak\" + filename);
-                    if (str.StartsWith("OK"))
+                    String reply = RequestHandler.RestoreDataBase(@"\data_bak\" + filename);
+                    if (reply.StartsWith("OK"))
                     {
                         MessageBox.Show("还原成功!");
                     }
                     else
                     {
-                        MessageBox.Show("还原失败，服务器返回的原因是：\n" + str);
+                        MessageBox.Show("还原失败，服务器返回的原因是：\n" + reply);
                     }
                 }
             }
@@ -2293,7 +2292,7 @@ namespace Lorririx.NetExam.UI
             this.txtPlaceId.Name = "txtPlaceId";
             this.txtPlaceId.Size = new Size(262, 21);
             this.txtPlaceId.TabIndex = 45;
-            this.txtPlaceId.TextChanged += new EventHandler(this.txtSchoolID_TextChanged);
+            this.txtPlaceId.TextChanged += new EventHandler(this.txtPlaceId_TextChanged);
             // 
             // label16
             // 
@@ -2381,7 +2380,7 @@ namespace Lorririx.NetExam.UI
             this.txtSchoolName.Name = "txtSchoolName";
             this.txtSchoolName.Size = new Size(262, 21);
             this.txtSchoolName.TabIndex = 13;
-            this.txtSchoolName.TextChanged += new EventHandler(this.txtSchoolID_TextChanged);
+            this.txtSchoolName.TextChanged += new EventHandler(this.txtPlaceId_TextChanged);
             // 
             // txtPhone
             // 
