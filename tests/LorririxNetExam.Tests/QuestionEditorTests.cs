@@ -546,10 +546,10 @@ namespace LorririxNetExam.Tests
                     dlg.doRefresh += delegate { };
                     dlg.Show();
                     Ui.Get<Editor>(dlg, "editor1").BodyText = "听录音判断";
-                    Ui.Get<TextBox>(dlg, "txtMetrialFile").Text = local;
+                    Ui.Get<TextBox>(dlg, "txtMaterialFile").Text = local;
                     Ui.Click(dlg, "btnSave_Click");
                     Assert.True(Ui.Get<ucMsg>(dlg, "ucMsg1").Visible);
-                    Assert.Equal("", Ui.Get<TextBox>(dlg, "txtMetrialFile").Text);
+                    Assert.Equal("", Ui.Get<TextBox>(dlg, "txtMaterialFile").Text);
                 }
             }
             Assert.Equal("第一份", File.ReadAllText(StandIn.OnServer("Material\\Store_" + storeId + "\\素材.txt")));

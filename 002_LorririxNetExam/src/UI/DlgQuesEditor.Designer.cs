@@ -26,7 +26,7 @@ namespace Lorririx.NetExam.UI
             this.panel6 = new System.Windows.Forms.Panel();
             this.lblFillNotice = new System.Windows.Forms.Label();
             this.chkAnswerOrderOption = new System.Windows.Forms.CheckBox();
-            this.lblAnwerTitle = new System.Windows.Forms.Label();
+            this.lblAnswerTitle = new System.Windows.Forms.Label();
             this.pnlSingleAnswer = new System.Windows.Forms.Panel();
             this.rdbSingleF = new System.Windows.Forms.RadioButton();
             this.rdbSingleE = new System.Windows.Forms.RadioButton();
@@ -40,12 +40,12 @@ namespace Lorririx.NetExam.UI
             this.txtSingleOption4 = new System.Windows.Forms.TextBox();
             this.rdbSingleA = new System.Windows.Forms.RadioButton();
             this.txtSingleOption2 = new System.Windows.Forms.TextBox();
-            this.pnlMetiar = new System.Windows.Forms.Panel();
+            this.pnlMaterial = new System.Windows.Forms.Panel();
             this.label3 = new System.Windows.Forms.Label();
             this.txtAnalytic = new System.Windows.Forms.TextBox();
             this.btnOpen = new System.Windows.Forms.Button();
             this.btnBrowse = new System.Windows.Forms.Button();
-            this.txtMetrialFile = new System.Windows.Forms.TextBox();
+            this.txtMaterialFile = new System.Windows.Forms.TextBox();
             this.lblImageFile = new System.Windows.Forms.Label();
             this.pnlJudgeAnswer = new System.Windows.Forms.Panel();
             this.rdbJudgeAnswerNo = new System.Windows.Forms.RadioButton();
@@ -114,7 +114,7 @@ namespace Lorririx.NetExam.UI
             this.tblPnlAnswerEditor.SuspendLayout();
             this.panel6.SuspendLayout();
             this.pnlSingleAnswer.SuspendLayout();
-            this.pnlMetiar.SuspendLayout();
+            this.pnlMaterial.SuspendLayout();
             this.pnlJudgeAnswer.SuspendLayout();
             this.pnlApply.SuspendLayout();
             this.pnlMultiAnswer.SuspendLayout();
@@ -159,7 +159,7 @@ namespace Lorririx.NetExam.UI
             // pnlSingleEditor
             // 
             this.pnlSingleEditor.Controls.Add(this.tblPnlAnswerEditor);
-            this.pnlSingleEditor.Controls.Add(this.pnlMetiar);
+            this.pnlSingleEditor.Controls.Add(this.pnlMaterial);
             this.pnlSingleEditor.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlSingleEditor.Location = new System.Drawing.Point(5, 5);
             this.pnlSingleEditor.Name = "pnlSingleEditor";
@@ -186,7 +186,7 @@ namespace Lorririx.NetExam.UI
             // 
             this.panel6.Controls.Add(this.lblFillNotice);
             this.panel6.Controls.Add(this.chkAnswerOrderOption);
-            this.panel6.Controls.Add(this.lblAnwerTitle);
+            this.panel6.Controls.Add(this.lblAnswerTitle);
             this.panel6.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel6.Location = new System.Drawing.Point(4, 4);
             this.panel6.Name = "panel6";
@@ -216,14 +216,14 @@ namespace Lorririx.NetExam.UI
             this.chkAnswerOrderOption.UseVisualStyleBackColor = true;
             this.chkAnswerOrderOption.Visible = false;
             // 
-            // lblAnwerTitle
+            // lblAnswerTitle
             // 
-            this.lblAnwerTitle.AutoSize = true;
-            this.lblAnwerTitle.Location = new System.Drawing.Point(8, 1);
-            this.lblAnwerTitle.Name = "lblAnwerTitle";
-            this.lblAnwerTitle.Size = new System.Drawing.Size(53, 12);
-            this.lblAnwerTitle.TabIndex = 0;
-            this.lblAnwerTitle.Text = "标准答案";
+            this.lblAnswerTitle.AutoSize = true;
+            this.lblAnswerTitle.Location = new System.Drawing.Point(8, 1);
+            this.lblAnswerTitle.Name = "lblAnswerTitle";
+            this.lblAnswerTitle.Size = new System.Drawing.Size(53, 12);
+            this.lblAnswerTitle.TabIndex = 0;
+            this.lblAnswerTitle.Text = "标准答案";
             // 
             // pnlSingleAnswer
             // 
@@ -373,19 +373,19 @@ namespace Lorririx.NetExam.UI
             this.txtSingleOption2.Size = new System.Drawing.Size(471, 40);
             this.txtSingleOption2.TabIndex = 1;
             // 
-            // pnlMetiar
+            // pnlMaterial
             // 
-            this.pnlMetiar.Controls.Add(this.label3);
-            this.pnlMetiar.Controls.Add(this.txtAnalytic);
-            this.pnlMetiar.Controls.Add(this.btnOpen);
-            this.pnlMetiar.Controls.Add(this.btnBrowse);
-            this.pnlMetiar.Controls.Add(this.txtMetrialFile);
-            this.pnlMetiar.Controls.Add(this.lblImageFile);
-            this.pnlMetiar.Dock = System.Windows.Forms.DockStyle.Right;
-            this.pnlMetiar.Location = new System.Drawing.Point(532, 0);
-            this.pnlMetiar.Name = "pnlMetiar";
-            this.pnlMetiar.Size = new System.Drawing.Size(242, 287);
-            this.pnlMetiar.TabIndex = 41;
+            this.pnlMaterial.Controls.Add(this.label3);
+            this.pnlMaterial.Controls.Add(this.txtAnalytic);
+            this.pnlMaterial.Controls.Add(this.btnOpen);
+            this.pnlMaterial.Controls.Add(this.btnBrowse);
+            this.pnlMaterial.Controls.Add(this.txtMaterialFile);
+            this.pnlMaterial.Controls.Add(this.lblImageFile);
+            this.pnlMaterial.Dock = System.Windows.Forms.DockStyle.Right;
+            this.pnlMaterial.Location = new System.Drawing.Point(532, 0);
+            this.pnlMaterial.Name = "pnlMaterial";
+            this.pnlMaterial.Size = new System.Drawing.Size(242, 287);
+            this.pnlMaterial.TabIndex = 41;
             // 
             // label3
             // 
@@ -434,17 +434,17 @@ namespace Lorririx.NetExam.UI
             this.btnBrowse.UseVisualStyleBackColor = true;
             this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
-            // txtMetrialFile
+            // txtMaterialFile
             // 
-            this.txtMetrialFile.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtMetrialFile.BackColor = System.Drawing.Color.White;
-            this.txtMetrialFile.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.txtMetrialFile.Location = new System.Drawing.Point(6, 34);
-            this.txtMetrialFile.MaxLength = 200;
-            this.txtMetrialFile.Multiline = true;
-            this.txtMetrialFile.Name = "txtMetrialFile";
-            this.txtMetrialFile.Size = new System.Drawing.Size(229, 19);
-            this.txtMetrialFile.TabIndex = 1;
+            this.txtMaterialFile.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtMaterialFile.BackColor = System.Drawing.Color.White;
+            this.txtMaterialFile.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.txtMaterialFile.Location = new System.Drawing.Point(6, 34);
+            this.txtMaterialFile.MaxLength = 200;
+            this.txtMaterialFile.Multiline = true;
+            this.txtMaterialFile.Name = "txtMaterialFile";
+            this.txtMaterialFile.Size = new System.Drawing.Size(229, 19);
+            this.txtMaterialFile.TabIndex = 1;
             // 
             // lblImageFile
             // 
@@ -1082,8 +1082,8 @@ namespace Lorririx.NetExam.UI
             this.panel6.PerformLayout();
             this.pnlSingleAnswer.ResumeLayout(false);
             this.pnlSingleAnswer.PerformLayout();
-            this.pnlMetiar.ResumeLayout(false);
-            this.pnlMetiar.PerformLayout();
+            this.pnlMaterial.ResumeLayout(false);
+            this.pnlMaterial.PerformLayout();
             this.pnlJudgeAnswer.ResumeLayout(false);
             this.pnlJudgeAnswer.PerformLayout();
             this.pnlApply.ResumeLayout(false);
@@ -1112,7 +1112,7 @@ namespace Lorririx.NetExam.UI
         private System.Windows.Forms.TableLayoutPanel tblPnlAnswerEditor;
         private System.Windows.Forms.Panel panel6;
         private System.Windows.Forms.CheckBox chkAnswerOrderOption;
-        private System.Windows.Forms.Label lblAnwerTitle;
+        private System.Windows.Forms.Label lblAnswerTitle;
         private System.Windows.Forms.Panel pnlSingleAnswer;
         private System.Windows.Forms.RadioButton rdbSingleF;
         private System.Windows.Forms.RadioButton rdbSingleE;
@@ -1126,7 +1126,7 @@ namespace Lorririx.NetExam.UI
         private System.Windows.Forms.TextBox txtSingleOption4;
         private System.Windows.Forms.RadioButton rdbSingleA;
         private System.Windows.Forms.TextBox txtSingleOption2;
-        private System.Windows.Forms.TextBox txtMetrialFile;
+        private System.Windows.Forms.TextBox txtMaterialFile;
         private System.Windows.Forms.Label lblImageFile;
         private System.Windows.Forms.ToolStrip toolStrip1;
         private System.Windows.Forms.ToolStripButton btnSave;
@@ -1180,7 +1180,7 @@ namespace Lorririx.NetExam.UI
         private System.Windows.Forms.ToolStripComboBox cmbEasyLevel;
         private System.Windows.Forms.ToolStripButton btnSetKownPoint;
         private System.Windows.Forms.Panel pnlOprate;
-        private System.Windows.Forms.Panel pnlMetiar;
+        private System.Windows.Forms.Panel pnlMaterial;
         private System.Windows.Forms.Button btnBrowse;
         private System.Windows.Forms.Button btnOpen;
         private System.Windows.Forms.ToolTip toolTip1;

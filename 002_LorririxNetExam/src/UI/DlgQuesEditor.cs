@@ -146,7 +146,7 @@ namespace Lorririx.NetExam.UI
                 if(entity.questionType != "")
                 cmbQuesType.ComboBox.SelectedValue = entity.questionType;
 
-                txtMetrialFile.Text = entity.imageFile;
+                txtMaterialFile.Text = entity.imageFile;
                 txtAnalytic.Text = entity.Analytic;
 
                 cmbKownPoint.ComboBox.SelectedValue = entity.knowPoint;
@@ -278,7 +278,7 @@ namespace Lorririx.NetExam.UI
 
             lblImageFile.Visible = true;
            
-            lblAnwerTitle.Text = "选项及答案"; ;
+            lblAnswerTitle.Text = "选项及答案"; ;
             ucEditor1.Reset();
 
             string strQuesType = cmbQuesType.ComboBox.SelectedValue.ToString();
@@ -351,7 +351,7 @@ namespace Lorririx.NetExam.UI
         {
             QuestionId = "";
             ucEditor1.Clear();
-            txtMetrialFile.Clear();
+            txtMaterialFile.Clear();
 
             txtApply.Clear();
             ResetContainer(pnlBlankAnswer);
@@ -394,7 +394,7 @@ namespace Lorririx.NetExam.UI
                     question.questionType = cmbQuesType.ComboBox.SelectedValue.ToString();
                     question.questionDescript = ucEditor1.Content;
                     question.questionContent = ucEditor1.Rtf;
-                    question.imageFile = txtMetrialFile.Text;
+                    question.imageFile = txtMaterialFile.Text;
                     // Difficulty is stored as the combo index: "0" easy, "1" medium, "2" hard.
                     question.easyLevel = GetEasyLevel();
                     question.knowPoint = getKownPoint();
@@ -496,7 +496,7 @@ namespace Lorririx.NetExam.UI
 
                             // The attachment is uploaded only after the database write succeeds. A
                             // failed upload keeps the form's contents so the user can save again.
-                            bool bUpload = uploadMeterial(question.imageFile);
+                            bool bUpload = uploadMaterial(question.imageFile);
 
                             if (!bUpload)                            
                                 ucMsg1.Show("附件上传失败，请重新保存。",2);                            
@@ -524,7 +524,7 @@ namespace Lorririx.NetExam.UI
                       
                         if (isOk)
                         {
-                            bool bUpload = uploadMeterial(question.imageFile);
+                            bool bUpload = uploadMaterial(question.imageFile);
                             if (!bUpload)
                                 ucMsg1.Show("附件上传失败，请重新保存。",2);
                             else
@@ -552,7 +552,7 @@ namespace Lorririx.NetExam.UI
         /// Only a rooted local path is uploaded, to \Material\Store_{StoreId}\{file name}. An empty
         /// path, or a bare name already stored, counts as success. Any exception counts as failure.
         /// </summary>
-        private bool uploadMeterial(string fileName)
+        private bool uploadMaterial(string fileName)
         {
             try
             {
@@ -671,11 +671,11 @@ namespace Lorririx.NetExam.UI
         #region 文件浏览
         private void btnBrowse_Click(object sender, EventArgs e)
         {
-            OpenFileDialog ofdMetir = new OpenFileDialog();
-            ofdMetir.Filter = "所有文件|*.*|word文档(*.doc)|*.doc;*.rtf|excel文档(*.xls)|*.xls|音频文件(*.wma,*.wav,*.mp3)|*.wma;*.wav;*.mp3|视频文件（*.wmv,*.avi,*.mp3,*.mp4）|*.wmv;*.avi;*.mp3;*.mp4";
-            if (ofdMetir.ShowDialog() == DialogResult.OK)
+            OpenFileDialog ofdMaterial = new OpenFileDialog();
+            ofdMaterial.Filter = "所有文件|*.*|word文档(*.doc)|*.doc;*.rtf|excel文档(*.xls)|*.xls|音频文件(*.wma,*.wav,*.mp3)|*.wma;*.wav;*.mp3|视频文件（*.wmv,*.avi,*.mp3,*.mp4）|*.wmv;*.avi;*.mp3;*.mp4";
+            if (ofdMaterial.ShowDialog() == DialogResult.OK)
             {
-                txtMetrialFile.Text = ofdMetir.FileName;
+                txtMaterialFile.Text = ofdMaterial.FileName;
                 btnOpen.Enabled = true;
             }
         }
@@ -684,11 +684,11 @@ namespace Lorririx.NetExam.UI
         #region 文件打开
         private void btnOpen_Click(object sender, EventArgs e)
         {
-            if (File.Exists(txtMetrialFile.Text))
+            if (File.Exists(txtMaterialFile.Text))
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(txtMetrialFile.Text);
+                    System.Diagnostics.Process.Start(txtMaterialFile.Text);
                 }
                 catch (Exception ex)
                 {

@@ -147,7 +147,7 @@ namespace Lorririx.NetExam.UI
                 // The type is selected before the fields are filled. This is needed because the
                 // selection change swaps the answer panel and clears editor1.
                 if (question.questionType != string.Empty) cmbQuesType.ComboBox.SelectedValue = question.questionType;
-                txtMetrialFile.Text = question.imageFile;
+                txtMaterialFile.Text = question.imageFile;
                 txtAnalytic.Text = question.Analytic;
                 txtRepeatFlag.Text = question.RepeatFlag;
                 cmbKownPoint.ComboBox.SelectedValue = question.knowPoint;
@@ -300,7 +300,7 @@ namespace Lorririx.NetExam.UI
             // first, or two panels would compete for the same cell.
             tblPnlAnswerEditor.Controls.Remove(tblPnlAnswerEditor.GetControlFromPosition(0, 1));
             lblImageFile.Visible = true;
-            lblAnwerTitle.Text = "选项及答案";
+            lblAnswerTitle.Text = "选项及答案";
 
             editor1.Clear();
             pnlStep.Visible = false;
@@ -359,7 +359,7 @@ namespace Lorririx.NetExam.UI
         {
             QuestionId = "";
             editor1.Clear();
-            txtMetrialFile.Clear();
+            txtMaterialFile.Clear();
             txtApply.Clear();
             txtRepeatFlag.Clear();
             ResetContainer(pnlBlankAnswer);
@@ -411,9 +411,9 @@ namespace Lorririx.NetExam.UI
 
                     question.questionDescript = editor1.BodyText;
                     question.questionContent = editor1.BodyHtml;
-                    // Only the file name is stored. The full local path stays in txtMetrialFile so
-                    // that UploadMeterial can still read the file.
-                    question.imageFile = System.IO.Path.GetFileName(txtMetrialFile.Text);
+                    // Only the file name is stored. The full local path stays in txtMaterialFile so
+                    // that UploadMaterial can still read the file.
+                    question.imageFile = System.IO.Path.GetFileName(txtMaterialFile.Text);
                     question.easyLevel = GetEasyLevel();
                     question.knowPoint = getKownPoint();
                     question.knowText = question.knowPoint == "" ? "" : cmbKownPoint.Text;
@@ -507,7 +507,7 @@ namespace Lorririx.NetExam.UI
                         var id = store.AddQuestion(StoreId, question);
                         if (!string.IsNullOrEmpty(id))
                         {
-                            var blnUpload = UploadMeterial(txtMetrialFile.Text);
+                            var blnUpload = UploadMaterial(txtMaterialFile.Text);
                             if (!blnUpload)
                             {
                                 // The new id is kept when the upload fails. The next save then
@@ -542,7 +542,7 @@ namespace Lorririx.NetExam.UI
                         blnResult = store.UpdateQuestion(StoreId, question);
                         if (blnResult)
                         {
-                            var blnUpload = UploadMeterial(txtMetrialFile.Text);
+                            var blnUpload = UploadMaterial(txtMaterialFile.Text);
                             if (!blnUpload)
                             {
                                 ucMsg1.Show("附件上传失败，请重新保存。", 2);
@@ -552,7 +552,7 @@ namespace Lorririx.NetExam.UI
                                 // After a successful update, the text box is replaced by the bare
                                 // file name. A later save then sees a non-rooted name and does not
                                 // upload again.
-                                txtMetrialFile.Text = question.imageFile;
+                                txtMaterialFile.Text = question.imageFile;
                                 ucMsg1.Show("保存成功。");
                             }
                             doRefresh(question);
@@ -572,7 +572,7 @@ namespace Lorririx.NetExam.UI
         /// <summary>
         /// 保存附件到指定目录
         /// </summary>
-        private bool UploadMeterial(string fileName)
+        private bool UploadMaterial(string fileName)
         {
             try
             {
@@ -736,19 +736,19 @@ namespace Lorririx.NetExam.UI
             ofd.Filter = "所有文件|*.*|word文档(*.doc)|*.doc;*.rtf|excel文档(*.xls)|*.xls|音频文件(*.wma,*.wav,*.mp3)|*.wma;*.wav;*.mp3|视频文件（*.wmv,*.avi,*.mp3,*.mp4）|*.wmv;*.avi;*.mp3;*.mp4";
             if (ofd.ShowDialog() == DialogResult.OK)
             {
-                txtMetrialFile.Text = ofd.FileName;
+                txtMaterialFile.Text = ofd.FileName;
                 this.btnOpen.Enabled = true;
                 try
                 {
                     //判断文件是否存在
                     var strExist = Lorririx.API.Common.RequestHandler.GetFileList(string.Format("\\Material\\Store_{0}", StoreId),
-                        System.IO.Path.GetFileName(txtMetrialFile.Text));
+                        System.IO.Path.GetFileName(txtMaterialFile.Text));
                     // When the server already has a file of this name, only the bare name is kept.
                     // The local file is then not uploaded, and the warning label shows.
                     if (!string.IsNullOrEmpty(strExist) && strExist != "BAD")
                     {
                         lblAttNotice.Visible = true;
-                        txtMetrialFile.Text = Path.GetFileName(txtMetrialFile.Text);
+                        txtMaterialFile.Text = Path.GetFileName(txtMaterialFile.Text);
                     }
                     else
                         lblAttNotice.Visible = false;
@@ -766,13 +766,13 @@ namespace Lorririx.NetExam.UI
                 ucMsg1.ShowMsg("正在打开附件...", 999);
                 // A bare name is first downloaded from the store folder into TEMP under the
                 // application path. A rooted path is opened directly from disk.
-                if (!Path.IsPathRooted(txtMetrialFile.Text))
+                if (!Path.IsPathRooted(txtMaterialFile.Text))
                 {
-                    path = SysEnv.AppPath + "\\TEMP\\" + txtMetrialFile.Text;
-                    Lorririx.API.Common.FileTransfer.DownFile(path, "\\Material\\Store_" + StoreId + "\\" + txtMetrialFile.Text);
+                    path = SysEnv.AppPath + "\\TEMP\\" + txtMaterialFile.Text;
+                    Lorririx.API.Common.FileTransfer.DownFile(path, "\\Material\\Store_" + StoreId + "\\" + txtMaterialFile.Text);
                 }
                 else
-                    path = txtMetrialFile.Text;
+                    path = txtMaterialFile.Text;
                 if (File.Exists(path))
                 {
                     try
@@ -1014,9 +1014,9 @@ namespace Lorririx.NetExam.UI
             
         }
 
-        private void txtMetrialFile_TextChanged(object sender, EventArgs e)
+        private void txtMaterialFile_TextChanged(object sender, EventArgs e)
         {
-            btnOpen.Enabled = txtMetrialFile.Text.Trim() != string.Empty;
+            btnOpen.Enabled = txtMaterialFile.Text.Trim() != string.Empty;
         }
 
         private void txtInput_TextChanged(object sender, EventArgs e)
@@ -1052,7 +1052,7 @@ namespace Lorririx.NetExam.UI
         private TableLayoutPanel tblPnlAnswerEditor;
         private Panel panel6;
         private CheckBox chkAnswerOrderOption;
-        private Label lblAnwerTitle;
+        private Label lblAnswerTitle;
         private Panel pnlSingleAnswer;
         private RadioButton rdbSingleF;
         private RadioButton rdbSingleE;
@@ -1066,7 +1066,7 @@ namespace Lorririx.NetExam.UI
         private TextBox txtSingleOption4;
         private RadioButton rdbSingleA;
         private TextBox txtSingleOption2;
-        private TextBox txtMetrialFile;
+        private TextBox txtMaterialFile;
         private Label lblImageFile;
         private ToolStrip toolStrip1;
         private ToolStripButton btnSave;
@@ -1119,7 +1119,7 @@ namespace Lorririx.NetExam.UI
         private ToolStripComboBox cmbEasyLevel;
         private ToolStripButton btnSetKownPoint;
         private Panel pnlOprate;
-        private System.Windows.Forms.Panel pnlMetiar;
+        private System.Windows.Forms.Panel pnlMaterial;
         private Button btnBrowse;
         private Button btnOpen;
         private ToolTip toolTip1;
@@ -1182,7 +1182,7 @@ namespace Lorririx.NetExam.UI
             this.panel6 = new System.Windows.Forms.Panel();
             this.lblNotice = new System.Windows.Forms.Label();
             this.chkAnswerOrderOption = new System.Windows.Forms.CheckBox();
-            this.lblAnwerTitle = new System.Windows.Forms.Label();
+            this.lblAnswerTitle = new System.Windows.Forms.Label();
             this.pnlInput = new System.Windows.Forms.Panel();
             this.txtInput = new System.Windows.Forms.TextBox();
             this.label5 = new System.Windows.Forms.Label();
@@ -1191,7 +1191,7 @@ namespace Lorririx.NetExam.UI
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.numInputTime = new System.Windows.Forms.NumericUpDown();
-            this.pnlMetiar = new System.Windows.Forms.Panel();
+            this.pnlMaterial = new System.Windows.Forms.Panel();
             this.label8 = new System.Windows.Forms.Label();
             this.label7 = new System.Windows.Forms.Label();
             this.txtRepeatFlag = new System.Windows.Forms.TextBox();
@@ -1201,7 +1201,7 @@ namespace Lorririx.NetExam.UI
             this.txtAnalytic = new System.Windows.Forms.TextBox();
             this.btnOpen = new System.Windows.Forms.Button();
             this.btnBrowse = new System.Windows.Forms.Button();
-            this.txtMetrialFile = new System.Windows.Forms.TextBox();
+            this.txtMaterialFile = new System.Windows.Forms.TextBox();
             this.lblImageFile = new System.Windows.Forms.Label();
             this.pnlMultiAnswer = new System.Windows.Forms.Panel();
             this.txtMultiOption6 = new System.Windows.Forms.TextBox();
@@ -1277,7 +1277,7 @@ namespace Lorririx.NetExam.UI
             this.panel6.SuspendLayout();
             this.pnlInput.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numInputTime)).BeginInit();
-            this.pnlMetiar.SuspendLayout();
+            this.pnlMaterial.SuspendLayout();
             this.pnlMultiAnswer.SuspendLayout();
             this.pnlBlankAnswer.SuspendLayout();
             this.pnlApply.SuspendLayout();
@@ -1323,7 +1323,7 @@ namespace Lorririx.NetExam.UI
             // pnlSingleEditor
             // 
             this.pnlSingleEditor.Controls.Add(this.tblPnlAnswerEditor);
-            this.pnlSingleEditor.Controls.Add(this.pnlMetiar);
+            this.pnlSingleEditor.Controls.Add(this.pnlMaterial);
             this.pnlSingleEditor.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlSingleEditor.Location = new System.Drawing.Point(5, 5);
             this.pnlSingleEditor.Name = "pnlSingleEditor";
@@ -1504,7 +1504,7 @@ namespace Lorririx.NetExam.UI
             // 
             this.panel6.Controls.Add(this.lblNotice);
             this.panel6.Controls.Add(this.chkAnswerOrderOption);
-            this.panel6.Controls.Add(this.lblAnwerTitle);
+            this.panel6.Controls.Add(this.lblAnswerTitle);
             this.panel6.Controls.Add(this.pnlInput);
             this.panel6.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel6.Location = new System.Drawing.Point(4, 4);
@@ -1533,14 +1533,14 @@ namespace Lorririx.NetExam.UI
             this.chkAnswerOrderOption.UseVisualStyleBackColor = true;
             this.chkAnswerOrderOption.Visible = false;
             // 
-            // lblAnwerTitle
+            // lblAnswerTitle
             // 
-            this.lblAnwerTitle.AutoSize = true;
-            this.lblAnwerTitle.Location = new System.Drawing.Point(8, 1);
-            this.lblAnwerTitle.Name = "lblAnwerTitle";
-            this.lblAnwerTitle.Size = new System.Drawing.Size(53, 12);
-            this.lblAnwerTitle.TabIndex = 0;
-            this.lblAnwerTitle.Text = "标准答案";
+            this.lblAnswerTitle.AutoSize = true;
+            this.lblAnswerTitle.Location = new System.Drawing.Point(8, 1);
+            this.lblAnswerTitle.Name = "lblAnswerTitle";
+            this.lblAnswerTitle.Size = new System.Drawing.Size(53, 12);
+            this.lblAnswerTitle.TabIndex = 0;
+            this.lblAnswerTitle.Text = "标准答案";
             // 
             // pnlInput
             // 
@@ -1625,25 +1625,25 @@ namespace Lorririx.NetExam.UI
             this.numInputTime.Size = new System.Drawing.Size(53, 21);
             this.numInputTime.TabIndex = 0;
             // 
-            // pnlMetiar
+            // pnlMaterial
             // 
-            this.pnlMetiar.Controls.Add(this.txtRepeatFlag);
-            this.pnlMetiar.Controls.Add(this.label8);
-            this.pnlMetiar.Controls.Add(this.label7);
-            this.pnlMetiar.Controls.Add(this.lblAttNotice);
-            this.pnlMetiar.Controls.Add(this.label3);
-            this.pnlMetiar.Controls.Add(this.txtAnalytic);
-            this.pnlMetiar.Controls.Add(this.btnOpen);
-            this.pnlMetiar.Controls.Add(this.btnBrowse);
-            this.pnlMetiar.Controls.Add(this.txtMetrialFile);
-            this.pnlMetiar.Controls.Add(this.lblImageFile);
-            this.pnlMetiar.Controls.Add(this.pictureBox1);
-            this.pnlMetiar.Controls.Add(this.label6);
-            this.pnlMetiar.Dock = System.Windows.Forms.DockStyle.Right;
-            this.pnlMetiar.Location = new System.Drawing.Point(589, 0);
-            this.pnlMetiar.Name = "pnlMetiar";
-            this.pnlMetiar.Size = new System.Drawing.Size(283, 287);
-            this.pnlMetiar.TabIndex = 41;
+            this.pnlMaterial.Controls.Add(this.txtRepeatFlag);
+            this.pnlMaterial.Controls.Add(this.label8);
+            this.pnlMaterial.Controls.Add(this.label7);
+            this.pnlMaterial.Controls.Add(this.lblAttNotice);
+            this.pnlMaterial.Controls.Add(this.label3);
+            this.pnlMaterial.Controls.Add(this.txtAnalytic);
+            this.pnlMaterial.Controls.Add(this.btnOpen);
+            this.pnlMaterial.Controls.Add(this.btnBrowse);
+            this.pnlMaterial.Controls.Add(this.txtMaterialFile);
+            this.pnlMaterial.Controls.Add(this.lblImageFile);
+            this.pnlMaterial.Controls.Add(this.pictureBox1);
+            this.pnlMaterial.Controls.Add(this.label6);
+            this.pnlMaterial.Dock = System.Windows.Forms.DockStyle.Right;
+            this.pnlMaterial.Location = new System.Drawing.Point(589, 0);
+            this.pnlMaterial.Name = "pnlMaterial";
+            this.pnlMaterial.Size = new System.Drawing.Size(283, 287);
+            this.pnlMaterial.TabIndex = 41;
             // 
             // label8
             // 
@@ -1746,19 +1746,19 @@ namespace Lorririx.NetExam.UI
             this.btnBrowse.UseVisualStyleBackColor = true;
             this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
-            // txtMetrialFile
+            // txtMaterialFile
             // 
-            this.txtMetrialFile.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.txtMaterialFile.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtMetrialFile.BackColor = System.Drawing.Color.White;
-            this.txtMetrialFile.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.txtMetrialFile.Location = new System.Drawing.Point(8, 34);
-            this.txtMetrialFile.MaxLength = 200;
-            this.txtMetrialFile.Multiline = true;
-            this.txtMetrialFile.Name = "txtMetrialFile";
-            this.txtMetrialFile.Size = new System.Drawing.Size(265, 19);
-            this.txtMetrialFile.TabIndex = 1;
-            this.txtMetrialFile.TextChanged += new System.EventHandler(this.txtMetrialFile_TextChanged);
+            this.txtMaterialFile.BackColor = System.Drawing.Color.White;
+            this.txtMaterialFile.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.txtMaterialFile.Location = new System.Drawing.Point(8, 34);
+            this.txtMaterialFile.MaxLength = 200;
+            this.txtMaterialFile.Multiline = true;
+            this.txtMaterialFile.Name = "txtMaterialFile";
+            this.txtMaterialFile.Size = new System.Drawing.Size(265, 19);
+            this.txtMaterialFile.TabIndex = 1;
+            this.txtMaterialFile.TextChanged += new System.EventHandler(this.txtMaterialFile_TextChanged);
             // 
             // lblImageFile
             // 
@@ -2469,8 +2469,8 @@ namespace Lorririx.NetExam.UI
             this.pnlInput.ResumeLayout(false);
             this.pnlInput.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numInputTime)).EndInit();
-            this.pnlMetiar.ResumeLayout(false);
-            this.pnlMetiar.PerformLayout();
+            this.pnlMaterial.ResumeLayout(false);
+            this.pnlMaterial.PerformLayout();
             this.pnlMultiAnswer.ResumeLayout(false);
             this.pnlMultiAnswer.PerformLayout();
             this.pnlBlankAnswer.ResumeLayout(false);
