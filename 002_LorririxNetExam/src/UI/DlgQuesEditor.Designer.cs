@@ -691,7 +691,7 @@ namespace Lorririx.NetExam.UI
             this.btnBlankUp.Size = new System.Drawing.Size(24, 23);
             this.btnBlankUp.TabIndex = 19;
             this.btnBlankUp.UseVisualStyleBackColor = true;
-            this.btnBlankUp.Click += new System.EventHandler(this.btnUp_Click);
+            this.btnBlankUp.Click += new System.EventHandler(this.btnBlankUp_Click);
             // 
             // txtBlankAnswer6
             // 

@@ -594,7 +594,7 @@ namespace Lorririx.NetExam.UI
           cmbEasyLevel.SelectedIndex= Func.ConvertToInt32(levelCode);
         }
         #region 向前翻页
-        private void btnUp_Click(object sender, EventArgs e)
+        private void btnBlankUp_Click(object sender, EventArgs e)
         {
             // At idx 0 there is no earlier page.
             if (idx > 0)

@@ -661,7 +661,7 @@ namespace Lorririx.NetExam.UI
         /// <summary>
         /// 向上滚动
         /// </summary>
-        private void btnUp_Click(object sender, EventArgs e)
+        private void btnBlankUp_Click(object sender, EventArgs e)
         {
             // Paging up stops at idx 0, the first page of blanks.
             if (idx > 0)
@@ -721,7 +721,7 @@ namespace Lorririx.NetExam.UI
             this.btnSave.Enabled = this.editor1.BodyText.Trim() != "";
         }
 
-        private void DlgQuesEditor_FormClosing(object sender, FormClosingEventArgs e)
+        private void DlgQuestionEditor_FormClosing(object sender, FormClosingEventArgs e)
         {
             // The dialog result is set while closing, so any question added or knowledge point
             // changed in this session reports OK to the caller.
@@ -877,7 +877,7 @@ namespace Lorririx.NetExam.UI
             }
         }
 
-        private void DlgQuesEditor_KeyUp(object sender, KeyEventArgs e)
+        private void DlgQuestionEditor_KeyUp(object sender, KeyEventArgs e)
         {
             // KeyPreview is on, so Ctrl+S, PageUp and PageDown work from any child control.
             if (e.Modifiers == Keys.Control && e.KeyCode == Keys.S)
@@ -1961,7 +1961,7 @@ namespace Lorririx.NetExam.UI
             this.btnBlankUp.Size = new System.Drawing.Size(24, 23);
             this.btnBlankUp.TabIndex = 19;
             this.btnBlankUp.UseVisualStyleBackColor = true;
-            this.btnBlankUp.Click += new System.EventHandler(this.btnUp_Click);
+            this.btnBlankUp.Click += new System.EventHandler(this.btnBlankUp_Click);
             // 
             // txtBlankAnswer6
             // 
@@ -2456,8 +2456,8 @@ namespace Lorririx.NetExam.UI
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "题目编辑器";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DlgQuesEditor_FormClosing);
-            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.DlgQuesEditor_KeyUp);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DlgQuestionEditor_FormClosing);
+            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.DlgQuestionEditor_KeyUp);
             this.pnlOption.ResumeLayout(false);
             this.pnlQuestionEditor.ResumeLayout(false);
             this.pnlSingleEditor.ResumeLayout(false);
