@@ -156,7 +156,7 @@ namespace Lorririx.NetExam.UI
 
                 // Upper-cased so keys stored in lower case still match the option letters.
                 string strKey = entity.Key.ToUpper();
-                string[] arr;
+                string[] answers;
                 System.Data.DataTable dt;
                 switch (entity.questionType)
                 {
@@ -208,10 +208,10 @@ namespace Lorririx.NetExam.UI
                         // with "a" and slot 1 with "b#c", where '#' separates alternative answers
                         // within one blank. Only the first six slots are shown until the user
                         // pages.
-                        arr = entity.Key.Split('|');
-                        for (int i = 0; i < arr.Length; i++)
+                        answers = entity.Key.Split('|');
+                        for (int i = 0; i < answers.Length; i++)
                         {
-                            arrBlank[i] = arr[i];
+                            arrBlank[i] = answers[i];
                         }
                         txtBlankAnswer1.Text = arrBlank[0];
                         txtBlankAnswer2.Text = arrBlank[1];

@@ -202,10 +202,10 @@ namespace Lorririx.NetExam.UI
                         // The stored fill-in key is split on '|' back into arrBlank. This is the
                         // reverse of the join done in btnSave_Click. Each piece fills the slot of
                         // the same index, so only the first six show until the user pages down.
-                        string[] strArray = question.Key.Split('|');
-                        for (int i = 0; i < strArray.Length; i++)
+                        string[] answers = question.Key.Split('|');
+                        for (int i = 0; i < answers.Length; i++)
                         {
-                            arrBlank[i] = strArray[i];
+                            arrBlank[i] = answers[i];
                         }
                         txtBlankAnswer1.Text = arrBlank[0];
                         txtBlankAnswer2.Text = arrBlank[1];
@@ -587,31 +587,31 @@ namespace Lorririx.NetExam.UI
                     ucMsg1.ShowMsg("正在上传附件...", 999);
                     // Attachments live under \Material\Store_<StoreId>. For example, store 12 and
                     // a.mp3 gives \Material\Store_12\a.mp3.
-                    var strExist = Lorririx.API.Common.RequestHandler.GetFileList(string.Format("\\Material\\Store_{0}", StoreId),
+                    var reply = Lorririx.API.Common.RequestHandler.GetFileList(string.Format("\\Material\\Store_{0}", StoreId),
                         System.IO.Path.GetFileName(fileName));
                     // Upload runs only when the server reports no file of that name, either empty
                     // or "BAD". An existing name counts as success and is not overwritten.
-                    if (string.IsNullOrEmpty(strExist) || strExist == "BAD")
+                    if (string.IsNullOrEmpty(reply) || reply == "BAD")
                     {
                         // Sending is tried up to three times. "TRANSEND" from SendFile means the
                         // transfer finished, and that result is mapped to "OK".
-                        for (int i1 = 0; i1 < 3; i1++)
+                        for (int attempt = 0; attempt < 3; attempt++)
                         {
-                            strExist = Lorririx.API.Common.FileTransfer.SendFile(fileName,
+                            reply = Lorririx.API.Common.FileTransfer.SendFile(fileName,
                                 string.Format("\\Material\\Store_{0}\\{1}", StoreId, System.IO.Path.GetFileName(fileName)));
-                            if (strExist == "TRANSEND")
+                            if (reply == "TRANSEND")
                             {
-                                strExist = "OK";
+                                reply = "OK";
                                 break;
                             }
                         }
                     }
                     else
-                        strExist = "OK";
+                        reply = "OK";
 
                     this.Enabled = true;
                     ucMsg1.CloseMsg();
-                    return strExist == "OK";
+                    return reply == "OK";
                 }
                 return true;
             }
@@ -915,25 +915,25 @@ namespace Lorririx.NetExam.UI
             // (5). Otherwise the result is an empty string.
             if (pnlStep.Visible)
             {
-                string strTemp = editor1.BodyHtml;
-                if (string.IsNullOrEmpty(strTemp))
+                string body = editor1.BodyHtml;
+                if (string.IsNullOrEmpty(body))
                 {
-                    strTemp = getOprateNotice(ucOprate1.OprateType);
-                    strContent = strTemp + "¶";
+                    body = getOprateNotice(ucOprate1.OprateType);
+                    strContent = body + "¶";
                 }
                 else
                 {
                     //判断是否包含已生成的题干，如果已生成则除去题干，只获取原题
-                    int idx = strTemp.IndexOf("¶");
+                    int idx = body.IndexOf("¶");
                     // The test is idx > 0, so a marker at position 0 is treated as absent, and the
                     // whole text is kept.
                     if (idx > 0)
                     {
-                        strContent = strTemp.Substring(0, idx) + "¶";
+                        strContent = body.Substring(0, idx) + "¶";
                     }
                     else
                     {
-                        strContent = strTemp + "¶";
+                        strContent = body + "¶";
                     }
                 }
                 // Step controls are docked Top and brought to the front, so the last added sits
