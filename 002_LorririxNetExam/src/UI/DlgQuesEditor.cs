@@ -278,7 +278,7 @@ namespace Lorririx.NetExam.UI
 
             lblImageFile.Visible = true;
            
-            lblAnswerTitle.Text = "选项及答案"; ;
+            lblAnswerTitle.Text = "选项及答案";
             ucEditor1.Reset();
 
             string strQuesType = cmbQuesType.ComboBox.SelectedValue.ToString();
@@ -300,7 +300,7 @@ namespace Lorririx.NetExam.UI
             }
             else if (strQuesType == "4")
             {
-                tblPnlAnswerEditor.Controls.Add((Panel)pnlBlankAnswer, 0, 1);
+                tblPnlAnswerEditor.Controls.Add(pnlBlankAnswer, 0, 1);
 
                 lblFillNotice.Text = "(每空中有多个可选答案时请以“#”分隔)";
                 lblFillNotice.Visible = chkAnswerOrderOption.Visible = true;
