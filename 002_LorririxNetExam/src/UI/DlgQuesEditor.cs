@@ -146,7 +146,7 @@ namespace Lorririx.NetExam.UI
                 if(entity.questionType != "")
                 cmbQuesType.ComboBox.SelectedValue = entity.questionType;
 
-                txtMetrialFile.Text = entity.imageFile;
+                txtMaterialFile.Text = entity.imageFile;
                 txtAnalytic.Text = entity.Analytic;
 
                 cmbKownPoint.ComboBox.SelectedValue = entity.knowPoint;
@@ -156,7 +156,7 @@ namespace Lorririx.NetExam.UI
 
                 // Upper-cased so keys stored in lower case still match the option letters.
                 string strKey = entity.Key.ToUpper();
-                string[] arr;
+                string[] answers;
                 System.Data.DataTable dt;
                 switch (entity.questionType)
                 {
@@ -208,10 +208,10 @@ namespace Lorririx.NetExam.UI
                         // with "a" and slot 1 with "b#c", where '#' separates alternative answers
                         // within one blank. Only the first six slots are shown until the user
                         // pages.
-                        arr = entity.Key.Split('|');
-                        for (int i = 0; i < arr.Length; i++)
+                        answers = entity.Key.Split('|');
+                        for (int i = 0; i < answers.Length; i++)
                         {
-                            arrBlank[i] = arr[i];
+                            arrBlank[i] = answers[i];
                         }
                         txtBlankAnswer1.Text = arrBlank[0];
                         txtBlankAnswer2.Text = arrBlank[1];
@@ -278,7 +278,7 @@ namespace Lorririx.NetExam.UI
 
             lblImageFile.Visible = true;
            
-            lblAnwerTitle.Text = "选项及答案"; ;
+            lblAnswerTitle.Text = "选项及答案";
             ucEditor1.Reset();
 
             string strQuesType = cmbQuesType.ComboBox.SelectedValue.ToString();
@@ -300,7 +300,7 @@ namespace Lorririx.NetExam.UI
             }
             else if (strQuesType == "4")
             {
-                tblPnlAnswerEditor.Controls.Add((Panel)pnlBlankAnswer, 0, 1);
+                tblPnlAnswerEditor.Controls.Add(pnlBlankAnswer, 0, 1);
 
                 lblFillNotice.Text = "(每空中有多个可选答案时请以“#”分隔)";
                 lblFillNotice.Visible = chkAnswerOrderOption.Visible = true;
@@ -351,7 +351,7 @@ namespace Lorririx.NetExam.UI
         {
             QuestionId = "";
             ucEditor1.Clear();
-            txtMetrialFile.Clear();
+            txtMaterialFile.Clear();
 
             txtApply.Clear();
             ResetContainer(pnlBlankAnswer);
@@ -394,7 +394,7 @@ namespace Lorririx.NetExam.UI
                     question.questionType = cmbQuesType.ComboBox.SelectedValue.ToString();
                     question.questionDescript = ucEditor1.Content;
                     question.questionContent = ucEditor1.Rtf;
-                    question.imageFile = txtMetrialFile.Text;
+                    question.imageFile = txtMaterialFile.Text;
                     // Difficulty is stored as the combo index: "0" easy, "1" medium, "2" hard.
                     question.easyLevel = GetEasyLevel();
                     question.knowPoint = getKownPoint();
@@ -496,7 +496,7 @@ namespace Lorririx.NetExam.UI
 
                             // The attachment is uploaded only after the database write succeeds. A
                             // failed upload keeps the form's contents so the user can save again.
-                            bool bUpload = uploadMeterial(question.imageFile);
+                            bool bUpload = uploadMaterial(question.imageFile);
 
                             if (!bUpload)                            
                                 ucMsg1.Show("附件上传失败，请重新保存。",2);                            
@@ -524,7 +524,7 @@ namespace Lorririx.NetExam.UI
                       
                         if (isOk)
                         {
-                            bool bUpload = uploadMeterial(question.imageFile);
+                            bool bUpload = uploadMaterial(question.imageFile);
                             if (!bUpload)
                                 ucMsg1.Show("附件上传失败，请重新保存。",2);
                             else
@@ -552,7 +552,7 @@ namespace Lorririx.NetExam.UI
         /// Only a rooted local path is uploaded, to \Material\Store_{StoreId}\{file name}. An empty
         /// path, or a bare name already stored, counts as success. Any exception counts as failure.
         /// </summary>
-        private bool uploadMeterial(string fileName)
+        private bool uploadMaterial(string fileName)
         {
             try
             {
@@ -594,7 +594,7 @@ namespace Lorririx.NetExam.UI
           cmbEasyLevel.SelectedIndex= Func.ConvertToInt32(levelCode);
         }
         #region 向前翻页
-        private void btnUp_Click(object sender, EventArgs e)
+        private void btnBlankUp_Click(object sender, EventArgs e)
         {
             // At idx 0 there is no earlier page.
             if (idx > 0)
@@ -671,11 +671,11 @@ namespace Lorririx.NetExam.UI
         #region 文件浏览
         private void btnBrowse_Click(object sender, EventArgs e)
         {
-            OpenFileDialog ofdMetir = new OpenFileDialog();
-            ofdMetir.Filter = "所有文件|*.*|word文档(*.doc)|*.doc;*.rtf|excel文档(*.xls)|*.xls|音频文件(*.wma,*.wav,*.mp3)|*.wma;*.wav;*.mp3|视频文件（*.wmv,*.avi,*.mp3,*.mp4）|*.wmv;*.avi;*.mp3;*.mp4";
-            if (ofdMetir.ShowDialog() == DialogResult.OK)
+            OpenFileDialog ofdMaterial = new OpenFileDialog();
+            ofdMaterial.Filter = "所有文件|*.*|word文档(*.doc)|*.doc;*.rtf|excel文档(*.xls)|*.xls|音频文件(*.wma,*.wav,*.mp3)|*.wma;*.wav;*.mp3|视频文件（*.wmv,*.avi,*.mp3,*.mp4）|*.wmv;*.avi;*.mp3;*.mp4";
+            if (ofdMaterial.ShowDialog() == DialogResult.OK)
             {
-                txtMetrialFile.Text = ofdMetir.FileName;
+                txtMaterialFile.Text = ofdMaterial.FileName;
                 btnOpen.Enabled = true;
             }
         }
@@ -684,11 +684,11 @@ namespace Lorririx.NetExam.UI
         #region 文件打开
         private void btnOpen_Click(object sender, EventArgs e)
         {
-            if (File.Exists(txtMetrialFile.Text))
+            if (File.Exists(txtMaterialFile.Text))
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(txtMetrialFile.Text);
+                    System.Diagnostics.Process.Start(txtMaterialFile.Text);
                 }
                 catch (Exception ex)
                 {
