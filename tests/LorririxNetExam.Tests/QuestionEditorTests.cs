@@ -446,7 +446,7 @@ namespace LorririxNetExam.Tests
             Assert.Equal(new[] { "唐代诗歌", "元曲" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal(new[] { "TS", "", "TS" }, Bank(storeId).Select(r => r["KnowRange"]));
 
-            Assert.Empty(Ui.Modal(() => { Ui.Click(editor, "btnAddKwon_Click"); Ui.Click(editor, "btnAddKwon_Click"); }));
+            Assert.Empty(Ui.Modal(() => { Ui.Click(editor, "btnAddKnow_Click"); Ui.Click(editor, "btnAddKnow_Click"); }));
             Assert.Equal(new[] { "唐代诗歌", "元曲", "未命名1", "未命名2" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             tree.SelectedNode = tree.Nodes[0].Nodes[0];
             Ui.Modal(() => Ui.Click(editor, "btnDelKnow_Click"));

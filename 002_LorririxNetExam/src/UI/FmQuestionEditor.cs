@@ -132,7 +132,7 @@ namespace Lorririx.NetExam.UI
         private DataGridViewTextBoxColumn ColFile;
         private DataGridViewTextBoxColumn ColRepeatFlag;
         private Panel panel1;
-        private Label btnAddKwon;
+        private Label btnAddKnow;
         private Label btnDelKnow;
         private Label btnSetKown;
         /// <summary>
@@ -321,13 +321,13 @@ namespace Lorririx.NetExam.UI
             dvQuestion.RowFilter = "QuesType = '" + questionType + "'" + KownFilter + EasyFilter;
 
             //修改gridview标题
-            LayoutGriedViewColumnText();
+            LayoutGridViewColumnText();
         }
 
         /// <summary>
         /// 根据题型, 调整 gridview 的内容和显示方式
         /// </summary>
-        private void LayoutGriedViewColumnText()
+        private void LayoutGridViewColumnText()
         {
             // The answer, knowledge point and file columns and the A header are reset here because
             // type 7 changes them. Every other case relies on these defaults.
@@ -1119,7 +1119,7 @@ namespace Lorririx.NetExam.UI
             mniDelKnow_Click(sender, e);
         }
 
-        private void btnAddKwon_Click(object sender, EventArgs e)
+        private void btnAddKnow_Click(object sender, EventArgs e)
         {
             mniAddKnow_Click(sender, e);
         }
@@ -1311,7 +1311,7 @@ namespace Lorririx.NetExam.UI
             this.panel1 = new System.Windows.Forms.Panel();
             this.btnSetKown = new System.Windows.Forms.Label();
             this.btnDelKnow = new System.Windows.Forms.Label();
-            this.btnAddKwon = new System.Windows.Forms.Label();
+            this.btnAddKnow = new System.Windows.Forms.Label();
             this.tvKnow = new System.Windows.Forms.TreeView();
             this.contextMenuStrip2 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mniAddKnow = new System.Windows.Forms.ToolStripMenuItem();
@@ -2243,7 +2243,7 @@ namespace Lorririx.NetExam.UI
             this.panel1.BackColor = System.Drawing.Color.White;
             this.panel1.Controls.Add(this.btnSetKown);
             this.panel1.Controls.Add(this.btnDelKnow);
-            this.panel1.Controls.Add(this.btnAddKwon);
+            this.panel1.Controls.Add(this.btnAddKnow);
             this.panel1.Location = new System.Drawing.Point(102, 2);
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(66, 20);
@@ -2270,15 +2270,15 @@ namespace Lorririx.NetExam.UI
             this.btnDelKnow.TabIndex = 1;
             this.btnDelKnow.Click += new System.EventHandler(this.btnDelKnow_Click);
             // 
-            // btnAddKwon
+            // btnAddKnow
             // 
-            this.btnAddKwon.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.btnAddKwon.Image = ((System.Drawing.Image)(resources.GetObject("btnAddKwon.Image")));
-            this.btnAddKwon.Location = new System.Drawing.Point(3, 1);
-            this.btnAddKwon.Name = "btnAddKwon";
-            this.btnAddKwon.Size = new System.Drawing.Size(18, 18);
-            this.btnAddKwon.TabIndex = 0;
-            this.btnAddKwon.Click += new System.EventHandler(this.btnAddKwon_Click);
+            this.btnAddKnow.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnAddKnow.Image = ((System.Drawing.Image)(resources.GetObject("btnAddKnow.Image")));
+            this.btnAddKnow.Location = new System.Drawing.Point(3, 1);
+            this.btnAddKnow.Name = "btnAddKnow";
+            this.btnAddKnow.Size = new System.Drawing.Size(18, 18);
+            this.btnAddKnow.TabIndex = 0;
+            this.btnAddKnow.Click += new System.EventHandler(this.btnAddKnow_Click);
             // 
             // tvKnow
             // 
