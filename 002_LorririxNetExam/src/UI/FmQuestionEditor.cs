@@ -532,10 +532,10 @@ namespace Lorririx.NetExam.UI
         {
             // Runs once the target bank is chosen in the dialog. Each selected row is rebuilt as
             // an entity and added to that bank.
-            foreach (DataGridViewRow evt in dgvQuestion.SelectedRows)
+            foreach (DataGridViewRow gridRow in dgvQuestion.SelectedRows)
             {
                 question = new QuestionEntity();
-                DataRow row = dvQuestion[evt.Index].Row;
+                DataRow row = dvQuestion[gridRow.Index].Row;
                 question.questionID = row["QuesId"].ToString();
                 question.questionType = row["QuesType"].ToString().Trim();
                 question.questionDescript = row["Descript"].ToString().Trim();
@@ -574,10 +574,10 @@ namespace Lorririx.NetExam.UI
         {
             // Works like QuestionCopy, but each row is also removed from this bank once the add
             // succeeds.
-            foreach (DataGridViewRow evt in dgvQuestion.SelectedRows)
+            foreach (DataGridViewRow gridRow in dgvQuestion.SelectedRows)
             {
                 question = new QuestionEntity();
-                DataRow row = dvQuestion[evt.Index].Row;
+                DataRow row = dvQuestion[gridRow.Index].Row;
                 question.questionID = row["QuesId"].ToString();
                 question.questionType = row["QuesType"].ToString().Trim();
                 question.questionDescript = row["Descript"].ToString().Trim();
@@ -811,12 +811,12 @@ namespace Lorririx.NetExam.UI
             // Only the first dropped file is imported.
             string[] FilesDropped = (string[])e.Data.GetData(DataFormats.FileDrop);
             DataTable dt = null;
-            DataImport ip = new DataImport();
+            DataImport dataImport = new DataImport();
             QuestionBll bll = new QuestionBll();
             try
             {
                 //读取文件生成新的数据表
-                dt = ip.ImportFromExcelOrWord(FilesDropped[0]);
+                dt = dataImport.ImportFromExcelOrWord(FilesDropped[0]);
 
                 //变换列名称
                 Dictionary<string, string> cols = QuestionFieldBinder.getQuestionColumnDictionary();
@@ -1130,11 +1130,11 @@ namespace Lorririx.NetExam.UI
         /// </summary>
         private void tvKnow_MouseDown(object sender, MouseEventArgs e)
         {
-            TreeViewHitTestInfo f;
-            f = tvKnow.HitTest(e.X, e.Y);
-            if (f.Node != null)
+            TreeViewHitTestInfo hit;
+            hit = tvKnow.HitTest(e.X, e.Y);
+            if (hit.Node != null)
             {
-                tvKnow.SelectedNode = f.Node;
+                tvKnow.SelectedNode = hit.Node;
             }
             else
             {
