@@ -413,7 +413,7 @@ namespace Lorririx.NetExam.BLL
             {
                 for (int i = 0; i < lstFields.Count; i++)
                 {
-                    MyListItem fd = (MyListItem)lstFields[i];
+                    MyListItem fd = lstFields[i];
                     // A source column is matched automatically when its name equals either the
                     // display text or the value of a system field. The first match wins.
                     if (dr.Cells["colSourceField"].Value.ToString().Trim() == fd.TextField || dr.Cells["colSourceField"].Value.ToString().Trim() == fd.ValueField)
