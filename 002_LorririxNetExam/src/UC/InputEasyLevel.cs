@@ -284,12 +284,12 @@ namespace Lorririx.NetExam.UC
 		}
 		private void ShowNotice()
 		{
-			DateTime dt1 = new DateTime();															//定义时间变量
+			DateTime limitTime = new DateTime();															//定义时间变量
 			// Reads the timelimit left by GetLimitedTime, so that must run first. It shows a time
 			// of day, so 300 s prints as 0:05:00 in the culture's format and 24 hours or more
 			// wraps.
-			dt1 = dt1.AddSeconds (timelimit) ;														//取得录入限定的时间
-			lbTextInfo.Text = "您选择的这道文字录入题共有："+iTextLength+" 个字，录入时间限制是:"+dt1.ToLongTimeString();//时间格式化						
+			limitTime = limitTime.AddSeconds (timelimit) ;														//取得录入限定的时间
+			lbTextInfo.Text = "您选择的这道文字录入题共有："+iTextLength+" 个字，录入时间限制是:"+limitTime.ToLongTimeString();//时间格式化						
 		}
 
 		private void numEasy_ValueChanged(object sender, System.EventArgs e)
