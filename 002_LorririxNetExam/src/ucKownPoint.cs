@@ -28,23 +28,23 @@ namespace Lorririx.NetExam
 		/// <summary>
 		/// 值显示字段
 		/// </summary>
-		public string DisplayMemeber
+		public string DisplayMember
 		{
 			set{displayMember = value;}
 		}
 		/// <summary>
 		/// 知识点值字段
 		/// </summary>
-		public string ValueMemBer
+		public string ValueMember
 		{
 			set{valueMember = value;}
 		}
 		/// <summary>
 		/// 知识点数据源
 		/// </summary>
-		public DataTable DataSourse
+		public DataTable DataSource
 		{
-			// Set DisplayMemeber and ValueMemBer first, because rows are read by those column
+			// Set DisplayMember and ValueMember first, because rows are read by those column
 			// names and a name not in the table makes the lookup throw. Existing items are
 			// dropped, and each value is kept as a string in Tag.
 			set

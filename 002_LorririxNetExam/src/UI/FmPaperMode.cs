@@ -1761,9 +1761,9 @@ namespace Lorririx.NetExam.UI
             if (cmbSourceStore.SelectedValue != null)
             {
                 DataTable dt = pml.ReadKownpoint(cmbSourceStore.SelectedValue.ToString());
-                ucKownPoint12.DisplayMemeber = "MC";
-                ucKownPoint12.ValueMemBer = "DM";
-                if (dt != null) ucKownPoint12.DataSourse = dt;
+                ucKownPoint12.DisplayMember = "MC";
+                ucKownPoint12.ValueMember = "DM";
+                if (dt != null) ucKownPoint12.DataSource = dt;
                 else ucKownPoint12.Clear();
                 tBtnSave.Enabled = true;
             }
