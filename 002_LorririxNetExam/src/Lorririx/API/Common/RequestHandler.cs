@@ -56,8 +56,8 @@ namespace Lorririx.API.Common
         private static byte[] Call(string serverIP, int port, RequestInfo req)
         {
             byte[] reply = SendMsg(serverIP, port, req);
-            string text = Encoding.Default.GetString(reply, 0, Math.Min(reply.Length, ErrorPrefix.Length));
-            if (text == ErrorPrefix)
+            string head = Encoding.Default.GetString(reply, 0, Math.Min(reply.Length, ErrorPrefix.Length));
+            if (head == ErrorPrefix)
                 throw new Exception(Encoding.Default.GetString(reply).Substring(ErrorPrefix.Length));
             return reply;
         }
