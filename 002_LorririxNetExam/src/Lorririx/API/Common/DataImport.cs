@@ -200,8 +200,8 @@ namespace Lorririx.API.Common
         /// </summary>
         public DataTable ImportFromFoxpro(string dbfPath, string tableName)
         {
-            string conn = "Provider=VFPOLEDB.1;Data Source=" + Path.GetDirectoryName(dbfPath) + ";";
-            return Query(new OleDbConnection(conn), "select * from [" + Path.GetFileNameWithoutExtension(dbfPath) + "]");
+            string connString = "Provider=VFPOLEDB.1;Data Source=" + Path.GetDirectoryName(dbfPath) + ";";
+            return Query(new OleDbConnection(connString), "select * from [" + Path.GetFileNameWithoutExtension(dbfPath) + "]");
         }
 
         /// <summary>
@@ -248,14 +248,14 @@ namespace Lorririx.API.Common
         public DataTable ImportFromMySql(string odbcConn, string tableName)
         {
             DbConnectionStringBuilder odbc = new DbConnectionStringBuilder { ConnectionString = odbcConn };
-            MySqlConnectionStringBuilder conn = new MySqlConnectionStringBuilder();
+            MySqlConnectionStringBuilder mySql = new MySqlConnectionStringBuilder();
             foreach (string key in new[] { "SERVER", "PORT", "DATABASE", "UID", "PASSWORD" })
             {
                 object value;
                 if (odbc.TryGetValue(key, out value))
-                    conn[key] = value.ToString().Trim();
+                    mySql[key] = value.ToString().Trim();
             }
-            return Query(new MySqlConnection(conn.ConnectionString), "select * from `" + tableName + "`");
+            return Query(new MySqlConnection(mySql.ConnectionString), "select * from `" + tableName + "`");
         }
 
         /// <summary>
