@@ -44,7 +44,7 @@ namespace Lorririx.API.Common
         }
 
         /// <summary>
-        /// Word文档导入（原为Word自动化）：本机无Word，按同样的题目格式经NPOI读取.docx，不含图片
+        /// Word文档导入：按题目格式经NPOI读取.docx，不含图片
         /// </summary>
         public DataTable ImportFromWord(string docPath)
         {

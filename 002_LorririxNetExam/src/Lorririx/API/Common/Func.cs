@@ -291,7 +291,7 @@ namespace Lorririx.API.Common
         }
 
         /// <summary>
-        /// 以密钥解密。此处不写解密：它只由未接线的调试按钮调用，其密钥在源码中已被隐去。
+        /// 以密钥解密。不提供解密，调用即抛出异常：它只由未接线的调试按钮调用。
         /// </summary>
         public static string md5Decrypt(string cipherText, string key)
         {
