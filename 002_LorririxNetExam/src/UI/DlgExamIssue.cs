@@ -530,7 +530,7 @@ namespace Lorririx.NetExam.UI
             Close ();
         }
 
-        private void txtExamInfoTimeLenght_ValueChanged(object sender, System.EventArgs e)
+        private void txtExamInfoTimeLength_ValueChanged(object sender, System.EventArgs e)
         {
             if (this.txtTimeLen.Value > 0) errorProvider1.SetError(this.lblTimeSpan, "");
             else errorProvider1.SetError(this.lblTimeSpan, "考试时量至少应大于0");
@@ -789,7 +789,7 @@ namespace Lorririx.NetExam.UI
             0,
             0,
             0});
-            this.txtTimeLen.ValueChanged += new System.EventHandler(this.txtExamInfoTimeLenght_ValueChanged);
+            this.txtTimeLen.ValueChanged += new System.EventHandler(this.txtExamInfoTimeLength_ValueChanged);
             // 
             // dtpStopTime
             // 
