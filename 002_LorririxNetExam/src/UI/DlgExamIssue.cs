@@ -487,37 +487,37 @@ namespace Lorririx.NetExam.UI
         /// Reads flags by position. A shorter string leaves the remaining checkboxes at their
         /// current values, and any extra fields are ignored.
         /// </summary>
-        private void setOptionFromString(string str)
+        private void setOptionFromString(string option)
         {
-            string[] r = str.Split('|');
-            for (int i = 0; i < r.Length; i++)
+            string[] flags = option.Split('|');
+            for (int i = 0; i < flags.Length; i++)
             {
                 switch (i)
                 {
                     case 0: //允许考生查看成绩
-                        chkShowResult.Checked = r[i] == "1";
+                        chkShowResult.Checked = flags[i] == "1";
                         break;
                     case 1: //允许考生查看答卷
-                        chkShowPaper.Checked = r[i] == "1";
+                        chkShowPaper.Checked = flags[i] == "1";
 
                         break;
                     case 2: //允许考生下载答卷
-                        chkDownPaper.Checked = r[i] == "1";
+                        chkDownPaper.Checked = flags[i] == "1";
                         break;
                     case 3: //允许考生查看答案
-                        chkAllowSeeKey.Checked = r[i] == "1";
+                        chkAllowSeeKey.Checked = flags[i] == "1";
                         break;
                     case 4://是否开启视频监控
-                        chkMonitor.Checked = r[i] == "1";
+                        chkMonitor.Checked = flags[i] == "1";
                         break;
                     case 5://允许考生查看错题
-                        chkViewErr.Checked = r[i] == "1";
+                        chkViewErr.Checked = flags[i] == "1";
                         break;
                     case 6://选择题打乱选项顺序显示
-                        chkRandomOption.Checked = r[i] == "1";
+                        chkRandomOption.Checked = flags[i] == "1";
                         break;
                     case 7://统一在服务器判卷
-                        chkJudgeOnServer.Checked = r[i] == "1";
+                        chkJudgeOnServer.Checked = flags[i] == "1";
                         break;
                 }
             }
