@@ -372,7 +372,7 @@ namespace Lorririx.NetExam.UI
                 exam.ExamTimeLength = this.txtTimeLen.Value.ToString();
                 exam.ExamModeID = this.cmbModeName.SelectedValue.ToString().Trim();
                 exam.ExamLoginType = "0";
-                exam.TotalScore = (decimal)this.eme.TotalScore;
+                exam.TotalScore = this.eme.TotalScore;
                 exam.PassScore = this.numPassScore.Value;
                 exam.ExamPageType = this.cmbPageType.SelectedIndex.ToString();
                 exam.ExamQuestionStore = this.eme.StoreId;
@@ -390,10 +390,9 @@ namespace Lorririx.NetExam.UI
                 try
                 {
                     //保存考试到数据库
-                    int r = ExamIssueLogic.AddExamInfo(exam);
                     // The schedule is generated only after the insert reports at least one
                     // affected row.
-                    if ( r > 0)
+                    if (ExamIssueLogic.AddExamInfo(exam) > 0)
                     {
                         ExamIssueLogic.GenExamTime(exam.Range, exam.ExamID, exam.ExamStartTime, exam.ExamStopTime, (int)numRetryTimes.Value);
                         MessageBox.Show("考试发布成功。", "成功");
@@ -428,7 +427,7 @@ namespace Lorririx.NetExam.UI
                 exam.ExamTimeLength = this.txtTimeLen.Value.ToString();
                 exam.ExamModeID = this.cmbModeName.SelectedValue.ToString().Trim();
                 exam.ExamLoginType = "0";
-                exam.TotalScore = (decimal)this.eme.TotalScore;
+                exam.TotalScore = this.eme.TotalScore;
                 exam.PassScore = this.numPassScore.Value;
                 exam.ExamPageType = this.cmbPageType.SelectedIndex.ToString();
                 exam.ExamQuestionStore = this.eme.StoreId;
