@@ -372,7 +372,7 @@ namespace Lorririx.NetExam.UI
                 exam.ExamTimeLength = this.txtTimeLen.Value.ToString();
                 exam.ExamModeID = this.cmbModeName.SelectedValue.ToString().Trim();
                 exam.ExamLoginType = "0";
-                exam.TotalScore = (decimal)this.eme.TotalScore;
+                exam.TotalScore = this.eme.TotalScore;
                 exam.PassScore = this.numPassScore.Value;
                 exam.ExamPageType = this.cmbPageType.SelectedIndex.ToString();
                 exam.ExamQuestionStore = this.eme.StoreId;
@@ -390,10 +390,9 @@ namespace Lorririx.NetExam.UI
                 try
                 {
                     //保存考试到数据库
-                    int r = ExamIssueLogic.AddExamInfo(exam);
                     // The schedule is generated only after the insert reports at least one
                     // affected row.
-                    if ( r > 0)
+                    if (ExamIssueLogic.AddExamInfo(exam) > 0)
                     {
                         ExamIssueLogic.GenExamTime(exam.Range, exam.ExamID, exam.ExamStartTime, exam.ExamStopTime, (int)numRetryTimes.Value);
                         MessageBox.Show("考试发布成功。", "成功");
@@ -428,7 +427,7 @@ namespace Lorririx.NetExam.UI
                 exam.ExamTimeLength = this.txtTimeLen.Value.ToString();
                 exam.ExamModeID = this.cmbModeName.SelectedValue.ToString().Trim();
                 exam.ExamLoginType = "0";
-                exam.TotalScore = (decimal)this.eme.TotalScore;
+                exam.TotalScore = this.eme.TotalScore;
                 exam.PassScore = this.numPassScore.Value;
                 exam.ExamPageType = this.cmbPageType.SelectedIndex.ToString();
                 exam.ExamQuestionStore = this.eme.StoreId;
@@ -487,37 +486,37 @@ namespace Lorririx.NetExam.UI
         /// Reads flags by position. A shorter string leaves the remaining checkboxes at their
         /// current values, and any extra fields are ignored.
         /// </summary>
-        private void setOptionFromString(string str)
+        private void setOptionFromString(string option)
         {
-            string[] r = str.Split('|');
-            for (int i = 0; i < r.Length; i++)
+            string[] flags = option.Split('|');
+            for (int i = 0; i < flags.Length; i++)
             {
                 switch (i)
                 {
                     case 0: //允许考生查看成绩
-                        chkShowResult.Checked = r[i] == "1";
+                        chkShowResult.Checked = flags[i] == "1";
                         break;
                     case 1: //允许考生查看答卷
-                        chkShowPaper.Checked = r[i] == "1";
+                        chkShowPaper.Checked = flags[i] == "1";
 
                         break;
                     case 2: //允许考生下载答卷
-                        chkDownPaper.Checked = r[i] == "1";
+                        chkDownPaper.Checked = flags[i] == "1";
                         break;
                     case 3: //允许考生查看答案
-                        chkAllowSeeKey.Checked = r[i] == "1";
+                        chkAllowSeeKey.Checked = flags[i] == "1";
                         break;
                     case 4://是否开启视频监控
-                        chkMonitor.Checked = r[i] == "1";
+                        chkMonitor.Checked = flags[i] == "1";
                         break;
                     case 5://允许考生查看错题
-                        chkViewErr.Checked = r[i] == "1";
+                        chkViewErr.Checked = flags[i] == "1";
                         break;
                     case 6://选择题打乱选项顺序显示
-                        chkRandomOption.Checked = r[i] == "1";
+                        chkRandomOption.Checked = flags[i] == "1";
                         break;
                     case 7://统一在服务器判卷
-                        chkJudgeOnServer.Checked = r[i] == "1";
+                        chkJudgeOnServer.Checked = flags[i] == "1";
                         break;
                 }
             }
@@ -530,7 +529,7 @@ namespace Lorririx.NetExam.UI
             Close ();
         }
 
-        private void txtExamInfoTimeLenght_ValueChanged(object sender, System.EventArgs e)
+        private void txtExamInfoTimeLength_ValueChanged(object sender, System.EventArgs e)
         {
             if (this.txtTimeLen.Value > 0) errorProvider1.SetError(this.lblTimeSpan, "");
             else errorProvider1.SetError(this.lblTimeSpan, "考试时量至少应大于0");
@@ -789,7 +788,7 @@ namespace Lorririx.NetExam.UI
             0,
             0,
             0});
-            this.txtTimeLen.ValueChanged += new System.EventHandler(this.txtExamInfoTimeLenght_ValueChanged);
+            this.txtTimeLen.ValueChanged += new System.EventHandler(this.txtExamInfoTimeLength_ValueChanged);
             // 
             // dtpStopTime
             // 
