@@ -248,14 +248,14 @@ namespace Lorririx.API.Common
         public DataTable ImportFromMySql(string odbcConn, string tableName)
         {
             DbConnectionStringBuilder odbc = new DbConnectionStringBuilder { ConnectionString = odbcConn };
-            MySqlConnectionStringBuilder mySql = new MySqlConnectionStringBuilder();
+            MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder();
             foreach (string key in new[] { "SERVER", "PORT", "DATABASE", "UID", "PASSWORD" })
             {
                 object value;
                 if (odbc.TryGetValue(key, out value))
-                    mySql[key] = value.ToString().Trim();
+                    builder[key] = value.ToString().Trim();
             }
-            return Query(new MySqlConnection(mySql.ConnectionString), "select * from `" + tableName + "`");
+            return Query(new MySqlConnection(builder.ConnectionString), "select * from `" + tableName + "`");
         }
 
         /// <summary>
