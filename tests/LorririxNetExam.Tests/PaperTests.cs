@@ -509,7 +509,7 @@ namespace LorririxNetExam.Tests
 
                 // Picking a question offers the bank's other questions of its type.
                 Ui.Call(view, "SelectQuestion", labels[0]);
-                Ui.Click(viewer, "btnShowExchangePanle_Click");
+                Ui.Click(viewer, "btnShowExchangePanel_Click");
                 DataGridView others = Ui.Get<DataGridView>(viewer, "dgvQuestion");
                 Assert.Equal(4, others.Rows.Count);
                 string newId = others.Rows[3].Cells["ColID"].Value.ToString();

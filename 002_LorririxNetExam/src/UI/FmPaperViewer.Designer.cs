@@ -276,7 +276,7 @@ namespace Lorririx.NetExam.UI
             this.btnShowExchangePanel.Name = "btnShowExchangePanel";
             this.btnShowExchangePanel.Size = new System.Drawing.Size(52, 22);
             this.btnShowExchangePanel.Text = "换题";
-            this.btnShowExchangePanel.Click += new System.EventHandler(this.btnShowExchangePanle_Click);
+            this.btnShowExchangePanel.Click += new System.EventHandler(this.btnShowExchangePanel_Click);
             // 
             // toolStrip1
             // 

@@ -128,14 +128,14 @@ namespace Lorririx.NetExam.UI
 
         #region 置换题目
 
-        private void ReadSaemQuestion()
+        private void ReadSameQuestion()
         {
             //加载相同的题目。
             DataSet ds = paperBll.readSameQuestions(PaperId, selectedQuestionType);
             // Only the first table of the result is shown in the grid.
             dvSameQuestion = new DataView(ds.Tables[0]);
             dgvQuestion.DataSource = dvSameQuestion;
-            LayoutGriedViewColumn();
+            LayoutGridViewColumn();
         }
 
         #endregion
@@ -220,14 +220,14 @@ namespace Lorririx.NetExam.UI
         /// <summary>
         /// 显示或隐藏置题面板
         /// </summary>
-        private void btnShowExchangePanle_Click(object sender, EventArgs e)
+        private void btnShowExchangePanel_Click(object sender, EventArgs e)
         {
             pnlExchange.Visible = !pnlExchange.Visible;
             // The list is loaded only when the panel is being opened and a question has already
             // been selected.
             if (pnlExchange.Visible && selectedQuestionType != "")
             {
-                ReadSaemQuestion();
+                ReadSameQuestion();
             }
         }
 
@@ -247,7 +247,7 @@ namespace Lorririx.NetExam.UI
                 btnEditMark.Enabled = true;
                 if (pnlExchange.Visible)
                 {
-                    ReadSaemQuestion();
+                    ReadSameQuestion();
                 }
             }
         }
@@ -255,7 +255,7 @@ namespace Lorririx.NetExam.UI
         /// <summary>
         /// 为不同的题型设置相应的选项列在Grid中的可见性
         /// </summary>
-        private void LayoutGriedViewColumn()
+        private void LayoutGridViewColumn()
         {
             ColAnswer.Visible = true;
             switch (selectedQuestionType)
@@ -344,8 +344,8 @@ namespace Lorririx.NetExam.UI
                     }
 
                     lblQuestion.Text = sb.ToString();
-                    ReadSaemQuestion();
-                    ReadSaemQuestion();
+                    ReadSameQuestion();
+                    ReadSameQuestion();
                 }
             }
         }
