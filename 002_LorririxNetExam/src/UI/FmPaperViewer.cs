@@ -105,8 +105,8 @@ namespace Lorririx.NetExam.UI
                 dsQuestion = paperBll.ReadPaper(PaperId, StoreId, ModeId);
                 ucPaperViewer1.PaperTitle = PaperName;
                 ucPaperViewer1.ShowPaperByDataSet(dsQuestion);
-                ucPaperViewer1.onQustionSelecttionChanged -= new UcPaperViewer.QustionSelecttionChangedHander(QuestionSelectChanged);
-                ucPaperViewer1.onQustionSelecttionChanged += new UcPaperViewer.QustionSelecttionChangedHander(QuestionSelectChanged);
+                ucPaperViewer1.onQuestionSelectionChanged -= new UcPaperViewer.QuestionSelectionChangedHandler(QuestionSelectChanged);
+                ucPaperViewer1.onQuestionSelectionChanged += new UcPaperViewer.QuestionSelectionChangedHandler(QuestionSelectChanged);
                 tBtnSave.Enabled = btnEditMark.Enabled = false;
             }
             catch (Exception ex) { MessageBox.Show(ex.Message); }
@@ -119,8 +119,8 @@ namespace Lorririx.NetExam.UI
                 dsQuestion = paperBll.ReadPaper(PaperId, StoreId, ModeId);
                 ucPaperViewer1.PaperTitle = PaperName;
                 ucPaperViewer1.ShowPaperByDataSet(dsQuestion);
-                ucPaperViewer1.onQustionSelecttionChanged -= new UcPaperViewer.QustionSelecttionChangedHander(QuestionSelectChanged);
-                ucPaperViewer1.onQustionSelecttionChanged += new UcPaperViewer.QustionSelecttionChangedHander(QuestionSelectChanged);
+                ucPaperViewer1.onQuestionSelectionChanged -= new UcPaperViewer.QuestionSelectionChangedHandler(QuestionSelectChanged);
+                ucPaperViewer1.onQuestionSelectionChanged += new UcPaperViewer.QuestionSelectionChangedHandler(QuestionSelectChanged);
                 tBtnSave.Enabled = btnEditMark.Enabled = false;
             }
             catch (Exception ex) { MessageBox.Show(ex.Message); }

@@ -14,12 +14,12 @@ namespace Lorririx.API.Controls
         /// <summary>
         /// 所选题目改变，sender 为题目的标签
         /// </summary>
-        public delegate void QustionSelecttionChangedHander(object sender);
+        public delegate void QuestionSelectionChangedHandler(object sender);
 
         /// <summary>
         /// 点选题目时发生
         /// </summary>
-        public event QustionSelecttionChangedHander onQustionSelecttionChanged;
+        public event QuestionSelectionChangedHandler onQuestionSelectionChanged;
 
         private readonly FlowLayoutPanel pnlPaper;
         private string paperTitle = string.Empty;
@@ -141,8 +141,8 @@ namespace Lorririx.API.Controls
                 selected.BackColor = Color.Transparent;
             selected = label;
             label.BackColor = Color.LightSteelBlue;
-            if (onQustionSelecttionChanged != null)
-                onQustionSelecttionChanged(label);
+            if (onQuestionSelectionChanged != null)
+                onQuestionSelectionChanged(label);
         }
     }
 }
