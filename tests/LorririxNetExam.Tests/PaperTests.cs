@@ -344,7 +344,7 @@ namespace LorririxNetExam.Tests
                 CheckedListBox rowPoints = Ui.Get<CheckedListBox>(form, "clbKnowPoint");
                 rowPoints.SetItemChecked(rowPoints.Items.IndexOf("加法"), true);
                 Ui.Click(form, "clbKnowPoint_Leave");
-                NumericUpDown count = Ui.Get<NumericUpDown>(form, "numQuetionNum");
+                NumericUpDown count = Ui.Get<NumericUpDown>(form, "numQuestionNum");
                 count.Value = 2;
                 Ui.Get<NumericUpDown>(form, "numMiScore").Value = 5;
                 Ui.Click(form, "btnParamAdd_Click");

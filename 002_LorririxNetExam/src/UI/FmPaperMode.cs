@@ -16,7 +16,7 @@ namespace Lorririx.NetExam.UI
         private PaperModeLogic pml = new PaperModeLogic();
         private PaperModeEntity pme;
 
-        private bool IsDuty = false;
+        private bool IsDirty = false;
         DataSet ds = null;
         DataView dv = null;///表格模式
 
@@ -43,7 +43,7 @@ namespace Lorririx.NetExam.UI
         private System.Windows.Forms.NumericUpDown numTotalScore;
         private System.Windows.Forms.TextBox txtModeName;
         private System.Windows.Forms.NumericUpDown numMiScore;
-        private System.Windows.Forms.NumericUpDown numQuetionNum;
+        private System.Windows.Forms.NumericUpDown numQuestionNum;
         private System.Windows.Forms.ComboBox cmbQuestionType;
         private System.Windows.Forms.Button btnParamAdd;
         private System.Windows.Forms.Button btnParamDel;
@@ -149,7 +149,7 @@ namespace Lorririx.NetExam.UI
             this.btnParaUpdate = new System.Windows.Forms.Button();
             this.numMiScore = new System.Windows.Forms.NumericUpDown();
             this.lblScoreTitle = new System.Windows.Forms.Label();
-            this.numQuetionNum = new System.Windows.Forms.NumericUpDown();
+            this.numQuestionNum = new System.Windows.Forms.NumericUpDown();
             this.label1 = new System.Windows.Forms.Label();
             this.cmbQuestionType = new System.Windows.Forms.ComboBox();
             this.btnParamAdd = new System.Windows.Forms.Button();
@@ -209,7 +209,7 @@ namespace Lorririx.NetExam.UI
             this.gbKnowRange.SuspendLayout();
             this.gbQuestion.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numMiScore)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.numQuetionNum)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numQuestionNum)).BeginInit();
             this.pnlTop.SuspendLayout();
             this.menuStrip1.SuspendLayout();
             this.contextMenuStrip1.SuspendLayout();
@@ -341,7 +341,7 @@ namespace Lorririx.NetExam.UI
             this.gbQuestion.Controls.Add(this.btnParaUpdate);
             this.gbQuestion.Controls.Add(this.numMiScore);
             this.gbQuestion.Controls.Add(this.lblScoreTitle);
-            this.gbQuestion.Controls.Add(this.numQuetionNum);
+            this.gbQuestion.Controls.Add(this.numQuestionNum);
             this.gbQuestion.Controls.Add(this.label1);
             this.gbQuestion.Controls.Add(this.cmbQuestionType);
             this.gbQuestion.Controls.Add(this.btnParamAdd);
@@ -445,15 +445,15 @@ namespace Lorririx.NetExam.UI
             this.lblScoreTitle.Text = "每题分数：";
             this.lblScoreTitle.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // numQuetionNum
+            // numQuestionNum
             // 
-            this.numQuetionNum.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.numQuetionNum.Location = new System.Drawing.Point(290, 196);
-            this.numQuetionNum.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
-            this.numQuetionNum.Name = "numQuetionNum";
-            this.numQuetionNum.Size = new System.Drawing.Size(74, 21);
-            this.numQuetionNum.TabIndex = 1;
-            this.numQuetionNum.ValueChanged += new System.EventHandler(this.numQuetionNum_ValueChanged);
+            this.numQuestionNum.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.numQuestionNum.Location = new System.Drawing.Point(290, 196);
+            this.numQuestionNum.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.numQuestionNum.Name = "numQuestionNum";
+            this.numQuestionNum.Size = new System.Drawing.Size(74, 21);
+            this.numQuestionNum.TabIndex = 1;
+            this.numQuestionNum.ValueChanged += new System.EventHandler(this.numQuestionNum_ValueChanged);
             // 
             // label1
             // 
@@ -978,7 +978,7 @@ namespace Lorririx.NetExam.UI
             this.gbQuestion.ResumeLayout(false);
             this.gbQuestion.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numMiScore)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.numQuetionNum)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numQuestionNum)).EndInit();
             this.pnlTop.ResumeLayout(false);
             this.pnlTop.PerformLayout();
             this.menuStrip1.ResumeLayout(false);
@@ -1078,7 +1078,7 @@ namespace Lorririx.NetExam.UI
                 // A click or a key that moves to another node has already offered unsaved edits
                 // for saving (tvModeList_MouseDown, tvModeList_BeforeSelect), so the dirty flag starts
                 // afresh here.
-                IsDuty = false;
+                IsDirty = false;
                 ResetAll();
                 this.tBtnDel.Enabled = this.tBtnNewExam.Enabled = this.tBtnGenPaper.Enabled = this.tBtnOutport.Enabled =  false;
                 this.tableLayoutPanel1.Enabled = false;
@@ -1092,7 +1092,7 @@ namespace Lorririx.NetExam.UI
 
                     ucKownPoint12.SetKownpointShow(pme.KnowPoint);
                     ShowModeParams(pme.ModeId);
-                    errorProvider1.SetError(numQuetionNum, "");
+                    errorProvider1.SetError(numQuestionNum, "");
                     txtModeName.Text = pme.ModeName;
                     txtModeName.Tag = pme.ModeId;
                     this.tBtnDel.Enabled = this.tBtnNewExam.Enabled = this.tBtnGenPaper.Enabled = this.tBtnOutport.Enabled = true;
@@ -1118,7 +1118,7 @@ namespace Lorririx.NetExam.UI
         /// <summary>
         /// 重置知识点范围
         /// </summary>
-        private void ResetQuestionKnowleadge()
+        private void ResetQuestionKnowledge()
         {
             for (int i = 0; i < clbKnowPoint.Items.Count; i++)
                 clbKnowPoint.SetItemChecked(i, false);
@@ -1159,12 +1159,12 @@ namespace Lorririx.NetExam.UI
             txtModeName.Clear();
             numTotalScore.Value = 0;//设置总分
             ucKownPoint12.ResetCheckState();
-            ResetQuestionKnowleadge();
+            ResetQuestionKnowledge();
            lvParam.Items.Clear();
-            numQuetionNum.Value = 0;
+            numQuestionNum.Value = 0;
             numMiScore.Value = 0;
             txtEnableCount.Text = "";
-            errorProvider1.SetError(numQuetionNum, "");
+            errorProvider1.SetError(numQuestionNum, "");
             btnParaUpdate.Enabled = btnParamDel.Enabled = btnParamAdd.Enabled = false;
         }
 
@@ -1193,16 +1193,16 @@ namespace Lorririx.NetExam.UI
                 // The stored score is the row total, count times per-question score. For example,
                 // 5 questions at 2.5 gives "12.5". Selecting the row later divides it back into
                 // the per-question score.
-                string[] names = { cmbQuestionType.Text, numQuetionNum.Value.ToString(), Convert.ToString(numQuetionNum.Value * numMiScore.Value), cmbEasyLevel.Text, GetQuestionKnowleadge()};
+                string[] names = { cmbQuestionType.Text, numQuestionNum.Value.ToString(), Convert.ToString(numQuestionNum.Value * numMiScore.Value), cmbEasyLevel.Text, GetQuestionKnowledge()};
                 item = new ListViewItem(names);
                 
                 item.Tag = cmbQuestionType.SelectedValue.ToString();
                     // Icon index 1 marks a row whose requested count exceeds the available count.
                     // Any non-number in txtEnableCount is fed to Func.ConvertToInt32 as is.
-                    if (Func.ConvertToInt32( txtEnableCount.Text) < numQuetionNum.Value) item.ImageIndex = 1;
+                    if (Func.ConvertToInt32( txtEnableCount.Text) < numQuestionNum.Value) item.ImageIndex = 1;
                     lvParam.Items.Add(item);
                     TotalScore();
-                    ResetQuestionKnowleadge();
+                    ResetQuestionKnowledge();
                     // After an add, the type selector moves to the next question type, stopping at
                     // the last one. This lets the user fill in types in order.
                     cmbQuestionType.SelectedIndex = Math.Min(cmbQuestionType.SelectedIndex + 1, cmbQuestionType.Items.Count - 1);
@@ -1214,7 +1214,7 @@ namespace Lorririx.NetExam.UI
                      node.ForeColor = Color.Red;
                      node.Text = txtModeName.Text.Trim() + "(未保存)";
                  }
-                 IsDuty = true;
+                 IsDirty = true;
             }
             catch
             {
@@ -1228,12 +1228,12 @@ namespace Lorririx.NetExam.UI
                 ListViewItem item = lvParam.SelectedItems[0];
                     item.Tag = cmbQuestionType.SelectedValue.ToString();
                     item.SubItems[0].Text = cmbQuestionType.Text;
-                    item.SubItems[1].Text = numQuetionNum.Value.ToString();
-                    item.SubItems[2].Text = Convert.ToString(numQuetionNum.Value * numMiScore.Value);
+                    item.SubItems[1].Text = numQuestionNum.Value.ToString();
+                    item.SubItems[2].Text = Convert.ToString(numQuestionNum.Value * numMiScore.Value);
                     item.SubItems[3].Text = cmbEasyLevel.Text;
-                    item.SubItems[4].Text = GetQuestionKnowleadge();
+                    item.SubItems[4].Text = GetQuestionKnowledge();
 
-                    if (Func.ConvertToInt32(txtEnableCount.Text) < numQuetionNum.Value) item.ImageIndex = 1;
+                    if (Func.ConvertToInt32(txtEnableCount.Text) < numQuestionNum.Value) item.ImageIndex = 1;
                     else item.ImageIndex = 0;
                 tBtnSave.Enabled = txtModeName.Text.Trim() != "";
                 
@@ -1244,7 +1244,7 @@ namespace Lorririx.NetExam.UI
                    node.ForeColor = Color.Red;
                    node.Text = txtModeName.Text.Trim() + "(未保存)";
                }
-               IsDuty = true;
+               IsDirty = true;
             }
         }
         //删除试题类型
@@ -1263,7 +1263,7 @@ namespace Lorririx.NetExam.UI
                 node.ForeColor = Color.Red;
                 node.Text = txtModeName.Text.Trim() + "(未保存)";
             }
-            IsDuty = true;
+            IsDirty = true;
         }
         /// <summary>
         /// 当前模板在树中的节点：由表格视图打开的模板未必是树中选中的节点
@@ -1296,7 +1296,7 @@ namespace Lorririx.NetExam.UI
             }
             return rtn;
         }
-        private string GetQuestionKnowleadge()
+        private string GetQuestionKnowledge()
         {
             string s = "";
             if (txtKnowPoint.Text == "(同全局设置)")
@@ -1317,13 +1317,13 @@ namespace Lorririx.NetExam.UI
             }
             return s;
         }
-        private void SetQuestionKnowleadge(string s)
+        private void SetQuestionKnowledge(string s)
         {
             try
             {
                 // Each comma-separated name that matches a list item is checked again, and the row
                 // shows its own range ("···") as clbKnowPoint_Leave does.
-                ResetQuestionKnowleadge();
+                ResetQuestionKnowledge();
                 string[] ss = s.Split(',');
                 foreach (string str in ss)
                 {
@@ -1495,9 +1495,9 @@ namespace Lorririx.NetExam.UI
 
         }
 
-        private void numQuetionNum_ValueChanged(object sender, EventArgs e)
+        private void numQuestionNum_ValueChanged(object sender, EventArgs e)
         {
-            if (numQuetionNum.Value > 0)
+            if (numQuestionNum.Value > 0)
             {
                 btnParamAdd.Enabled = true;
                 btnParaUpdate.Enabled = (lvParam.SelectedItems.Count > 0);
@@ -1506,8 +1506,8 @@ namespace Lorririx.NetExam.UI
             {
                 btnParamAdd.Enabled =  btnParaUpdate.Enabled = false;
             }
-            if (numQuetionNum.Value > Func.ConvertToDecimal(txtEnableCount.Text)) errorProvider1.SetError(numQuetionNum, "题库中可用题目不足");
-            else errorProvider1.SetError(numQuetionNum, "");
+            if (numQuestionNum.Value > Func.ConvertToDecimal(txtEnableCount.Text)) errorProvider1.SetError(numQuestionNum, "题库中可用题目不足");
+            else errorProvider1.SetError(numQuestionNum, "");
         }
 
         private void comboBox1_DropDown(object sender, EventArgs e)
@@ -1679,7 +1679,7 @@ namespace Lorririx.NetExam.UI
                     // becomes selected.
                     TreeViewRemoveNode(list);
                     TreeViewAddNode(entity);
-                    IsDuty = false;
+                    IsDirty = false;
                     tBtnSave.Enabled = false;
                 }
                 catch (Exception ex)
@@ -1701,11 +1701,11 @@ namespace Lorririx.NetExam.UI
                 if (lvParam.SelectedItems.Count > 0)
                 {
                     cmbQuestionType.Text = lvParam.SelectedItems[0].SubItems[0].Text;
-                    numQuetionNum.Value = Func.ConvertToDecimal(lvParam.SelectedItems[0].SubItems[1].Text.Trim());
+                    numQuestionNum.Value = Func.ConvertToDecimal(lvParam.SelectedItems[0].SubItems[1].Text.Trim());
                     // The per-question score is recovered by dividing the row total by the count.
                     // The division is skipped when the count is zero.
-                    if (numQuetionNum.Value > 0)numMiScore.Value = Func.ConvertToDecimal(lvParam.SelectedItems[0].SubItems[2].Text.Trim()) / numQuetionNum.Value;
-                    SetQuestionKnowleadge(lvParam.SelectedItems[0].SubItems[4].Text);
+                    if (numQuestionNum.Value > 0)numMiScore.Value = Func.ConvertToDecimal(lvParam.SelectedItems[0].SubItems[2].Text.Trim()) / numQuestionNum.Value;
+                    SetQuestionKnowledge(lvParam.SelectedItems[0].SubItems[4].Text);
                     cmbEasyLevel.Text = lvParam.SelectedItems[0].SubItems[3].Text;
                     GetCurrentEnableQuestionCount();
                     btnParamDel.Enabled = btnParaUpdate.Enabled = true;
@@ -1733,7 +1733,7 @@ namespace Lorririx.NetExam.UI
                 lblScoreTitle.Text = "每题分数：";
             }
             GetCurrentEnableQuestionCount();
-            if (numQuetionNum.Value > 0)
+            if (numQuestionNum.Value > 0)
             {
                 btnParamAdd.Enabled = true;
             }
@@ -1744,14 +1744,14 @@ namespace Lorririx.NetExam.UI
             if (cmbQuestionType.SelectedValue != null)
             {
                 string QuestionType = cmbQuestionType.SelectedValue.ToString().Trim();
-                string KownPoint = GetQuestionKnowleadge();
+                string KownPoint = GetQuestionKnowledge();
                 string EasyLevel = cmbEasyLevel.SelectedValue != null ? cmbEasyLevel.SelectedValue.ToString() : ""; 
                 if (cmbSourceStore.SelectedValue != null)
                 {
                     int i = pml.GetEnableQuestionCount(cmbSourceStore.SelectedValue.ToString().Trim(), QuestionType, KownPoint, EasyLevel);
                     txtEnableCount.Text = i.ToString();
-                      if (i < numQuetionNum.Value) errorProvider1.SetError(numQuetionNum, "题库中可用题目不足");
-                      else errorProvider1.SetError(numQuetionNum, "");
+                      if (i < numQuestionNum.Value) errorProvider1.SetError(numQuestionNum, "题库中可用题目不足");
+                      else errorProvider1.SetError(numQuestionNum, "");
                 }
             }
         }
@@ -1826,7 +1826,7 @@ namespace Lorririx.NetExam.UI
             }
             else
             {
-                IsDuty = false;
+                IsDirty = false;
                 ResetAll();
                 this.tBtnDel.Enabled = this.tBtnNewExam.Enabled = this.tBtnGenPaper.Enabled = this.tBtnOutport.Enabled =  false;
                 this.tableLayoutPanel1.Enabled = false;
@@ -1838,11 +1838,11 @@ namespace Lorririx.NetExam.UI
  
         private void CheckSave()
         {
-            if (IsDuty)
+            if (IsDirty)
             {
                 // The flag is cleared before asking: the save removes and re-adds the template's
                 // node, and the selections that makes must not ask again.
-                IsDuty = false;
+                IsDirty = false;
                 if (MessageBox.Show("是否保存当前更改?", "询问", MessageBoxButtons.YesNo, MessageBoxIcon.Question)
                     == DialogResult.Yes)
                 {
@@ -1882,7 +1882,7 @@ namespace Lorririx.NetExam.UI
 
                     ucKownPoint12.SetKownpointShow(pme.KnowPoint);
                     ShowModeParams(pme.ModeId);
-                    errorProvider1.SetError(numQuetionNum, "");
+                    errorProvider1.SetError(numQuestionNum, "");
                     txtModeName.Text = pme.ModeName;
                     txtModeName.Tag = pme.ModeId;
                     this.tBtnDel.Enabled = this.tBtnNewExam.Enabled = this.tBtnGenPaper.Enabled = this.tBtnOutport.Enabled = true;
