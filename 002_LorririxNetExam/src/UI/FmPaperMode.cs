@@ -1298,38 +1298,37 @@ namespace Lorririx.NetExam.UI
         }
         private string GetQuestionKnowledge()
         {
-            string s = "";
+            string knowPoints = "";
             if (txtKnowPoint.Text == "(同全局设置)")
             {
                 // When no per-row knowledge points are checked, the row inherits the template-wide
                 // knowledge-point selection.
-                s = ucKownPoint12.GetKnowpointString();
+                knowPoints = ucKownPoint12.GetKnowpointString();
             }
             else
             {
                 foreach(object o in clbKnowPoint.CheckedItems)
                 {
-                    s += o.ToString() + ",";
+                    knowPoints += o.ToString() + ",";
                 }
                 // Checked per-row points are joined with commas, with the trailing comma removed.
                 // For example, A and B become "A,B".
-                s = s.TrimEnd(',');
+                knowPoints = knowPoints.TrimEnd(',');
             }
-            return s;
+            return knowPoints;
         }
-        private void SetQuestionKnowledge(string s)
+        private void SetQuestionKnowledge(string knowPoints)
         {
             try
             {
                 // Each comma-separated name that matches a list item is checked again, and the row
                 // shows its own range ("···") as clbKnowPoint_Leave does.
                 ResetQuestionKnowledge();
-                string[] ss = s.Split(',');
-                foreach (string str in ss)
+                foreach (string name in knowPoints.Split(','))
                 {
                     for (int i = 0; i < clbKnowPoint.Items.Count; i++)
                     {
-                        if (clbKnowPoint.Items[i].ToString() == str) clbKnowPoint.SetItemChecked(i, true);
+                        if (clbKnowPoint.Items[i].ToString() == name) clbKnowPoint.SetItemChecked(i, true);
                     }
                 }
                 if (clbKnowPoint.CheckedItems.Count > 0) txtKnowPoint.Text = "···";
@@ -1346,7 +1345,7 @@ namespace Lorririx.NetExam.UI
         /// <returns></returns>
         private string GenNewModeName()
         {
-            string s = cmbSourceStore.Text + "试卷";
+            string baseName = cmbSourceStore.Text + "试卷";
             int i = 1;
             foreach (TreeNode node in tvModeList.Nodes[0].Nodes)
             {
@@ -1355,10 +1354,10 @@ namespace Lorririx.NetExam.UI
                     // The suffix counts every template whose name contains the base name, across
                     // all banks. With "化学试卷1" and "化学试卷2" present, the result is "化学试卷3", though
                     // gaps or renames can produce a name that already exists.
-                    if (node2.Text.Contains(s)) i++;
+                    if (node2.Text.Contains(baseName)) i++;
                 }
             }
-            return s + i.ToString();
+            return baseName + i.ToString();
         }
 
         #region 按钮事件
@@ -1440,13 +1439,13 @@ namespace Lorririx.NetExam.UI
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 XmlSerializer xs = new XmlSerializer(typeof(PaperModeEntity));
-                FileStream fm = new FileStream(openFileDialog1.FileName, FileMode.Open);
+                FileStream fs = new FileStream(openFileDialog1.FileName, FileMode.Open);
                 XmlReaderSettings settings = new XmlReaderSettings();
                 // DTD processing is prohibited and no resolver is set, so template files cannot
                 // pull in external entities.
                 settings.DtdProcessing = DtdProcessing.Prohibit;
                 settings.XmlResolver = null;
-                XmlReader reader = XmlReader.Create(fm, settings);
+                XmlReader reader = XmlReader.Create(fs, settings);
                 PaperModeEntity imported;
                 try
                 {
@@ -1460,7 +1459,7 @@ namespace Lorririx.NetExam.UI
                 finally
                 {
                     reader.Close();
-                    fm.Close();
+                    fs.Close();
                 }
                 // An import is refused when its ModeId already exists. After a successful import,
                 // the whole tree and grid are reloaded.
@@ -1487,9 +1486,9 @@ namespace Lorririx.NetExam.UI
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
               XmlSerializer xs = new XmlSerializer(typeof(PaperModeEntity));
-              FileStream fm = new FileStream(saveFileDialog1.FileName, FileMode.Create);
-              xs.Serialize(fm, pme);
-              fm.Close();
+              FileStream fs = new FileStream(saveFileDialog1.FileName, FileMode.Create);
+              xs.Serialize(fs, pme);
+              fs.Close();
               
             }
 
@@ -1603,15 +1602,15 @@ namespace Lorririx.NetExam.UI
         /// </summary>
         private void TreeViewRemoveNode(List<string> lstModeId)
         {
-            string s;
+            string storeId;
             foreach (string modeId in lstModeId)
             {
-                s = "";
+                storeId = "";
                 foreach (DataRow r in ds.Tables["Mode_List"].Rows)
                 {
                     if (r["ModeId"].ToString().Trim() == modeId)
                     {
-                        s = r["StoreId"].ToString().Trim();
+                        storeId = r["StoreId"].ToString().Trim();
                         // Delete followed by AcceptChanges removes the row from the table
                         // entirely.
                         r.Delete();
@@ -1621,7 +1620,7 @@ namespace Lorririx.NetExam.UI
                 ds.Tables["Mode_List"].AcceptChanges();
                 foreach (TreeNode node in tvModeList.Nodes[0].Nodes)
                 {
-                    if (node.Tag.ToString() == s)
+                    if (node.Tag.ToString() == storeId)
                     {
                         foreach (TreeNode node2 in node.Nodes)
                         {
@@ -1748,9 +1747,9 @@ namespace Lorririx.NetExam.UI
                 string EasyLevel = cmbEasyLevel.SelectedValue != null ? cmbEasyLevel.SelectedValue.ToString() : ""; 
                 if (cmbSourceStore.SelectedValue != null)
                 {
-                    int i = pml.GetEnableQuestionCount(cmbSourceStore.SelectedValue.ToString().Trim(), QuestionType, KownPoint, EasyLevel);
-                    txtEnableCount.Text = i.ToString();
-                      if (i < numQuestionNum.Value) errorProvider1.SetError(numQuestionNum, "题库中可用题目不足");
+                    int enableCount = pml.GetEnableQuestionCount(cmbSourceStore.SelectedValue.ToString().Trim(), QuestionType, KownPoint, EasyLevel);
+                    txtEnableCount.Text = enableCount.ToString();
+                      if (enableCount < numQuestionNum.Value) errorProvider1.SetError(numQuestionNum, "题库中可用题目不足");
                       else errorProvider1.SetError(numQuestionNum, "");
                 }
             }
