@@ -131,7 +131,7 @@ namespace LorririxNetExam.Tests
                 // One row for each type, knowledge point and difficulty of the bank, with its count.
                 DataGridView grid = Ui.Get<DataGridView>(page, "dgvParam");
                 Assert.Equal(3, grid.Rows.Count);
-                Assert.Equal(new[] { 4, 2, 3 }, grid.Rows.Cast<DataGridViewRow>().Select(r => (int)r.Cells["ColTotalAmout"].Value));
+                Assert.Equal(new[] { 4, 2, 3 }, grid.Rows.Cast<DataGridViewRow>().Select(r => (int)r.Cells["ColTotalAmount"].Value));
                 Assert.Equal("加法", grid.Rows[0].Cells["ColKnowPointName"].Value);
                 Assert.Equal("易", grid.Rows[0].Cells["ColEasyText"].Value);
                 Assert.Equal("算术", Ui.Get<TextBox>(page, "txtStore").Text);

@@ -103,7 +103,7 @@ namespace Lorririx.NetExam.UI
         private DataGridViewTextBoxColumn ColKnowPointName;
         private DataGridViewTextBoxColumn ColEasyLevel;
         private DataGridViewTextBoxColumn ColEasyText;
-        private DataGridViewTextBoxColumn ColTotalAmout;
+        private DataGridViewTextBoxColumn ColTotalAmount;
         private DataGridViewTextBoxColumn ColNumber;
         private DataGridViewTextBoxColumn ColScores;
         private DataGridViewTextBoxColumn ColTotalScores;
@@ -166,7 +166,7 @@ namespace Lorririx.NetExam.UI
             this.ColKnowPointName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColEasyLevel = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColEasyText = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.ColTotalAmout = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.ColTotalAmount = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColNumber = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColScores = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColTotalScores = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -316,7 +316,7 @@ namespace Lorririx.NetExam.UI
             this.ColKnowPointName,
             this.ColEasyLevel,
             this.ColEasyText,
-            this.ColTotalAmout,
+            this.ColTotalAmount,
             this.ColNumber,
             this.ColScores,
             this.ColTotalScores,
@@ -388,14 +388,14 @@ namespace Lorririx.NetExam.UI
             this.ColEasyText.Name = "ColEasyText";
             this.ColEasyText.ReadOnly = true;
             // 
-            // ColTotalAmout
+            // ColTotalAmount
             // 
-            this.ColTotalAmout.DataPropertyName = "EnableCount";
+            this.ColTotalAmount.DataPropertyName = "EnableCount";
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
-            this.ColTotalAmout.DefaultCellStyle = dataGridViewCellStyle2;
-            this.ColTotalAmout.HeaderText = "总题数";
-            this.ColTotalAmout.Name = "ColTotalAmout";
-            this.ColTotalAmout.ReadOnly = true;
+            this.ColTotalAmount.DefaultCellStyle = dataGridViewCellStyle2;
+            this.ColTotalAmount.HeaderText = "总题数";
+            this.ColTotalAmount.Name = "ColTotalAmount";
+            this.ColTotalAmount.ReadOnly = true;
             // 
             // ColNumber
             // 
@@ -1124,7 +1124,7 @@ namespace Lorririx.NetExam.UI
 
         }
 
-        private void BindQuestioType()
+        private void BindQuestionType()
         {
             List<MyListItem> Others = new List<MyListItem>();
             List<string> names = new List<string>();
@@ -1284,8 +1284,8 @@ namespace Lorririx.NetExam.UI
                 tableLayoutPanel1.Enabled = false;
                 if (e.Node != null && e.Node.Name == "ModeNode")
                 {
-                    // getMode also refills tblSchema, and BindQuestioType and the question-type
-                    // combo read that table. So it must be loaded before BindQuestioType runs.
+                    // getMode also refills tblSchema, and BindQuestionType and the question-type
+                    // combo read that table. So it must be loaded before BindQuestionType runs.
                     pme = pml.getMode(e.Node.Tag.ToString().Trim(), out tblSchema);
                     txtStore.Tag = pme.StoreId;
                     txtStore.Text = e.Node.Parent.Text;
@@ -1293,7 +1293,7 @@ namespace Lorririx.NetExam.UI
                     txtModeName.Text = pme.ModeName;
                     txtModeName.Tag = pme.ModeId;
                     dgvParam.DataSource = new BindingCollection<PaperModeParaEntity>(pme.ParaCollection);
-                    BindQuestioType();
+                    BindQuestionType();
                     tBtnDel.Enabled = tBtnNewExam.Enabled = tBtnGenPaper.Enabled = btnParamAdd.Enabled = true;
                     // Editing is allowed only when the template's Master equals the current
                     // SysEnv.ProdID or Master is an empty string. Otherwise the whole editor panel
@@ -1672,13 +1672,13 @@ namespace Lorririx.NetExam.UI
                 // These casts require QuestionCount to be int and Score to be decimal. A mistyped
                 // edit throws and the empty catch abandons the recalculation.
                 int currNum = (int)dgvParam.Rows[e.RowIndex].Cells["ColNumber"].Value;
-                int totalNum = (int)dgvParam.Rows[e.RowIndex].Cells["ColTotalAmout"].Value;
+                int totalNum = (int)dgvParam.Rows[e.RowIndex].Cells["ColTotalAmount"].Value;
                 decimal scores = (decimal)dgvParam.Rows[e.RowIndex].Cells["ColScores"].Value;
                 // The requested count is clamped to the available count. Example: available 12,
                 // typed 20, stored 12. With a score of 2.5 the row total becomes 12 × 2.5 = 30.
                 if (currNum > totalNum)
                 {
-                    dgvParam.Rows[e.RowIndex].Cells["ColNumber"].Value = dgvParam.Rows[e.RowIndex].Cells["ColTotalAmout"].Value;
+                    dgvParam.Rows[e.RowIndex].Cells["ColNumber"].Value = dgvParam.Rows[e.RowIndex].Cells["ColTotalAmount"].Value;
                     currNum = totalNum;
                 }
                 dgvParam.Rows[e.RowIndex].Cells["ColTotalScores"].Value = (decimal)currNum * scores;
@@ -1729,14 +1729,14 @@ namespace Lorririx.NetExam.UI
                 if (cmbQuestionType.SelectedValue != null)
                 {
                     string queType = cmbQuestionType.SelectedValue.ToString(); ;
-                    string knowRage = cmbKnowPoint.SelectedValue;
+                    string knowRange = cmbKnowPoint.SelectedValue;
                     string easyLevel = cmbEasy.SelectedValue;
                     // A parameter is a duplicate when type, knowledge range and difficulty all
                     // match. The "_all_" default values of the combos take part in this comparison
                     // like any other value.
                     foreach (PaperModeParaEntity param in pme.ParaCollection)
                     {
-                        if (param.QuestionType == queType && param.KnowRange == knowRage && param.EasyLevel == easyLevel)
+                        if (param.QuestionType == queType && param.KnowRange == knowRange && param.EasyLevel == easyLevel)
                         {
                             MessageBox.Show("参数已经存在！", "提示");
                             return;
@@ -1745,7 +1745,7 @@ namespace Lorririx.NetExam.UI
                     PaperModeParaEntity newParam = new PaperModeParaEntity();
                     newParam.ModeId = pme.ModeId;
                     newParam.QuestionType = queType;
-                    newParam.KnowRange = knowRage;
+                    newParam.KnowRange = knowRange;
                     newParam.EasyLevel = easyLevel;
                     newParam.KnowText = cmbKnowPoint.Text;
                     newParam.EasyText = cmbEasy.Text;
