@@ -1102,13 +1102,13 @@ namespace Lorririx.NetExam.UI
                     foreach (DataRow r in rs)
                     {
                         //智能组卷节点
-                        TreeNode c = new TreeNode();
-                        c.Tag = r["ModeId"].ToString();
-                        c.Text = r["ModeName"].ToString().Trim() ;
-                        c.Name = "ModeNode";
-                        c.ImageIndex = 3;
-                        c.SelectedImageIndex = 4;
-                        child.Nodes.Add(c);
+                        TreeNode modeNode = new TreeNode();
+                        modeNode.Tag = r["ModeId"].ToString();
+                        modeNode.Text = r["ModeName"].ToString().Trim() ;
+                        modeNode.Name = "ModeNode";
+                        modeNode.ImageIndex = 3;
+                        modeNode.SelectedImageIndex = 4;
+                        child.Nodes.Add(modeNode);
                     }
                 }
                 else
@@ -1126,24 +1126,24 @@ namespace Lorririx.NetExam.UI
 
         private void BindQuestionType()
         {
-            List<MyListItem> Others = new List<MyListItem>();
-            List<string> names = new List<string>();
+            List<MyListItem> types = new List<MyListItem>();
+            List<string> codes = new List<string>();
             cmbKnowPoint.DataSource = null;
             cmbEasy.DataSource = null;
             foreach (DataRow dr in tblSchema.Rows)
             {
-                if (!names.Contains(dr["QuesType"].ToString()))
+                if (!codes.Contains(dr["QuesType"].ToString()))
                 {
                     MyListItem li = new MyListItem();
                     li.ValueField = dr["QuesType"].ToString();
                     li.TextField = Func.GetQuestionTypeName(dr["QuesType"].ToString());
-                    names.Add(dr["QuesType"].ToString());
-                    Others.Add(li);
+                    codes.Add(dr["QuesType"].ToString());
+                    types.Add(li);
                 }
             }
             cmbQuestionType.ValueMember = "ValueField";
             cmbQuestionType.DisplayMember = "TextField";
-            cmbQuestionType.DataSource = Others;
+            cmbQuestionType.DataSource = types;
         }
 
         /// <summary>
@@ -1186,8 +1186,8 @@ namespace Lorririx.NetExam.UI
             string newName = txtStore.Text + "试卷";
             // The suffix is the bank's current template count plus one. Example: bank "数学" with 2
             // templates gives "数学试卷(3)". After deletions this can repeat an existing name.
-            int i = ds.Tables["Mode_List"].Select("StoreId = '" + txtStore.Tag.ToString().Trim() + "'").Length + 1;
-            return newName + "(" + i.ToString() + ")";
+            int number = ds.Tables["Mode_List"].Select("StoreId = '" + txtStore.Tag.ToString().Trim() + "'").Length + 1;
+            return newName + "(" + number.ToString() + ")";
         }
 
         /// <summary>
@@ -1502,7 +1502,7 @@ namespace Lorririx.NetExam.UI
                     //更新模板参数
                     for (int i = 0; i < dgvParam.Rows.Count; i++)
                     {
-                        int amout = (int)dgvParam.Rows[i].Cells["ColNumber"].Value;
+                        int count = (int)dgvParam.Rows[i].Cells["ColNumber"].Value;
                         decimal score = (decimal)dgvParam.Rows[i].Cells["ColTotalScores"].Value;
                         // Every row is sent, so a count set back to 0 is stored as 0 too.
                         PaperModeParaEntity param = new PaperModeParaEntity();
@@ -1511,7 +1511,7 @@ namespace Lorririx.NetExam.UI
                         param.QuestionType = dgvParam.Rows[i].Cells["ColQuesType"].Value.ToString();
                         param.KnowRange = (dgvParam.Rows[i].Cells["ColKnowPoints"].Value == null ) ? "" : dgvParam.Rows[i].Cells["ColKnowPoints"].Value.ToString() ;
                         param.EasyLevel = (dgvParam.Rows[i].Cells["ColEasyLevel"].Value == null) ? "" : dgvParam.Rows[i].Cells["ColEasyLevel"].Value.ToString();
-                        param.QuestionCount =amout;
+                        param.QuestionCount =count;
                         param.Score = score;
                         pme.ParaCollection.Add(param);
                     }
@@ -1547,29 +1547,29 @@ namespace Lorririx.NetExam.UI
 
         private void cmbQuestionType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            List<MyListItem> Others;
-            List<string> names;
+            List<MyListItem> knowPoints;
+            List<string> ranges;
             if (cmbQuestionType.SelectedItem != null)
             {
                 // The knowledge-point choices come from the schema rows of the chosen type, one
                 // per distinct KnowRange. An empty KnowText is shown as "(空)".
                 DataRow[] rs = tblSchema.Select("QuesType='" + cmbQuestionType.SelectedValue.ToString() + "'");
-                Others = new List<MyListItem>();
-                names = new List<string>();
+                knowPoints = new List<MyListItem>();
+                ranges = new List<string>();
                 foreach (DataRow dr in rs)
                 {
-                    if (!names.Contains(dr["KnowRange"].ToString()))
+                    if (!ranges.Contains(dr["KnowRange"].ToString()))
                     { 
-                        names.Add(dr["KnowRange"].ToString());
+                        ranges.Add(dr["KnowRange"].ToString());
                         MyListItem li = new MyListItem();
                         li.ValueField = dr["KnowRange"].ToString();
                         li.TextField = (dr["KnowText"].ToString() == string.Empty) ? "(空)" : dr["KnowText"].ToString();
-                        Others.Add(li);
+                        knowPoints.Add(li);
                     }
                 }
                 cmbKnowPoint.ValueMember = "ValueField";
                 cmbKnowPoint.DisplayMember = "TextField";
-                cmbKnowPoint.DataSource = Others;
+                cmbKnowPoint.DataSource = knowPoints;
                 cmbKnowPoint.DataBind();
                 cmbEasy.Reset();
             }
@@ -1707,8 +1707,8 @@ namespace Lorririx.NetExam.UI
         {
             for (int i = 0; i < dgvParam.Rows.Count; i++)
             {
-                int a = (int)dgvParam.Rows[i].Cells["ColNumber"].Value;
-                if (a > 0)
+                int count = (int)dgvParam.Rows[i].Cells["ColNumber"].Value;
+                if (count > 0)
                     dgvParam.Rows[i].Cells["ColNumber"].Style.Font = new Font(dgvParam.DefaultCellStyle.Font, FontStyle.Bold);
             }
         }
