@@ -1156,8 +1156,7 @@ namespace Lorririx.NetExam.UI
             {
                 // The unboxing cast assumes every ColTotalScores cell holds a boxed decimal. A
                 // null or int value would throw here.
-                decimal s = (decimal)dgvParam.Rows[i].Cells["ColTotalScores"].Value;
-                total += s;
+                total += (decimal)dgvParam.Rows[i].Cells["ColTotalScores"].Value;
             }
             // numTotalScore allows at most 1000. A sum above that makes the Value setter throw,
             // and CellEndEdit's catch hides the error.
