@@ -1680,7 +1680,7 @@ namespace Lorririx.NetExam.UI
                     dgvParam.Rows[e.RowIndex].Cells["ColNumber"].Value = dgvParam.Rows[e.RowIndex].Cells["ColTotalAmount"].Value;
                     currNum = totalNum;
                 }
-                dgvParam.Rows[e.RowIndex].Cells["ColTotalScores"].Value = (decimal)currNum * scores;
+                dgvParam.Rows[e.RowIndex].Cells["ColTotalScores"].Value = currNum * scores;
                 // A bold count marks rows that contribute questions, and zero rows return to the
                 // default font. DataBindingComplete applies the same rule after each rebind.
                 if (currNum > 0)
