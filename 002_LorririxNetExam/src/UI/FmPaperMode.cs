@@ -50,7 +50,7 @@ namespace Lorririx.NetExam.UI
         private System.Windows.Forms.ListView lvParam;
         private System.Windows.Forms.ComboBox cmbSourceStore;
         private System.Windows.Forms.GroupBox gbKnowRange;
-        private System.Windows.Forms.Label lblEnableVolumn;
+        private System.Windows.Forms.Label lblEnableCount;
         private System.Windows.Forms.CheckedListBox clbKnowPoint;
         private System.Windows.Forms.TextBox txtKnowPoint;
         private System.Windows.Forms.Button cmbKownPoint;
@@ -163,7 +163,7 @@ namespace Lorririx.NetExam.UI
             this.label7 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.txtEnableCount = new System.Windows.Forms.TextBox();
-            this.lblEnableVolumn = new System.Windows.Forms.Label();
+            this.lblEnableCount = new System.Windows.Forms.Label();
             this.cmbPaperType = new System.Windows.Forms.ComboBox();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.pnlTop = new System.Windows.Forms.Panel();
@@ -350,7 +350,7 @@ namespace Lorririx.NetExam.UI
             this.gbQuestion.Controls.Add(this.label7);
             this.gbQuestion.Controls.Add(this.label2);
             this.gbQuestion.Controls.Add(this.txtEnableCount);
-            this.gbQuestion.Controls.Add(this.lblEnableVolumn);
+            this.gbQuestion.Controls.Add(this.lblEnableCount);
             this.gbQuestion.Location = new System.Drawing.Point(14, 171);
             this.gbQuestion.Name = "gbQuestion";
             this.gbQuestion.Size = new System.Drawing.Size(562, 341);
@@ -579,16 +579,16 @@ namespace Lorririx.NetExam.UI
             this.txtEnableCount.Size = new System.Drawing.Size(69, 21);
             this.txtEnableCount.TabIndex = 62;
             // 
-            // lblEnableVolumn
+            // lblEnableCount
             // 
-            this.lblEnableVolumn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.lblEnableVolumn.AutoSize = true;
-            this.lblEnableVolumn.Location = new System.Drawing.Point(385, 223);
-            this.lblEnableVolumn.Name = "lblEnableVolumn";
-            this.lblEnableVolumn.Size = new System.Drawing.Size(65, 12);
-            this.lblEnableVolumn.TabIndex = 58;
-            this.lblEnableVolumn.Text = "可用题数：";
-            this.lblEnableVolumn.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.lblEnableCount.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lblEnableCount.AutoSize = true;
+            this.lblEnableCount.Location = new System.Drawing.Point(385, 223);
+            this.lblEnableCount.Name = "lblEnableCount";
+            this.lblEnableCount.Size = new System.Drawing.Size(65, 12);
+            this.lblEnableCount.TabIndex = 58;
+            this.lblEnableCount.Text = "可用题数：";
+            this.lblEnableCount.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // cmbPaperType
             // 
