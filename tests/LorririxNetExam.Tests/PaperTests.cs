@@ -131,7 +131,7 @@ namespace LorririxNetExam.Tests
                 // One row for each type, knowledge point and difficulty of the bank, with its count.
                 DataGridView grid = Ui.Get<DataGridView>(page, "dgvParam");
                 Assert.Equal(3, grid.Rows.Count);
-                Assert.Equal(new[] { 4, 2, 3 }, grid.Rows.Cast<DataGridViewRow>().Select(r => (int)r.Cells["ColTotalAmout"].Value));
+                Assert.Equal(new[] { 4, 2, 3 }, grid.Rows.Cast<DataGridViewRow>().Select(r => (int)r.Cells["ColTotalAmount"].Value));
                 Assert.Equal("加法", grid.Rows[0].Cells["ColKnowPointName"].Value);
                 Assert.Equal("易", grid.Rows[0].Cells["ColEasyText"].Value);
                 Assert.Equal("算术", Ui.Get<TextBox>(page, "txtStore").Text);
@@ -344,7 +344,7 @@ namespace LorririxNetExam.Tests
                 CheckedListBox rowPoints = Ui.Get<CheckedListBox>(form, "clbKnowPoint");
                 rowPoints.SetItemChecked(rowPoints.Items.IndexOf("加法"), true);
                 Ui.Click(form, "clbKnowPoint_Leave");
-                NumericUpDown count = Ui.Get<NumericUpDown>(form, "numQuetionNum");
+                NumericUpDown count = Ui.Get<NumericUpDown>(form, "numQuestionNum");
                 count.Value = 2;
                 Ui.Get<NumericUpDown>(form, "numMiScore").Value = 5;
                 Ui.Click(form, "btnParamAdd_Click");
@@ -509,7 +509,7 @@ namespace LorririxNetExam.Tests
 
                 // Picking a question offers the bank's other questions of its type.
                 Ui.Call(view, "SelectQuestion", labels[0]);
-                Ui.Click(viewer, "btnShowExchangePanle_Click");
+                Ui.Click(viewer, "btnShowExchangePanel_Click");
                 DataGridView others = Ui.Get<DataGridView>(viewer, "dgvQuestion");
                 Assert.Equal(4, others.Rows.Count);
                 string newId = others.Rows[3].Cells["ColID"].Value.ToString();

@@ -103,7 +103,7 @@ namespace Lorririx.NetExam.UI
         private DataGridViewTextBoxColumn ColKnowPointName;
         private DataGridViewTextBoxColumn ColEasyLevel;
         private DataGridViewTextBoxColumn ColEasyText;
-        private DataGridViewTextBoxColumn ColTotalAmout;
+        private DataGridViewTextBoxColumn ColTotalAmount;
         private DataGridViewTextBoxColumn ColNumber;
         private DataGridViewTextBoxColumn ColScores;
         private DataGridViewTextBoxColumn ColTotalScores;
@@ -166,7 +166,7 @@ namespace Lorririx.NetExam.UI
             this.ColKnowPointName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColEasyLevel = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColEasyText = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.ColTotalAmout = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.ColTotalAmount = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColNumber = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColScores = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColTotalScores = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -316,7 +316,7 @@ namespace Lorririx.NetExam.UI
             this.ColKnowPointName,
             this.ColEasyLevel,
             this.ColEasyText,
-            this.ColTotalAmout,
+            this.ColTotalAmount,
             this.ColNumber,
             this.ColScores,
             this.ColTotalScores,
@@ -388,14 +388,14 @@ namespace Lorririx.NetExam.UI
             this.ColEasyText.Name = "ColEasyText";
             this.ColEasyText.ReadOnly = true;
             // 
-            // ColTotalAmout
+            // ColTotalAmount
             // 
-            this.ColTotalAmout.DataPropertyName = "EnableCount";
+            this.ColTotalAmount.DataPropertyName = "EnableCount";
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
-            this.ColTotalAmout.DefaultCellStyle = dataGridViewCellStyle2;
-            this.ColTotalAmout.HeaderText = "总题数";
-            this.ColTotalAmout.Name = "ColTotalAmout";
-            this.ColTotalAmout.ReadOnly = true;
+            this.ColTotalAmount.DefaultCellStyle = dataGridViewCellStyle2;
+            this.ColTotalAmount.HeaderText = "总题数";
+            this.ColTotalAmount.Name = "ColTotalAmount";
+            this.ColTotalAmount.ReadOnly = true;
             // 
             // ColNumber
             // 
@@ -1102,13 +1102,13 @@ namespace Lorririx.NetExam.UI
                     foreach (DataRow r in rs)
                     {
                         //智能组卷节点
-                        TreeNode c = new TreeNode();
-                        c.Tag = r["ModeId"].ToString();
-                        c.Text = r["ModeName"].ToString().Trim() ;
-                        c.Name = "ModeNode";
-                        c.ImageIndex = 3;
-                        c.SelectedImageIndex = 4;
-                        child.Nodes.Add(c);
+                        TreeNode modeNode = new TreeNode();
+                        modeNode.Tag = r["ModeId"].ToString();
+                        modeNode.Text = r["ModeName"].ToString().Trim() ;
+                        modeNode.Name = "ModeNode";
+                        modeNode.ImageIndex = 3;
+                        modeNode.SelectedImageIndex = 4;
+                        child.Nodes.Add(modeNode);
                     }
                 }
                 else
@@ -1124,26 +1124,26 @@ namespace Lorririx.NetExam.UI
 
         }
 
-        private void BindQuestioType()
+        private void BindQuestionType()
         {
-            List<MyListItem> Others = new List<MyListItem>();
-            List<string> names = new List<string>();
+            List<MyListItem> types = new List<MyListItem>();
+            List<string> codes = new List<string>();
             cmbKnowPoint.DataSource = null;
             cmbEasy.DataSource = null;
             foreach (DataRow dr in tblSchema.Rows)
             {
-                if (!names.Contains(dr["QuesType"].ToString()))
+                if (!codes.Contains(dr["QuesType"].ToString()))
                 {
                     MyListItem li = new MyListItem();
                     li.ValueField = dr["QuesType"].ToString();
                     li.TextField = Func.GetQuestionTypeName(dr["QuesType"].ToString());
-                    names.Add(dr["QuesType"].ToString());
-                    Others.Add(li);
+                    codes.Add(dr["QuesType"].ToString());
+                    types.Add(li);
                 }
             }
             cmbQuestionType.ValueMember = "ValueField";
             cmbQuestionType.DisplayMember = "TextField";
-            cmbQuestionType.DataSource = Others;
+            cmbQuestionType.DataSource = types;
         }
 
         /// <summary>
@@ -1156,8 +1156,7 @@ namespace Lorririx.NetExam.UI
             {
                 // The unboxing cast assumes every ColTotalScores cell holds a boxed decimal. A
                 // null or int value would throw here.
-                decimal s = (decimal)dgvParam.Rows[i].Cells["ColTotalScores"].Value;
-                total += s;
+                total += (decimal)dgvParam.Rows[i].Cells["ColTotalScores"].Value;
             }
             // numTotalScore allows at most 1000. A sum above that makes the Value setter throw,
             // and CellEndEdit's catch hides the error.
@@ -1186,8 +1185,8 @@ namespace Lorririx.NetExam.UI
             string newName = txtStore.Text + "试卷";
             // The suffix is the bank's current template count plus one. Example: bank "数学" with 2
             // templates gives "数学试卷(3)". After deletions this can repeat an existing name.
-            int i = ds.Tables["Mode_List"].Select("StoreId = '" + txtStore.Tag.ToString().Trim() + "'").Length + 1;
-            return newName + "(" + i.ToString() + ")";
+            int number = ds.Tables["Mode_List"].Select("StoreId = '" + txtStore.Tag.ToString().Trim() + "'").Length + 1;
+            return newName + "(" + number.ToString() + ")";
         }
 
         /// <summary>
@@ -1284,8 +1283,8 @@ namespace Lorririx.NetExam.UI
                 tableLayoutPanel1.Enabled = false;
                 if (e.Node != null && e.Node.Name == "ModeNode")
                 {
-                    // getMode also refills tblSchema, and BindQuestioType and the question-type
-                    // combo read that table. So it must be loaded before BindQuestioType runs.
+                    // getMode also refills tblSchema, and BindQuestionType and the question-type
+                    // combo read that table. So it must be loaded before BindQuestionType runs.
                     pme = pml.getMode(e.Node.Tag.ToString().Trim(), out tblSchema);
                     txtStore.Tag = pme.StoreId;
                     txtStore.Text = e.Node.Parent.Text;
@@ -1293,7 +1292,7 @@ namespace Lorririx.NetExam.UI
                     txtModeName.Text = pme.ModeName;
                     txtModeName.Tag = pme.ModeId;
                     dgvParam.DataSource = new BindingCollection<PaperModeParaEntity>(pme.ParaCollection);
-                    BindQuestioType();
+                    BindQuestionType();
                     tBtnDel.Enabled = tBtnNewExam.Enabled = tBtnGenPaper.Enabled = btnParamAdd.Enabled = true;
                     // Editing is allowed only when the template's Master equals the current
                     // SysEnv.ProdID or Master is an empty string. Otherwise the whole editor panel
@@ -1502,7 +1501,7 @@ namespace Lorririx.NetExam.UI
                     //更新模板参数
                     for (int i = 0; i < dgvParam.Rows.Count; i++)
                     {
-                        int amout = (int)dgvParam.Rows[i].Cells["ColNumber"].Value;
+                        int count = (int)dgvParam.Rows[i].Cells["ColNumber"].Value;
                         decimal score = (decimal)dgvParam.Rows[i].Cells["ColTotalScores"].Value;
                         // Every row is sent, so a count set back to 0 is stored as 0 too.
                         PaperModeParaEntity param = new PaperModeParaEntity();
@@ -1511,7 +1510,7 @@ namespace Lorririx.NetExam.UI
                         param.QuestionType = dgvParam.Rows[i].Cells["ColQuesType"].Value.ToString();
                         param.KnowRange = (dgvParam.Rows[i].Cells["ColKnowPoints"].Value == null ) ? "" : dgvParam.Rows[i].Cells["ColKnowPoints"].Value.ToString() ;
                         param.EasyLevel = (dgvParam.Rows[i].Cells["ColEasyLevel"].Value == null) ? "" : dgvParam.Rows[i].Cells["ColEasyLevel"].Value.ToString();
-                        param.QuestionCount =amout;
+                        param.QuestionCount =count;
                         param.Score = score;
                         pme.ParaCollection.Add(param);
                     }
@@ -1547,29 +1546,29 @@ namespace Lorririx.NetExam.UI
 
         private void cmbQuestionType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            List<MyListItem> Others;
-            List<string> names;
+            List<MyListItem> knowPoints;
+            List<string> ranges;
             if (cmbQuestionType.SelectedItem != null)
             {
                 // The knowledge-point choices come from the schema rows of the chosen type, one
                 // per distinct KnowRange. An empty KnowText is shown as "(空)".
                 DataRow[] rs = tblSchema.Select("QuesType='" + cmbQuestionType.SelectedValue.ToString() + "'");
-                Others = new List<MyListItem>();
-                names = new List<string>();
+                knowPoints = new List<MyListItem>();
+                ranges = new List<string>();
                 foreach (DataRow dr in rs)
                 {
-                    if (!names.Contains(dr["KnowRange"].ToString()))
+                    if (!ranges.Contains(dr["KnowRange"].ToString()))
                     { 
-                        names.Add(dr["KnowRange"].ToString());
+                        ranges.Add(dr["KnowRange"].ToString());
                         MyListItem li = new MyListItem();
                         li.ValueField = dr["KnowRange"].ToString();
                         li.TextField = (dr["KnowText"].ToString() == string.Empty) ? "(空)" : dr["KnowText"].ToString();
-                        Others.Add(li);
+                        knowPoints.Add(li);
                     }
                 }
                 cmbKnowPoint.ValueMember = "ValueField";
                 cmbKnowPoint.DisplayMember = "TextField";
-                cmbKnowPoint.DataSource = Others;
+                cmbKnowPoint.DataSource = knowPoints;
                 cmbKnowPoint.DataBind();
                 cmbEasy.Reset();
             }
@@ -1672,16 +1671,16 @@ namespace Lorririx.NetExam.UI
                 // These casts require QuestionCount to be int and Score to be decimal. A mistyped
                 // edit throws and the empty catch abandons the recalculation.
                 int currNum = (int)dgvParam.Rows[e.RowIndex].Cells["ColNumber"].Value;
-                int totalNum = (int)dgvParam.Rows[e.RowIndex].Cells["ColTotalAmout"].Value;
+                int totalNum = (int)dgvParam.Rows[e.RowIndex].Cells["ColTotalAmount"].Value;
                 decimal scores = (decimal)dgvParam.Rows[e.RowIndex].Cells["ColScores"].Value;
                 // The requested count is clamped to the available count. Example: available 12,
                 // typed 20, stored 12. With a score of 2.5 the row total becomes 12 × 2.5 = 30.
                 if (currNum > totalNum)
                 {
-                    dgvParam.Rows[e.RowIndex].Cells["ColNumber"].Value = dgvParam.Rows[e.RowIndex].Cells["ColTotalAmout"].Value;
+                    dgvParam.Rows[e.RowIndex].Cells["ColNumber"].Value = dgvParam.Rows[e.RowIndex].Cells["ColTotalAmount"].Value;
                     currNum = totalNum;
                 }
-                dgvParam.Rows[e.RowIndex].Cells["ColTotalScores"].Value = (decimal)currNum * scores;
+                dgvParam.Rows[e.RowIndex].Cells["ColTotalScores"].Value = currNum * scores;
                 // A bold count marks rows that contribute questions, and zero rows return to the
                 // default font. DataBindingComplete applies the same rule after each rebind.
                 if (currNum > 0)
@@ -1707,8 +1706,8 @@ namespace Lorririx.NetExam.UI
         {
             for (int i = 0; i < dgvParam.Rows.Count; i++)
             {
-                int a = (int)dgvParam.Rows[i].Cells["ColNumber"].Value;
-                if (a > 0)
+                int count = (int)dgvParam.Rows[i].Cells["ColNumber"].Value;
+                if (count > 0)
                     dgvParam.Rows[i].Cells["ColNumber"].Style.Font = new Font(dgvParam.DefaultCellStyle.Font, FontStyle.Bold);
             }
         }
@@ -1729,14 +1728,14 @@ namespace Lorririx.NetExam.UI
                 if (cmbQuestionType.SelectedValue != null)
                 {
                     string queType = cmbQuestionType.SelectedValue.ToString(); ;
-                    string knowRage = cmbKnowPoint.SelectedValue;
+                    string knowRange = cmbKnowPoint.SelectedValue;
                     string easyLevel = cmbEasy.SelectedValue;
                     // A parameter is a duplicate when type, knowledge range and difficulty all
                     // match. The "_all_" default values of the combos take part in this comparison
                     // like any other value.
                     foreach (PaperModeParaEntity param in pme.ParaCollection)
                     {
-                        if (param.QuestionType == queType && param.KnowRange == knowRage && param.EasyLevel == easyLevel)
+                        if (param.QuestionType == queType && param.KnowRange == knowRange && param.EasyLevel == easyLevel)
                         {
                             MessageBox.Show("参数已经存在！", "提示");
                             return;
@@ -1745,7 +1744,7 @@ namespace Lorririx.NetExam.UI
                     PaperModeParaEntity newParam = new PaperModeParaEntity();
                     newParam.ModeId = pme.ModeId;
                     newParam.QuestionType = queType;
-                    newParam.KnowRange = knowRage;
+                    newParam.KnowRange = knowRange;
                     newParam.EasyLevel = easyLevel;
                     newParam.KnowText = cmbKnowPoint.Text;
                     newParam.EasyText = cmbEasy.Text;
