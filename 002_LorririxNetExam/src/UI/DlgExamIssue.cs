@@ -14,7 +14,7 @@ namespace Lorririx.NetExam.UI
     public class DlgExamIssue : System.Windows.Forms.Form
     {
         public string ExamName { get; set; }
-        bool IsDuty = false;
+        bool IsDirty = false;
         string strStdntRange = "";
         string GroupId = "root";
 
@@ -524,7 +524,7 @@ namespace Lorririx.NetExam.UI
 
         private void btnReset_Click(object sender, System.EventArgs e)
         {
-            if(IsDuty)
+            if(IsDirty)
                 DialogResult = DialogResult.OK;
             Close ();
         }
