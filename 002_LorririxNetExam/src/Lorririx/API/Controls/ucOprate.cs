@@ -28,8 +28,8 @@ namespace Lorririx.API.Controls
         private AccessStep2 sa2;
         private AccessStep3 sa3;
         private AccessStep4 sa4;
-        private bool bo = false;
-        private int[] k = new int[4];
+        private bool stepFailed = false;
+        private int[] stageStepCounts = new int[4];
 
         public delegate void StepAddedHandler();
         /// <summary>
@@ -92,10 +92,10 @@ namespace Lorririx.API.Controls
         /// <summary>
         /// 设置操作类型是否可用
         /// </summary>
-        /// <param name="b"></param>
-        public void SetOprateTypeEnable(bool b)
+        /// <param name="enabled"></param>
+        public void SetOprateTypeEnable(bool enabled)
         {
-            cmbOprateList.Enabled = b;
+            cmbOprateList.Enabled = enabled;
         }
         /// <summary>
         /// 当操作类型变化时，进入新的步骤设置
@@ -202,13 +202,13 @@ namespace Lorririx.API.Controls
         /// 绑定Combobox控件
         /// </summary>
         /// <param name="cb"></param>
-        /// <param name="strC"></param>
-        private void BindComboBox(ComboBox cb, params string[] strC)
+        /// <param name="items"></param>
+        private void BindComboBox(ComboBox cb, params string[] items)
         {
             cb.Items.Clear();
-            for (int i = 0; i < strC.Length; i++)
+            for (int i = 0; i < items.Length; i++)
             {
-                cb.Items.Add(strC[i]);
+                cb.Items.Add(items[i]);
             }
             cb.SelectedIndex = 0;
         }
@@ -365,9 +365,9 @@ namespace Lorririx.API.Controls
         {
             if (dt != null)
             {
-                // selectStr has the form "Column (low,high)"; e.g. "ID (11,14)" yields keywords
+                // selectStr has the form "Column (low,high)"; e.g. "ID (11,14)" yields selectCol
                 // "ID", lowInt 11 and highInt 14.
-                string keywords = selectStr.Substring(0, selectStr.IndexOf("(")).Trim();
+                string selectCol = selectStr.Substring(0, selectStr.IndexOf("(")).Trim();
                 int lowInt = Func.ConvertToInt32(selectStr.Substring(selectStr.IndexOf("(") + 1,
                     selectStr.IndexOf(",") - selectStr.IndexOf("(") - 1));
                 int highInt = Func.ConvertToInt32(selectStr.Substring(selectStr.IndexOf(",") + 1,
@@ -377,7 +377,7 @@ namespace Lorririx.API.Controls
                 {
                     // The row key is knowPoint followed by the loop number, so with knowPoint "2"
                     // and i = 11 the filter is ID='211'. The range is inclusive at both ends.
-                    foreach (DataRow dr in dt.Select(keywords + "='" + knowPoint + i + "'"))
+                    foreach (DataRow dr in dt.Select(selectCol + "='" + knowPoint + i + "'"))
                     {
                         cb.Items.Add(dr[bindColName].ToString().Trim());
                     }
@@ -410,7 +410,7 @@ namespace Lorririx.API.Controls
             {
                 // Same "Column (low,high)" parsing as the four-argument overload; this overload
                 // differs only in whether existing items are kept.
-                string keywords = selectStr.Substring(0, selectStr.IndexOf("(")).Trim();
+                string selectCol = selectStr.Substring(0, selectStr.IndexOf("(")).Trim();
                 int lowInt = Func.ConvertToInt32(selectStr.Substring(selectStr.IndexOf("(") + 1,
                     selectStr.IndexOf(",") - selectStr.IndexOf("(") - 1));
                 int highInt = Func.ConvertToInt32(selectStr.Substring(selectStr.IndexOf(",") + 1,
@@ -420,7 +420,7 @@ namespace Lorririx.API.Controls
                 if (IsClear) cb.Items.Clear();
                 for (int i = lowInt; i <= highInt; i++)
                 {
-                    foreach (DataRow dr in dt.Select(keywords + "='" + knowPoint + i + "'"))
+                    foreach (DataRow dr in dt.Select(selectCol + "='" + knowPoint + i + "'"))
                     {
                         cb.Items.Add(dr[bindColName].ToString().Trim());
                     }
@@ -518,7 +518,7 @@ namespace Lorririx.API.Controls
         }
         /// <summary>
         /// 根据条件（捆绑数据ID和一个基础控件的实体参数和控件的数据）生成步骤数据，并将该步骤添加到步骤集stepEntity中
-        /// 该方法是最基本的步骤添加方法。同时bo用于表达生成步骤过程的正确性。
+        /// 该方法是最基本的步骤添加方法。同时stepFailed用于表达生成步骤过程的正确性。
         /// </summary>
         /// <param name="IsAuto"></param>
         /// <param name="ctrl">基础控件，如入选择框等</param>
@@ -536,32 +536,32 @@ namespace Lorririx.API.Controls
                         stepEntity.HasScore = nmScore.Value.ToString();
                         if (ctrl.par != null)
                         {
-                            string[] str1;
+                            string[] parts;
                             // The parameter string is split on the en dash, not a hyphen, and the
                             // last piece is dropped; e.g. "a–b–" splits to {"a","b",""} and only
                             // {"a","b"} are used. A par with no dash gives an empty array.
-                            str1 = ctrl.par.Split('–');
-                            string[] str2 = new string[str1.Length - 1];
-                            for (int i = 0; i < str2.Length; i++)
+                            parts = ctrl.par.Split('–');
+                            string[] paras = new string[parts.Length - 1];
+                            for (int i = 0; i < paras.Length; i++)
                             {
-                                str2[i] = str1[i];
+                                paras[i] = parts[i];
                             }
-                            if (AddParamsToOprateStep(stepEntity,str2))
+                            if (AddParamsToOprateStep(stepEntity,paras))
                             {
                                 // The step ID is only set once the parameters are accepted. On
-                                // failure bo stays true and the caller shows the prompt for
+                                // failure stepFailed stays true and the caller shows the prompt for
                                 // missing parameters.
                                 stepEntity.OprateStepID = MC.Trim();
-                                bo = false;
+                                stepFailed = false;
                             }
                             else
                             {
-                                bo = true;
+                                stepFailed = true;
                             }
                         }
                         else
                         {
-                            bo = false;
+                            stepFailed = false;
                             stepEntity.OprateStepID = MC.Trim();
                         }
                     }
@@ -571,26 +571,26 @@ namespace Lorririx.API.Controls
                         stepEntity.HasScore = nmScore.Value.ToString();
                         if (ctrl.par != null)
                         {
-                            string[] str1;
-                            str1 = ctrl.par.Split('–');
-                            string[] str2 = new string[str1.Length - 1];
-                            for (int i = 0; i < str2.Length; i++)
+                            string[] parts;
+                            parts = ctrl.par.Split('–');
+                            string[] paras = new string[parts.Length - 1];
+                            for (int i = 0; i < paras.Length; i++)
                             {
-                                str2[i] = str1[i];
+                                paras[i] = parts[i];
                             }
-                            if (AddParamsToOprateStep(stepEntity,str2))
+                            if (AddParamsToOprateStep(stepEntity,paras))
                             {
                                 stepEntity.OprateStepID = MC.Trim();
-                                bo = false;
+                                stepFailed = false;
                             }
                             else
                             {
-                                bo = true;
+                                stepFailed = true;
                             }
                         }
                         else
                         {
-                            bo = false;
+                            stepFailed = false;
                             stepEntity.OprateStepID = MC.Trim();
                         }
                     }
@@ -608,26 +608,26 @@ namespace Lorririx.API.Controls
                         stepEntity.HasScore = nmScore.Value.ToString();
                         if (ctrl.par != null)
                         {
-                            string[] str1;
-                            str1 = ctrl.par.Split('–');
-                            string[] str2 = new string[str1.Length - 1];
-                            for (int i = 0; i < str2.Length; i++)
+                            string[] parts;
+                            parts = ctrl.par.Split('–');
+                            string[] paras = new string[parts.Length - 1];
+                            for (int i = 0; i < paras.Length; i++)
                             {
-                                str2[i] = str1[i];
+                                paras[i] = parts[i];
                             }
-                            if (AddParamsToOprateStep(stepEntity,str2))
+                            if (AddParamsToOprateStep(stepEntity,paras))
                             {
                                 stepEntity.OprateStepID = MC.Trim();
-                                bo = false;
+                                stepFailed = false;
                             }
                             else
                             {
-                                bo = true;
+                                stepFailed = true;
                             }
                         }
                         else
                         {
-                            bo = false;
+                            stepFailed = false;
                             stepEntity.OprateStepID = MC.Trim();
                         }
                     }
@@ -640,26 +640,26 @@ namespace Lorririx.API.Controls
                         stepEntity.HasScore = nmScore.Value.ToString();
                         if (ctrl.par != null)
                         {
-                            string[] str1;
-                            str1 = ctrl.par.Split('–');
-                            string[] str2 = new string[str1.Length - 1];
-                            for (int i = 0; i < str2.Length; i++)
+                            string[] parts;
+                            parts = ctrl.par.Split('–');
+                            string[] paras = new string[parts.Length - 1];
+                            for (int i = 0; i < paras.Length; i++)
                             {
-                                str2[i] = str1[i];
+                                paras[i] = parts[i];
                             }
-                            if (AddParamsToOprateStep(stepEntity,str2))
+                            if (AddParamsToOprateStep(stepEntity,paras))
                             {
                                 stepEntity.OprateStepID = MC.Trim();
-                                bo = false;
+                                stepFailed = false;
                             }
                             else
                             {
-                                bo = true;
+                                stepFailed = true;
                             }
                         }
                         else
                         {
-                            bo = false;
+                            stepFailed = false;
                             stepEntity.OprateStepID = MC.Trim();
                         }
                     }
@@ -673,7 +673,7 @@ namespace Lorririx.API.Controls
                 
                 // Any exception while building the step marks it as invalid instead of
                 // propagating. iStep is not advanced in that case.
-                bo = true;
+                stepFailed = true;
             }
         }
         /// <summary>
@@ -690,7 +690,7 @@ namespace Lorririx.API.Controls
             if (MCodeStep.Trim() == "40")
             {
                 AddStep(true, iosc, "50", new Control[] { con });
-                k[0] = iStep;
+                stageStepCounts[0] = iStep;
             }
             else if (MCodeStep.Trim() == "41")
             {
@@ -719,7 +719,7 @@ namespace Lorririx.API.Controls
                 // writes it onto the new entity. If no radio button is checked, the ID is whatever
                 // the entity held before.
                 AddStep(true, iosc, stepEntity.OprateStepID, new Control[] { con });
-                k[1] = iStep;
+                stageStepCounts[1] = iStep;
             }
             else if (MCodeStep.Trim() == "42")
             {
@@ -756,7 +756,7 @@ namespace Lorririx.API.Controls
                         AddStep(false, iosc, "57", new Control[] { sp3.rbUrl, sp3.txtUrl });
                     }
                 }
-                k[2] = iStep;
+                stageStepCounts[2] = iStep;
             }
             else if (MCodeStep.Trim() == "43")
             {
@@ -772,13 +772,13 @@ namespace Lorririx.API.Controls
                 {
                     AddStep(false, iosc, "510", new Control[] { sp4.rdbAddNew });
                 }
-                k[3] = iStep;
+                stageStepCounts[3] = iStep;
             }
             // After a successful add, the control moves on to the next operation page. On the last
             // page (index 3), adding is disabled once any option there has been chosen.
             if (cbOprateStepType.SelectedIndex != 3)
             {
-                if (!bo)
+                if (!stepFailed)
                 {
                     // Raising SelectedIndex swaps in the next sub-panel through the
                     // SelectedIndexChanged handler.
@@ -809,23 +809,23 @@ namespace Lorririx.API.Controls
             if (MCodeStep.Trim() == "50")
             {
                 AddStep(true, iosc, "40", new Control[] { con });
-                k[0] = iStep;
+                stageStepCounts[0] = iStep;
             }
             else if (MCodeStep.Trim() == "51")
             {
                 AddStep(true, iosc, "41", new Control[] { con });
-                k[1] = iStep;
+                stageStepCounts[1] = iStep;
             }
             else if (MCodeStep.Trim() == "52")
             {
-                // bo starts as true and is cleared only when at least one field row exists. An
+                // stepFailed starts as true and is cleared only when at least one field row exists. An
                 // empty field list therefore triggers the missing-parameter prompt.
-                bo = true;
+                stepFailed = true;
                 DataTable dt = new DataTable();
                 DataColumn dc = null;
                 for (int i = 0; i < sa3.lvCol.Items.Count; i++)
                 {
-                    bo = false;
+                    stepFailed = false;
                     // OLE object, hyperlink and autonumber fields become steps but get no column
                     // in the data-entry table. Number fields become int columns; all other types
                     // become string columns.
@@ -851,7 +851,7 @@ namespace Lorririx.API.Controls
                 // The table built here supplies the columns for the data-entry page. It must be
                 // set before step "53" runs.
                 sa4.TblData = dt;
-                k[2] = iStep;
+                stageStepCounts[2] = iStep;
             }
             else if (MCodeStep.Trim() == "53")
             {
@@ -859,26 +859,26 @@ namespace Lorririx.API.Controls
                 {
                     iStep++;
                     stepEntity = new OprateStepEntity();
-                    string str = "";
-                    string str1 = "";
+                    string fieldsDescript = "";
+                    string fieldValues = "";
                     foreach (DataColumn  dc in sa4.TblData.Columns)
                     {
                         // Each row yields a description that lists every field and value, plus a
                         // Para1 string in the form "Name=value,". Each row is its own step.
-                        str = str + "  字段：(" + dc.ColumnName + ") 的值为：(" + dr[dc.ColumnName].ToString() + ").\n\t\t ";
-                        str1 = str1 + dc.ColumnName + "=" + dr[dc.ColumnName].ToString() + ",";
+                        fieldsDescript = fieldsDescript + "  字段：(" + dc.ColumnName + ") 的值为：(" + dr[dc.ColumnName].ToString() + ").\n\t\t ";
+                        fieldValues = fieldValues + dc.ColumnName + "=" + dr[dc.ColumnName].ToString() + ",";
                     }
-                    stepEntity.StepDescript = "请您添加一行数据," + str;
+                    stepEntity.StepDescript = "请您添加一行数据," + fieldsDescript;
                     stepEntity.OprateStepID  = "43";
-                    stepEntity.Para1 = str1;
+                    stepEntity.Para1 = fieldValues;
                     stepEntity.HasScore = nmScore.Value.ToString();
                     StepAdded();
                 }
-                k[3] = iStep;
+                stageStepCounts[3] = iStep;
             }
             if (cbOprateStepType.SelectedIndex != 3)
             {
-                if (!bo)
+                if (!stepFailed)
                 {
                     cbOprateStepType.SelectedIndex += 1;
                 }
@@ -908,12 +908,12 @@ namespace Lorririx.API.Controls
                 OprateStepControl osc = new OprateStepControl();
                 string str = stepBll.GetOprateStepDescribe(osc, lvi);
                 // The describer output is expected to be comma-separated, as name, type, size,
-                // ...; fewer than three parts throws on value[2].
-                string[] value = str.Split(',');
+                // ...; fewer than three parts throws on parts[2].
+                string[] parts = str.Split(',');
                 ose.StepDescript = "请您添加一字段,字段名称为:(" +
-                    value[0].Trim() + ")  数据类型为:(" + value[1].Trim() + ")   字段大小为:(" + value[2].Trim() + ")";
+                    parts[0].Trim() + ")  数据类型为:(" + parts[1].Trim() + ")   字段大小为:(" + parts[2].Trim() + ")";
                 ose.OprateStepID = MC.Trim();
-                AddParamsToOprateStep(ose, value);
+                AddParamsToOprateStep(ose, parts);
                 // Each field goes to the host as its own step; the host refuses the repeat of the
                 // last one that the click raises again.
                 ose.HasScore = nmScore.Value.ToString();
