@@ -339,9 +339,7 @@ namespace Lorririx.API.Controls
         {
             // Takes the first matching row only; if the filter matches nothing, indexing [0]
             // throws, so callers get an exception rather than null.
-            string m=dt.Select(selectStr)[0][bindColName].ToString().Trim();
-            if (m != null) return m;
-            else return null;
+            return dt.Select(selectStr)[0][bindColName].ToString().Trim();
         }
         /// <summary>
         /// 获取选择框中文本
@@ -906,10 +904,9 @@ namespace Lorririx.API.Controls
                 iStep++;
                 OprateStepEntity  ose = new OprateStepEntity();
                 OprateStepControl osc = new OprateStepControl();
-                string str = stepBll.GetOprateStepDescribe(osc, lvi);
                 // The describer output is expected to be comma-separated, as name, type, size,
                 // ...; fewer than three parts throws on parts[2].
-                string[] parts = str.Split(',');
+                string[] parts = stepBll.GetOprateStepDescribe(osc, lvi).Split(',');
                 ose.StepDescript = "请您添加一字段,字段名称为:(" +
                     parts[0].Trim() + ")  数据类型为:(" + parts[1].Trim() + ")   字段大小为:(" + parts[2].Trim() + ")";
                 ose.OprateStepID = MC.Trim();
