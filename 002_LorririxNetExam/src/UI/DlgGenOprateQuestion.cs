@@ -175,12 +175,12 @@ namespace Lorririx.NetExam.UI
         /// The first item is selected at once. That fires SelectedIndexChanged, which loads the
         /// matching step panel.
         /// </summary>
-        private void BindComboBox(ComboBox cb,params string[] strC)
+        private void BindComboBox(ComboBox cb,params string[] items)
         {
             cb.Items.Clear();
-            for (int i = 0; i < strC.Length; i++)
+            for (int i = 0; i < items.Length; i++)
             {
-                cb.Items.Add(strC[i]);
+                cb.Items.Add(items[i]);
             }
             cb.SelectedIndex = 0;          
         }
@@ -221,17 +221,17 @@ namespace Lorririx.NetExam.UI
                     // "b.doc".
                     string fileName = txtMetrialFile.Text.Substring(txtMetrialFile.Text.LastIndexOf(@"\") + 1, txtMetrialFile.Text.Length - txtMetrialFile.Text.LastIndexOf(@"\") - 1);
                     qe.questionContent = "这是一道Word操作题，操作步骤如下：";
-                    OprateStepEntity tmpStep = new OprateStepEntity();
+                    OprateStepEntity openFileStep = new OprateStepEntity();
                     // The file-open step gets the ID knowPoint + "0", which is "20" for Word and
                     // "30" for Excel. btnQuestionAdd_Click marks exactly these IDs as carrying no
                     // score.
-                    tmpStep.OprateStepID = qe.knowPoint + "0";
-                    tmpStep.StepDescript = "打开题目文件夹下的 [" + fileName + "] 文件";
-                    tmpStep.Para1 = fileName;
+                    openFileStep.OprateStepID = qe.knowPoint + "0";
+                    openFileStep.StepDescript = "打开题目文件夹下的 [" + fileName + "] 文件";
+                    openFileStep.Para1 = fileName;
                     // A later pick replaces the open-file step of the earlier one, so the question
                     // opens one file.
-                    int old = qe.OprateStepCollection.FindIndex(delegate(OprateStepEntity step) { return step.OprateStepID == tmpStep.OprateStepID; });
-                    if (old >= 0) qe.OprateStepCollection[old] = tmpStep; else qe.OprateStepCollection.Add(tmpStep);
+                    int old = qe.OprateStepCollection.FindIndex(delegate(OprateStepEntity step) { return step.OprateStepID == openFileStep.OprateStepID; });
+                    if (old >= 0) qe.OprateStepCollection[old] = openFileStep; else qe.OprateStepCollection.Add(openFileStep);
                 }
             }
             else if (qe.knowPoint == "3")  //Excel表格
@@ -243,12 +243,12 @@ namespace Lorririx.NetExam.UI
                     string fileName = txtMetrialFile.Text.Substring(txtMetrialFile.Text.LastIndexOf(@"\") + 1, txtMetrialFile.Text.Length - txtMetrialFile.Text.LastIndexOf(@"\") - 1);
                     Func.OpenControls(plOprateStep, btnDel, btnQuestionAdd, btnStepAdd);
                     qe.questionContent = "这是一道Excel操作题，操作步骤如下：";
-                    OprateStepEntity tmpStep = new OprateStepEntity();
-                    tmpStep.OprateStepID = qe.knowPoint + "0";
-                    tmpStep.StepDescript = "打开题目文件夹下的 [" + fileName + "] 文件";
-                    tmpStep.Para1 = fileName;
-                    int old = qe.OprateStepCollection.FindIndex(delegate(OprateStepEntity step) { return step.OprateStepID == tmpStep.OprateStepID; });
-                    if (old >= 0) qe.OprateStepCollection[old] = tmpStep; else qe.OprateStepCollection.Add(tmpStep);
+                    OprateStepEntity openFileStep = new OprateStepEntity();
+                    openFileStep.OprateStepID = qe.knowPoint + "0";
+                    openFileStep.StepDescript = "打开题目文件夹下的 [" + fileName + "] 文件";
+                    openFileStep.Para1 = fileName;
+                    int old = qe.OprateStepCollection.FindIndex(delegate(OprateStepEntity step) { return step.OprateStepID == openFileStep.OprateStepID; });
+                    if (old >= 0) qe.OprateStepCollection[old] = openFileStep; else qe.OprateStepCollection.Add(openFileStep);
                 }
             }
             else if (qe.knowPoint == "0")    //文字录入题
@@ -262,25 +262,25 @@ namespace Lorririx.NetExam.UI
                     // The text file is read as GB2312. A file in another encoding will load with
                     // wrong characters.
                     StreamReader sr = new StreamReader(opdlg.FileName.Trim(), Encoding.GetEncoding("gb2312"));
-                    string s = sr.ReadToEnd();
+                    string typingText = sr.ReadToEnd();
                     // The preview shows the original text, line breaks included. The stored
                     // content is the stripped version below.
-                    rtxtBrowse.Text = "这是一道文字录入题，文字内容如下：\n" + s;
+                    rtxtBrowse.Text = "这是一道文字录入题，文字内容如下：\n" + typingText;
                     // Line breaks, backslashes and apostrophes are removed before the length is
                     // taken. That way iTextLength counts exactly the characters stored in
                     // questionContent.
-                    s = s.Replace("\r\n", "");
-                    s = s.Replace("\r", "");
-                    s = s.Replace("\n", "");
-                    s = s.Replace("\\", "");
-                    s = s.Replace("'", "");
-                    qe.questionContent = s;
+                    typingText = typingText.Replace("\r\n", "");
+                    typingText = typingText.Replace("\r", "");
+                    typingText = typingText.Replace("\n", "");
+                    typingText = typingText.Replace("\\", "");
+                    typingText = typingText.Replace("'", "");
+                    qe.questionContent = typingText;
                     // The difficulty/time panel replaces anything in the group box.
                     // btnQuestionAdd_Click later expects it at Controls[0].
                     gbOprateStepPanel.Controls.Clear();
                     //得出文本长度
                     InputEasyLevel iel = new InputEasyLevel();
-                    iel.iTextLength = s.Length;
+                    iel.iTextLength = typingText.Length;
                     iel.EasyLevel = qe.easyLevel;
                     gbOprateStepPanel.Controls.Add(iel);
                 }
@@ -447,7 +447,7 @@ namespace Lorririx.NetExam.UI
 
         /// <summary>
         /// selectStr has the form "Column (from,to)". For "ID (11,14)" with knowPoint "2", the
-        /// column is ID, Fk is 11 and tk is 14. The filter then runs for ID='211' through ID='214',
+        /// column is ID, fromId is 11 and toId is 14. The filter then runs for ID='211' through ID='214',
         /// because the knowPoint is prefixed to each number. The combo box is cleared before the
         /// new items are added.
         /// </summary>
@@ -456,13 +456,13 @@ namespace Lorririx.NetExam.UI
             if (dt != null)
             {
                 string SelectCol = selectStr.Substring(0, selectStr.IndexOf("(")).Trim();
-                int Fk = Func.ConvertToInt32(selectStr.Substring(selectStr.IndexOf("(") + 1, selectStr.IndexOf(",") - selectStr.IndexOf("(") - 1));
-                int tk = Func.ConvertToInt32(selectStr.Substring(selectStr.IndexOf(",") + 1, selectStr.IndexOf(")") - selectStr.IndexOf(",") - 1));
+                int fromId = Func.ConvertToInt32(selectStr.Substring(selectStr.IndexOf("(") + 1, selectStr.IndexOf(",") - selectStr.IndexOf("(") - 1));
+                int toId = Func.ConvertToInt32(selectStr.Substring(selectStr.IndexOf(",") + 1, selectStr.IndexOf(")") - selectStr.IndexOf(",") - 1));
                 cb.Items.Clear();
 
                 // IDs in the range that have no matching row are simply skipped, so gaps in the
                 // table leave no empty entries.
-                for (int i = Fk; i <= tk; i++)
+                for (int i = fromId; i <= toId; i++)
                 {
                     foreach (DataRow dr in dt.Select(SelectCol + "='" + qe.knowPoint.Trim() + i + "'"))
                     {
@@ -495,11 +495,11 @@ namespace Lorririx.NetExam.UI
             if (dt != null)
             {
                 string SelectCol = selectStr.Substring(0, selectStr.IndexOf("(")).Trim();
-                int Fk = Func.ConvertToInt32(selectStr.Substring(selectStr.IndexOf("(") + 1, selectStr.IndexOf(",") - selectStr.IndexOf("(") - 1));
-                int tk = Func.ConvertToInt32(selectStr.Substring(selectStr.IndexOf(",") + 1, selectStr.IndexOf(")") - selectStr.IndexOf(",") - 1));
+                int fromId = Func.ConvertToInt32(selectStr.Substring(selectStr.IndexOf("(") + 1, selectStr.IndexOf(",") - selectStr.IndexOf("(") - 1));
+                int toId = Func.ConvertToInt32(selectStr.Substring(selectStr.IndexOf(",") + 1, selectStr.IndexOf(")") - selectStr.IndexOf(",") - 1));
                 if (IsClear)
                     cb.Items.Clear();
-                for (int i = Fk; i <= tk; i++)
+                for (int i = fromId; i <= toId; i++)
                 {
                     foreach (DataRow dr in dt.Select(SelectCol + "='" + qe.knowPoint.Trim() + i + "'"))
                     {
@@ -596,7 +596,7 @@ namespace Lorririx.NetExam.UI
         /// parameter or an exception. The PowerPoint and Access handlers read it to decide whether
         /// to advance to the next stage.
         /// </summary>
-        bool bo = false;
+        bool stepFailed = false;
         /// <summary>
         /// 操作步骤添加方法
         /// </summary>
@@ -620,29 +620,29 @@ namespace Lorririx.NetExam.UI
                             // dropped, on the assumption that the string ends with a separator.
                             // For example, "Arial–12–" splits into ["Arial","12",""] and keeps
                             // ["Arial","12"].
-                            string[] params1 = mc.par.Split('–');
-                            string[] param = new string[params1.Length - 1];
+                            string[] parts = mc.par.Split('–');
+                            string[] param = new string[parts.Length - 1];
                             for (int i = 0; i < param.Length; i++)
                             {
-                                param[i] = params1[i];
+                                param[i] = parts[i];
                             }
                             if (ParamsTo(me, param))
                             {
                                 me.OprateStepID = MC.Trim();
                                 qe.OprateStepCollection.Add(me);
                                 // The step is recorded only when every kept parameter is
-                                // non-blank. Otherwise nothing is added, and bo tells the caller
+                                // non-blank. Otherwise nothing is added, and stepFailed tells the caller
                                 // to ask for input.
-                                bo = false;
+                                stepFailed = false;
                             }
                             else
                             {
-                                bo = true;
+                                stepFailed = true;
                             }
                         }
                         else
                         {
-                            bo = false;
+                            stepFailed = false;
                             me.OprateStepID = MC.Trim();
                             qe.OprateStepCollection.Add(me);
                         }
@@ -653,22 +653,22 @@ namespace Lorririx.NetExam.UI
                         me.StepDescript = stepBll.GetOprateStepDescribe(mc, con);
                         if (mc.par != null)
                         {
-                            string[] params1 = mc.par.Split('–');
-                            string[] param = new string[params1.Length - 1];
+                            string[] parts = mc.par.Split('–');
+                            string[] param = new string[parts.Length - 1];
                             for (int i = 0; i < param.Length; i++)
                             {
-                                param[i] = params1[i];
+                                param[i] = parts[i];
                             }
 
                             if (ParamsTo(me, param))
                             {
                                 me.OprateStepID = MC.Trim();
                                 qe.OprateStepCollection.Add(me);
-                                bo = false;
+                                stepFailed = false;
                             }
                             else
                             {
-                                bo = true;
+                                stepFailed = true;
                                 // This branch runs when this is not the first entry of the current
                                 // add. It withdraws the iStep entries already recorded, the last
                                 // ones of the list, so a partly entered stage is not kept.
@@ -681,7 +681,7 @@ namespace Lorririx.NetExam.UI
                         }
                         else
                         {
-                            bo = false;
+                            stepFailed = false;
                             me.OprateStepID = MC.Trim();
                             qe.OprateStepCollection.Add(me);
                         }
@@ -699,27 +699,27 @@ namespace Lorririx.NetExam.UI
                         me.StepDescript = me.StepDescript.Replace(" ", "");
                         if (mc.par != null)
                         {
-                            string[] params1 = mc.par.Split('–');
-                            string[] param = new string[params1.Length - 1];
+                            string[] parts = mc.par.Split('–');
+                            string[] param = new string[parts.Length - 1];
                             for (int i = 0; i < param.Length; i++)
                             {
-                                param[i] = params1[i];
+                                param[i] = parts[i];
                             }
 
                             if (ParamsTo(me, param))
                             {
                                 me.OprateStepID = MC.Trim();
                                 qe.OprateStepCollection.Add(me);
-                                bo = false;
+                                stepFailed = false;
                             }
                             else
                             {
-                                bo = true;
+                                stepFailed = true;
                             }
                         }
                         else
                         {
-                            bo = false;
+                            stepFailed = false;
                             me.OprateStepID = MC.Trim();
                             qe.OprateStepCollection.Add(me);
                         }
@@ -734,22 +734,22 @@ namespace Lorririx.NetExam.UI
                         me.StepDescript = me.StepDescript.Trim();
                         if (mc.par != null)
                         {
-                            string[] params1 = mc.par.Split('–');
-                            string[] param = new string[params1.Length - 1];
+                            string[] parts = mc.par.Split('–');
+                            string[] param = new string[parts.Length - 1];
                             for (int i = 0; i < param.Length; i++)
                             {
-                                param[i] = params1[i];
+                                param[i] = parts[i];
                             }
 
                             if (ParamsTo(me, param))
                             {
                                 me.OprateStepID = MC.Trim();
                                 qe.OprateStepCollection.Add(me);
-                                bo = false;
+                                stepFailed = false;
                             }
                             else
                             {
-                                bo = true;
+                                stepFailed = true;
                                 for (int i = 0; i < iStep; i++)
                                 {
                                     qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
@@ -759,13 +759,13 @@ namespace Lorririx.NetExam.UI
                         }
                         else
                         {
-                            bo = false;
+                            stepFailed = false;
                             me.OprateStepID = MC.Trim();
                             qe.OprateStepCollection.Add(me);
                         }
                     }
                 }
-                // This counts attempts, not only successful adds. The value is stored in k[] and
+                // This counts attempts, not only successful adds. The value is stored in stageStepCounts and
                 // later used by btnDel as the number of entries to remove.
                 iStep++;
             }
@@ -773,7 +773,7 @@ namespace Lorririx.NetExam.UI
             {
                 // Any exception, for instance from the BLL or a missing parameter index, is
                 // reported only as a failed add.
-                bo = true;
+                stepFailed = true;
             }
         }
 
@@ -793,7 +793,7 @@ namespace Lorririx.NetExam.UI
             {
                 mc = new OprateStepControl();
                 AddStep(true, ref me, mc, "50", con);
-                k[0] = iStep;
+                stageStepCounts[0] = iStep;
             }
             else if (MCodeStep.Trim() == "41")  //第二步，插入对象（智能选择文本框、单独文本框、图片）
             {
@@ -817,7 +817,7 @@ namespace Lorririx.NetExam.UI
                 else if (sp2.rbInsertImage.Checked) me.OprateStepID = "53";//插入图片
                 mc = new OprateStepControl();
                 AddStep(true, ref me, mc, me.OprateStepID, con);
-                k[1] = iStep;
+                stageStepCounts[1] = iStep;
             }
             else if (MCodeStep.Trim() == "42")  //第三步，设置对象
             {
@@ -866,7 +866,7 @@ namespace Lorririx.NetExam.UI
                         AddStep(false, ref me, mc, "57", sp3.rbUrl, sp3.txtUrl);
                     }
                 }
-                k[2] = iStep;
+                stageStepCounts[2] = iStep;
             }
             else if (MCodeStep.Trim() == "43")  //第四步，设置幻灯片属性
             {
@@ -888,13 +888,13 @@ namespace Lorririx.NetExam.UI
                     mc = new OprateStepControl();
                     AddStep(false, ref me, mc, "510", sp4.rdbAddNew);
                 }
-                k[3] = iStep;
+                stageStepCounts[3] = iStep;
             }
             // On success, a non-final stage moves to the next one. Changing SelectedIndex fires
             // the handler that swaps in the next panel.
             if (cbOprateStepType.SelectedIndex != 3)
             {
-                if (!bo)
+                if (!stepFailed)
                 {
                     cbOprateStepType.SelectedIndex = cbOprateStepType.SelectedIndex + 1;
                 }
@@ -927,24 +927,24 @@ namespace Lorririx.NetExam.UI
             if (MCodeStep.Trim() == "50")   //第一步，创建数据库
             {
                 AddStep(true, ref me, mc, "40", con);
-                k[0] = iStep;
+                stageStepCounts[0] = iStep;
             }
             else if (MCodeStep.Trim() == "51")  //第二步，创建表
             {
                 AddStep(true, ref me, mc, "41", con);
-                k[1] = iStep;
+                stageStepCounts[1] = iStep;
             }
             else if (MCodeStep.Trim() == "52")  //第三步，创建字段
             {
-                // bo starts as true, so an empty field list counts as a failed add and does not
+                // stepFailed starts as true, so an empty field list counts as a failed add and does not
                 // advance the stage.
-                bo = true;
+                stepFailed = true;
 
                 DataTable dataTable = new DataTable();
                 DataColumn dataColumn = null;
                 for (int i = 0; i < sa3.lvCol.Items.Count; i++)
                 {
-                    bo = false;
+                    stepFailed = false;
                     // OLE, hyperlink and autonumber fields are recorded as steps but get no column
                     // in the data-entry grid. Number fields become int columns, and every other
                     // field a string column.
@@ -966,7 +966,7 @@ namespace Lorririx.NetExam.UI
                 // The grid table for stage four is rebuilt from the field list each time stage
                 // three is added.
                 sa4.TblData = dataTable; //设置dataGridView的数据源
-                k[2] = iStep;
+                stageStepCounts[2] = iStep;
             }
             else if (MCodeStep.Trim() == "53")  //第四步，录入数据
             {
@@ -989,11 +989,11 @@ namespace Lorririx.NetExam.UI
                     me.Para1 = sPara;
                     qe.OprateStepCollection.Add(me);
                 }
-                k[3] = iStep;
+                stageStepCounts[3] = iStep;
             }
             if (cbOprateStepType.SelectedIndex != 3)
             {
-                if (!bo)
+                if (!stepFailed)
                 {
                     cbOprateStepType.SelectedIndex = cbOprateStepType.SelectedIndex + 1;
                 }
@@ -1024,12 +1024,12 @@ namespace Lorririx.NetExam.UI
                 OprateStepEntity me = new OprateStepEntity();
                 OprateStepControl mc = new OprateStepControl();
                 string tmpStr = stepBll.GetOprateStepDescribe(mc, lvi);
-                string[] strs = tmpStr.Split(',');
-                me.StepDescript = "请您添加一字段,字段名称为:(" + strs[0].Trim() + ")  数据类型为:(" + strs[1].Trim() + ")   字段大小为:(" + strs[2].Trim() + ")";
+                string[] parts = tmpStr.Split(',');
+                me.StepDescript = "请您添加一字段,字段名称为:(" + parts[0].Trim() + ")  数据类型为:(" + parts[1].Trim() + ")   字段大小为:(" + parts[2].Trim() + ")";
                 me.OprateStepID = MC.Trim();
                 // The return value is ignored here, so a field with a blank part is still
                 // recorded, with only the parameters before the blank set.
-                ParamsTo(me, strs);
+                ParamsTo(me, parts);
                 qe.OprateStepCollection.Add(me);
             }
         }
@@ -1084,13 +1084,13 @@ namespace Lorririx.NetExam.UI
         /// These are the entry counts of the four stages of the current PowerPoint or Access
         /// question, filled by the stage handlers and read by btnDel.
         /// </summary>
-        int[] k = new int[4];
+        int[] stageStepCounts = new int[4];
         private void btnDel_Click(object sender, System.EventArgs e)
         {
             if (qe.OprateStepCollection.Count != 0)
             {
                 // Windows, Internet, Word and Excel undo only the last single entry. PowerPoint
-                // and Access undo a whole stage, using the counts in k.
+                // and Access undo a whole stage, using the counts in stageStepCounts.
                 if (qe.knowPoint.Trim() != "4" & qe.knowPoint.Trim() != "5")
                 {
                     if (qe.knowPoint.Trim() != "2" & qe.knowPoint.Trim() != "3")
@@ -1118,21 +1118,21 @@ namespace Lorririx.NetExam.UI
                     // count of entries is then removed from the end.
                     if (qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "40") //如果是创建数据库文件，则删除
                     {
-                        for (int i = 0; i < k[0]; i++)
+                        for (int i = 0; i < stageStepCounts[0]; i++)
                         {
                             qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
                         }
                     }
                     else if (qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "41")   //如果是表
                     {
-                        for (int i = 0; i < k[1]; i++)
+                        for (int i = 0; i < stageStepCounts[1]; i++)
                         {
                             qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
                         }
                     }
                     else if (qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "42")  //如果是字段
                     {
-                        for (int i = 0; i < k[2]; i++)
+                        for (int i = 0; i < stageStepCounts[2]; i++)
                         {
                             qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
                         }
@@ -1140,12 +1140,12 @@ namespace Lorririx.NetExam.UI
                     else if (qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "43")    //如果是数据
                     {
                         //删除录入数据
-                        for (int i = 0; i < k[3]; i++)
+                        for (int i = 0; i < stageStepCounts[3]; i++)
                         {
                             qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
                         }
                         //一起删除创建的字段
-                        for (int i = 0; i < k[2]; i++)
+                        for (int i = 0; i < stageStepCounts[2]; i++)
                         {
                             qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
                         }
@@ -1160,21 +1160,21 @@ namespace Lorririx.NetExam.UI
 
                     if (qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "50") //如果是创建演示文稿，则删除
                     {
-                        for (int i = 0; i < k[0]; i++)
+                        for (int i = 0; i < stageStepCounts[0]; i++)
                         {
                             qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
                         }
                     }
                     else if (qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "51" | qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "52" | qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "53")   //如果是插入
                     {
-                        for (int i = 0; i < k[1]; i++)
+                        for (int i = 0; i < stageStepCounts[1]; i++)
                         {
                             qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
                         }
                     }
                     else if (qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "54" | qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "55" | qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "56" | qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "57")  //如果是设置对象
                     {
-                        for (int i = 0; i < k[2]; i++)
+                        for (int i = 0; i < stageStepCounts[2]; i++)
                         {
                             qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
                         }
@@ -1182,12 +1182,12 @@ namespace Lorririx.NetExam.UI
                     else if (qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "58" | qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "59" | qe.OprateStepCollection[qe.OprateStepCollection.Count - 1].OprateStepID == "510")    //如果是设置幻灯片属性
                     {
                         //删除录入设置幻灯片
-                        for (int i = 0; i < k[3]; i++)
+                        for (int i = 0; i < stageStepCounts[3]; i++)
                         {
                             qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
                         }
                         //一起删除创建的对象
-                        for (int i = 0; i < k[2]; i++)
+                        for (int i = 0; i < stageStepCounts[2]; i++)
                         {
                             qe.OprateStepCollection.RemoveAt(qe.OprateStepCollection.Count - 1);
                         }
