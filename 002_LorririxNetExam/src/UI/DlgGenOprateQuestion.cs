@@ -431,10 +431,7 @@ namespace Lorririx.NetExam.UI
         {
             // Select returns every matching row, and only the first one's column is used. When
             // nothing matches, indexing [0] throws rather than returning null.
-            string s = dt.Select(selectStr)[0][bindColName].ToString().Trim();
-            if (s != null)
-                return s;
-            return null;
+            return dt.Select(selectStr)[0][bindColName].ToString().Trim();
         }
         /// <summary>
         /// The text is wrapped in single quotes inside a DataTable.Select filter. An item
@@ -1023,8 +1020,7 @@ namespace Lorririx.NetExam.UI
                 iStep += 1;
                 OprateStepEntity me = new OprateStepEntity();
                 OprateStepControl mc = new OprateStepControl();
-                string tmpStr = stepBll.GetOprateStepDescribe(mc, lvi);
-                string[] parts = tmpStr.Split(',');
+                string[] parts = stepBll.GetOprateStepDescribe(mc, lvi).Split(',');
                 me.StepDescript = "请您添加一字段,字段名称为:(" + parts[0].Trim() + ")  数据类型为:(" + parts[1].Trim() + ")   字段大小为:(" + parts[2].Trim() + ")";
                 me.OprateStepID = MC.Trim();
                 // The return value is ignored here, so a field with a blank part is still
