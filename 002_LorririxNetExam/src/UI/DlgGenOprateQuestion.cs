@@ -1213,8 +1213,7 @@ namespace Lorririx.NetExam.UI
                             qe.OprateStepCollection[i].HasScore = "1";
                     }
 
-                    // The source path and file name are read here, but the shown code does not use
-                    // them further.
+                    // The source path and file name are read here but not used further.
                     string sourceFilePath = txtMetrialFile.Text.Trim();
                     string dstFileName = System.IO.Path.GetFileName(txtMetrialFile.Text.Trim());
 
