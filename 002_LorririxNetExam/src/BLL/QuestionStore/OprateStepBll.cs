@@ -68,71 +68,71 @@ namespace Lorririx.NetExam.BLL.QuestionStore
         public Panel GetPanel(string knowPoint, string MC, Control con)
         {
             //根据知识点的名称找到该知识点
-            string prefixNameSpace;
+            string firstPanelClass;
             // ChildNodes[2] is positional, so the root element must be the third top-level node of
             // the file, for example after an XML declaration and one other node.
             XmlNodeList oprateKownPoint = xdoc.ChildNodes[2].SelectNodes("Ken");
-            XmlNode kown = null;
-            XmlNode item = null;
+            XmlNode panelNode = null;
+            XmlNode kenNode = null;
             // The loop keeps going after a match, so if two Ken nodes share an ID the last one
-            // wins; with no match item stays null and the SelectNodes call below throws.
+            // wins; with no match kenNode stays null and the SelectNodes call below throws.
             for (int i = 0; i < oprateKownPoint.Count; i++)
             {
                 if (oprateKownPoint[i].Attributes["ID"].Value == knowPoint.Trim())
-                    item = oprateKownPoint[i];
+                    kenNode = oprateKownPoint[i];
             }
 
-            XmlNodeList PanelItems = item.SelectNodes("Panel");
+            XmlNodeList PanelItems = kenNode.SelectNodes("Panel");
             // Only the first Panel's Class is read here, and the Panel node list must not be
             // empty, otherwise indexing [0] throws.
-            prefixNameSpace=PanelItems[0].Attributes["Class"].Value.Trim();
+            firstPanelClass=PanelItems[0].Attributes["Class"].Value.Trim();
 
             for (int i = 0; i < PanelItems.Count; i++)
             {
                 if (PanelItems[i].Attributes["ID"].Value.Trim() == MC.Trim())
-                    kown = PanelItems[i];
+                    panelNode = PanelItems[i];
             }
             //如果该知识点存在
-            if (kown != null)
+            if (panelNode != null)
             {
                 #region
 
                 // The array is created as Control[] and only typed as object[], so the later cast
                 // to Control[] succeeds and AddRange receives every control.
-                object[] ArrayC = new Control[kown.ChildNodes.Count];
+                object[] controls = new Control[panelNode.ChildNodes.Count];
                 object pl = Activator.CreateInstance(Type.GetType(prefixStr + "Panel" + postfix));
-                for (int i = 0; i < kown.ChildNodes.Count; i++)
+                for (int i = 0; i < panelNode.ChildNodes.Count; i++)
                 {
                     //根据配置文件创建控件
-                    ArrayC[i] = Activator.CreateInstance(Type.GetType(prefixStr + kown.ChildNodes[i].Attributes["Class"].Value.Trim() + postfix)) as Control;
-                    (ArrayC[i] as Control).Location = new System.Drawing.Point(int.Parse(kown.ChildNodes[i].Attributes["left"].Value.Trim()), int.Parse(kown.ChildNodes[i].Attributes["top"].Value.Trim()));
-                    (ArrayC[i] as Control).Size = new System.Drawing.Size(int.Parse(kown.ChildNodes[i].Attributes["width"].Value.Trim()), int.Parse(kown.ChildNodes[i].Attributes["height"].Value.Trim()));
+                    controls[i] = Activator.CreateInstance(Type.GetType(prefixStr + panelNode.ChildNodes[i].Attributes["Class"].Value.Trim() + postfix)) as Control;
+                    (controls[i] as Control).Location = new System.Drawing.Point(int.Parse(panelNode.ChildNodes[i].Attributes["left"].Value.Trim()), int.Parse(panelNode.ChildNodes[i].Attributes["top"].Value.Trim()));
+                    (controls[i] as Control).Size = new System.Drawing.Size(int.Parse(panelNode.ChildNodes[i].Attributes["width"].Value.Trim()), int.Parse(panelNode.ChildNodes[i].Attributes["height"].Value.Trim()));
 
                     //如果该子节点包含的属性个数大于6个（6个为公共属性，大于这个数就是为设置其他参数提供方便）
-                    if (kown.ChildNodes[i].Attributes.Count >= 6)
+                    if (panelNode.ChildNodes[i].Attributes.Count >= 6)
                     {
                         //设置控件的文本属性
-                        if (kown.ChildNodes[i].Attributes["text"] != null)
-                            (ArrayC[i] as Control).Text = kown.ChildNodes[i].Attributes["text"].Value.Trim();
+                        if (panelNode.ChildNodes[i].Attributes["text"] != null)
+                            (controls[i] as Control).Text = panelNode.ChildNodes[i].Attributes["text"].Value.Trim();
                         // An item attribute is only valid on a ComboBox element, because the
                         // result of the as-cast is used directly and any other control gives a
                         // null reference.
-                        if (kown.ChildNodes[i].Attributes["item"] != null)
+                        if (panelNode.ChildNodes[i].Attributes["item"] != null)
                         {
-                            string itemText = kown.ChildNodes[i].Attributes["item"].Value.Trim();
+                            string itemText = panelNode.ChildNodes[i].Attributes["item"].Value.Trim();
                             // Entries are separated by '/', so "A/B/C" gives three items; the
                             // first one is preselected and the list is fixed to DropDownList so
                             // the user cannot type a value.
                             string[] comboxItem = itemText.Split('/');
-                            (ArrayC[i] as ComboBox).Items.AddRange(comboxItem);
-                            (ArrayC[i] as ComboBox).DropDownStyle = ComboBoxStyle.DropDownList;
-                            (ArrayC[i] as ComboBox).SelectedIndex = 0;
+                            (controls[i] as ComboBox).Items.AddRange(comboxItem);
+                            (controls[i] as ComboBox).DropDownStyle = ComboBoxStyle.DropDownList;
+                            (controls[i] as ComboBox).SelectedIndex = 0;
                         }
                     }
                 }
                 Panel plPanel = pl as Panel;
                 //将创建的控件加入到panel中
-                plPanel.Controls.AddRange(ArrayC as Control[]);
+                plPanel.Controls.AddRange(controls as Control[]);
                 plPanel.Location = new System.Drawing.Point(10, 15);
                 // The panel is sized to the host control minus a margin, e.g. a 400x300 host gives
                 // a 385x275 panel placed at (10,15).
@@ -246,11 +246,11 @@ namespace Lorririx.NetExam.BLL.QuestionStore
         public string GetOprateStepDescribe(Control pl, IOprateStepControl mc)
         {
             // 将所有的面板操作步骤的描述都提取出来
-            Control[] ArrayCol = new Control[pl.Controls.Count];
+            Control[] controls = new Control[pl.Controls.Count];
             // The controls are copied in z-order, which for AddRange is the order they were
             // declared in the layout file, so the text is built in that order.
-            pl.Controls.CopyTo(ArrayCol, 0);
-            return GetOprateStepDescribe(mc, ArrayCol);
+            pl.Controls.CopyTo(controls, 0);
+            return GetOprateStepDescribe(mc, controls);
         }
 
         /// <summary>
@@ -261,14 +261,14 @@ namespace Lorririx.NetExam.BLL.QuestionStore
         /// <returns></returns>
         public string GetOprateStepDescribe(IOprateStepControl mc, params object[] cons)
         {
-            string text = "";
+            string describe = "";
             for (int i = 0; i < cons.Length; i++)
             {
                 // Only the last return value is kept; that is enough because each implementation
                 // appends to its own Describe and returns the whole accumulated text.
-                text = mc.ExceClass(cons[i]);
+                describe = mc.ExceClass(cons[i]);
             }
-            return text;
+            return describe;
         }
 
     }
