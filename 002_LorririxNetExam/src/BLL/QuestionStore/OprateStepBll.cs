@@ -176,10 +176,9 @@ namespace Lorririx.NetExam.BLL.QuestionStore
 
                 XmlNodeList pan = kown.SelectNodes(Child);
                 DataTable dt = new DataTable();
-                DataColumn[] adc = dc;
                 // The caller's DataColumn objects are added directly, and a column can belong to
                 // only one table, so the same array cannot be passed twice.
-                dt.Columns.AddRange(adc);
+                dt.Columns.AddRange(dc);
                 #region
                 for (int i = 0; i < pan.Count; i++)
                 {
