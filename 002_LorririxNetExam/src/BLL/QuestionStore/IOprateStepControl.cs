@@ -12,6 +12,6 @@ namespace Lorririx.NetExam.BLL.QuestionStore
         string Describe { get; set; }
         string par { get; set; }
 
-        string ExceClass(object type);
+        string ExceClass(object element);
 	}
 }

@@ -25,118 +25,118 @@ namespace Lorririx.NetExam.BLL.QuestionStore
 		/// <summary>
 		/// 执行操作面板类。
 		/// </summary>
-		/// <param name="type">控件类型</param>
-		public string ExceClass(object type)
+		/// <param name="element">控件</param>
+		public string ExceClass(object element)
 		{
 			//如果是Label
-				if(type.GetType().Name=="Label")
+				if(element.GetType().Name=="Label")
 				{
                     // Disabled controls are skipped completely, so they add nothing to the
                     // description or to par.
-                    if (((Control) type).Enabled)
-					    Describe += ((Label)type).Text.Trim();
+                    if (((Control) element).Enabled)
+					    Describe += ((Label)element).Text.Trim();
 				}
 					//如果是TextBox
-				else if(type.GetType().Name=="TextBox")
+				else if(element.GetType().Name=="TextBox")
 				{ 
-                    if (((Control)type).Enabled)
+                    if (((Control)element).Enabled)
                     {
                         // An enabled empty TextBox stops the whole description with an exception
                         // that the caller is expected to show.
-                        if (((TextBox)type).Text.Trim() == "")
+                        if (((TextBox)element).Text.Trim() == "")
                             throw new Exception("当前参数不允许为空！");
-                        if (((TextBox)type).Name == "PPT")
+                        if (((TextBox)element).Name == "PPT")
                         {
                             // Everything after the first dot is dropped and the extension is
                             // forced, so "talk.pptx" becomes "talk.ppt".
-                            Describe = Describe + "“" + ((TextBox)type).Text.Trim().Split('.')[0] + ".ppt”  ";
-                            par = par + ((TextBox)type).Text.Trim().Split('.')[0] + ".ppt–";
+                            Describe = Describe + "“" + ((TextBox)element).Text.Trim().Split('.')[0] + ".ppt”  ";
+                            par = par + ((TextBox)element).Text.Trim().Split('.')[0] + ".ppt–";
                         }
-                        else if (((TextBox)type).Name == "ACC")
+                        else if (((TextBox)element).Name == "ACC")
                         {
-                            Describe = Describe + "“" + ((TextBox)type).Text.Trim().Split('.')[0] + ".mdb”  ";
-                            par = par + ((TextBox)type).Text.Trim().Split('.')[0] + ".mdb–";
+                            Describe = Describe + "“" + ((TextBox)element).Text.Trim().Split('.')[0] + ".mdb”  ";
+                            par = par + ((TextBox)element).Text.Trim().Split('.')[0] + ".mdb–";
                         }
                         else
                         {
-                            Describe = Describe + "“" + ((TextBox)type).Text.Trim() + "”";
-                            string ss = ((TextBox)type).Text.Trim();
+                            Describe = Describe + "“" + ((TextBox)element).Text.Trim() + "”";
+                            string ss = ((TextBox)element).Text.Trim();
                             par = par + ss + "–";
                         }
                     }
 				}
                     //如果是下拉菜单
-				else if(type.GetType().Name=="ComboBox") 
+				else if(element.GetType().Name=="ComboBox") 
 				{
-                    if (((Control)type).Enabled)
+                    if (((Control)element).Enabled)
                     {
                         // This one attribute-choice list is recorded by index, without a "–"
                         // separator, unlike the other branches.
-                        if (((ComboBox)type).Items[0].ToString().Trim() == "添加只读，隐藏，存档三种属性")
+                        if (((ComboBox)element).Items[0].ToString().Trim() == "添加只读，隐藏，存档三种属性")
                         {
-                            Describe = Describe + "“" + (((ComboBox)type).SelectedItem as string).Trim() + "”  ";
-                            par = par + ((ComboBox)type).SelectedIndex;
+                            Describe = Describe + "“" + (((ComboBox)element).SelectedItem as string).Trim() + "”  ";
+                            par = par + ((ComboBox)element).SelectedIndex;
 
                         }
-                        else if (((ComboBox)type).Items.Count == 2)
+                        else if (((ComboBox)element).Items.Count == 2)
                         {
-                            bool flag = false;
+                            bool isToggle = false;
                             // A two-item list with one item beginning with "取" counts as a toggle
                             // and is stored as 1 when the choice does not begin with "取" and as 0
                             // when it does; Substring(0,1) throws on an empty item.
-                            if ((((ComboBox)type).Items[0]).ToString().Substring(0, 1) == "取") flag = true;
-                            if ((((ComboBox)type).Items[1]).ToString().Substring(0, 1) == "取") flag = true;
+                            if ((((ComboBox)element).Items[0]).ToString().Substring(0, 1) == "取") isToggle = true;
+                            if ((((ComboBox)element).Items[1]).ToString().Substring(0, 1) == "取") isToggle = true;
 
-                            if (flag)
+                            if (isToggle)
                             {
-                                if ((((ComboBox)type).Text).Substring(0, 1) != "取")
+                                if ((((ComboBox)element).Text).Substring(0, 1) != "取")
                                 {
-                                    Describe = Describe + "“" + (((ComboBox)type).SelectedItem as string).Trim() + "”  ";
+                                    Describe = Describe + "“" + (((ComboBox)element).SelectedItem as string).Trim() + "”  ";
                                     par +="1–";
                                 }
                                 else
                                 {
-                                    Describe = Describe + "“" + (((ComboBox)type).SelectedItem as string).Trim() + "”  ";
+                                    Describe = Describe + "“" + (((ComboBox)element).SelectedItem as string).Trim() + "”  ";
                                     par +="0–";
                                 }
                             }
                             else
                             {
-                                Describe = Describe + "“" + (((ComboBox)type).SelectedItem as string).Trim() + "”  ";
-                                par = par + ((ComboBox)type).Text.Trim() + "–";
+                                Describe = Describe + "“" + (((ComboBox)element).SelectedItem as string).Trim() + "”  ";
+                                par = par + ((ComboBox)element).Text.Trim() + "–";
                             }                          
                         }
                         else
                         {
-                            Describe = Describe + "“" + (((ComboBox)type).SelectedItem as string).Trim() + "”  ";
-                            par = par + ((ComboBox)type).Text.Trim() + "–";
+                            Describe = Describe + "“" + (((ComboBox)element).SelectedItem as string).Trim() + "”  ";
+                            par = par + ((ComboBox)element).Text.Trim() + "–";
                         }
                     }
 				}            
 					//如果是RadioButton类型，需判断是否被选中了。
-				else if(type.GetType().Name=="RadioButton")
+				else if(element.GetType().Name=="RadioButton")
 				{
 					// RadioButton, CheckBox and ListViewItem only add to the description and never
 					// add to par.
-					if(((RadioButton)type).Checked)
+					if(((RadioButton)element).Checked)
 					{
-						Describe+=((RadioButton)type).Text;
+						Describe+=((RadioButton)element).Text;
 					}
 				}
 
 					//如果是CheckBox类型，需判断是否被选中了。
-				else if(type.GetType().Name=="CheckBox")
+				else if(element.GetType().Name=="CheckBox")
 				{
-					if(((CheckBox)type).Checked)
+					if(((CheckBox)element).Checked)
 					{
-						Describe+=((CheckBox)type).Text;
+						Describe+=((CheckBox)element).Text;
 					}
 				}
 
 					//如果是ListViewItem类型。
-				else if(type.GetType().Name=="ListViewItem")
+				else if(element.GetType().Name=="ListViewItem")
 				{
-					ListViewItem item=type as ListViewItem;
+					ListViewItem item=element as ListViewItem;
 					for(int i=0;i<item.SubItems.Count;i++)
 					{
 						Describe+= item.SubItems[i].Text + ",";

@@ -46,13 +46,13 @@ namespace Lorririx.NetExam.BLL.QuestionStore
 		/// <summary>
 		/// 执行操作面板类。
 		/// </summary>
-		/// <param name="type">控件类型</param>
-		public string ExceClass(object type)
+		/// <param name="element">控件</param>
+		public string ExceClass(object element)
 		{
 			//如果是Label
-			if(type.GetType().Name=="Label")
+			if(element.GetType().Name=="Label")
 			{
-                Label l = (Label)type;
+                Label l = (Label)element;
                 if (l.Text == DIR1)
                 {
                     Describe += "请在本题位置";
@@ -84,9 +84,9 @@ namespace Lorririx.NetExam.BLL.QuestionStore
                 SuperiorPanelControl = l;
 			}
 				//如果是TextBox
-			else if(type.GetType().Name=="TextBox")
+			else if(element.GetType().Name=="TextBox")
 			{   
-				TextBox t=type as TextBox;
+				TextBox t=element as TextBox;
                 if (SuperiorPanelControl.Text == DIR1)
                 {
                     // An empty folder still appends an empty "–" field, so par keeps the same
@@ -199,9 +199,9 @@ namespace Lorririx.NetExam.BLL.QuestionStore
 
 			}
                 //如果是下拉菜单
-			else if(type.GetType().Name=="ComboBox") 
+			else if(element.GetType().Name=="ComboBox") 
 			{
-				ComboBox c=type as ComboBox;
+				ComboBox c=element as ComboBox;
                 if (SuperiorPanelControl.Text == "请选择设置的属性")
                 {
                     Describe = Describe + "“" + c.Text + "”";
