@@ -19,7 +19,7 @@ namespace Lorririx.NetExam.BLL.QuestionStore
         /// Set by the file-type ComboBox and added to the next "要新建的文件名是：" name, so the type
         /// selection must come before the name box in the panel.
         /// </summary>
-        private string fileO ="" ;
+        private string fileExtension ="" ;
        
         /// <summary>
         /// These strings must match the Label texts in the layout file exactly, since the matching
@@ -153,9 +153,9 @@ namespace Lorririx.NetExam.BLL.QuestionStore
                 else if (SuperiorPanelControl.Text == "要新建的文件名是：")
                 {
                     // The part after the first dot is replaced by the chosen type, e.g. "a.txt"
-                    // with .doc chosen gives "a.doc"; if no type was chosen, fileO is empty and no
+                    // with .doc chosen gives "a.doc"; if no type was chosen, fileExtension is empty and no
                     // extension is added.
-                    Describe = Describe + "“" + t.Text.Split('.')[0] +fileO+ "”。"; par = par + t.Text.Split('.')[0]+fileO+ "–";
+                    Describe = Describe + "“" + t.Text.Split('.')[0] +fileExtension+ "”。"; par = par + t.Text.Split('.')[0]+fileExtension+ "–";
                 }
                 else if (SuperiorPanelControl.Text == FILE1)
                 {
@@ -213,44 +213,44 @@ namespace Lorririx.NetExam.BLL.QuestionStore
                 {
                     Describe = Describe + "“" + c.Text + "”名称为：";
                     string txt = "文本文件/Doc Word文档/Xls 电子表格/Ppt 幻灯片/Jpg 图像文件/Bmp 图像文件/Gif 图像文件/Htm 网页文件/Wps WPS文档";
-                    string[] type1 = txt.Split('/');
+                    string[] fileTypes = txt.Split('/');
                     // Each branch breaks on the first pass, so the loop runs at most once and
-                    // type1 only limits it to nine tries; an index of -1 leaves fileO unchanged.
-                    for (int i = 0; i < type1.Length; i++)
+                    // fileTypes only limits it to nine tries; an index of -1 leaves fileExtension unchanged.
+                    for (int i = 0; i < fileTypes.Length; i++)
                     {
                         if (c.SelectedIndex == 0)
-                        { fileO = ".txt"; break; }
+                        { fileExtension = ".txt"; break; }
                         if (c.SelectedIndex == 1)
-                        { fileO = ".doc"; break; }
+                        { fileExtension = ".doc"; break; }
                         if (c.SelectedIndex == 2)
-                        { fileO = ".xls"; break; }
+                        { fileExtension = ".xls"; break; }
                         if (c.SelectedIndex == 3)
-                        { fileO = ".ppt"; break; }
+                        { fileExtension = ".ppt"; break; }
                         if (c.SelectedIndex == 4)
-                        { fileO = ".jpg"; break; }
+                        { fileExtension = ".jpg"; break; }
                         if (c.SelectedIndex == 5)
-                        { fileO = ".bmp"; break; }
+                        { fileExtension = ".bmp"; break; }
                         if (c.SelectedIndex == 6)
-                        { fileO = ".gif"; break; }
+                        { fileExtension = ".gif"; break; }
                         if (c.SelectedIndex == 7)
-                        { fileO = ".htm"; break; }
+                        { fileExtension = ".htm"; break; }
                         if (c.SelectedIndex == 8)
-                        { fileO = ".wps"; break; }
+                        { fileExtension = ".wps"; break; }
                     }
                 }
 			}                        
             return Describe;
 		}
 
-        private string getDirName(string ss)
+        private string getDirName(string path)
         {
             // A backslash is added when the last path segment is not empty, e.g. "D:\work"
             // becomes "D:\work\" and "D:\a" becomes "D:\a\", while "D:\" is left as it is.
-            if (ss.Split('\\')[ss.Split('\\').Length - 1].Length > 0)
+            if (path.Split('\\')[path.Split('\\').Length - 1].Length > 0)
             {
-                return ss + "\\";
+                return path + "\\";
             }
-            else return ss;
+            else return path;
         }
 
         public string par {
