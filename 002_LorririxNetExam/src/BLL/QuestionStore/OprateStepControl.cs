@@ -60,8 +60,7 @@ namespace Lorririx.NetExam.BLL.QuestionStore
                         else
                         {
                             Describe = Describe + "“" + ((TextBox)element).Text.Trim() + "”";
-                            string ss = ((TextBox)element).Text.Trim();
-                            par = par + ss + "–";
+                            par = par + ((TextBox)element).Text.Trim() + "–";
                         }
                     }
 				}

@@ -212,8 +212,7 @@ namespace Lorririx.NetExam.BLL.QuestionStore
                 else if (SuperiorPanelControl.Text == "请选择文件的类型:")
                 {
                     Describe = Describe + "“" + c.Text + "”名称为：";
-                    string txt = "文本文件/Doc Word文档/Xls 电子表格/Ppt 幻灯片/Jpg 图像文件/Bmp 图像文件/Gif 图像文件/Htm 网页文件/Wps WPS文档";
-                    string[] fileTypes = txt.Split('/');
+                    string[] fileTypes = "文本文件/Doc Word文档/Xls 电子表格/Ppt 幻灯片/Jpg 图像文件/Bmp 图像文件/Gif 图像文件/Htm 网页文件/Wps WPS文档".Split('/');
                     // Each branch breaks on the first pass, so the loop runs at most once and
                     // fileTypes only limits it to nine tries; an index of -1 leaves fileExtension unchanged.
                     for (int i = 0; i < fileTypes.Length; i++)
