@@ -623,7 +623,7 @@ namespace Lorririx.NetExam.UI
                             {
                                 param[i] = parts[i];
                             }
-                            if (ParamsTo(me, param))
+                            if (AddParamsToOprateStep(me, param))
                             {
                                 me.OprateStepID = MC.Trim();
                                 qe.OprateStepCollection.Add(me);
@@ -657,7 +657,7 @@ namespace Lorririx.NetExam.UI
                                 param[i] = parts[i];
                             }
 
-                            if (ParamsTo(me, param))
+                            if (AddParamsToOprateStep(me, param))
                             {
                                 me.OprateStepID = MC.Trim();
                                 qe.OprateStepCollection.Add(me);
@@ -703,7 +703,7 @@ namespace Lorririx.NetExam.UI
                                 param[i] = parts[i];
                             }
 
-                            if (ParamsTo(me, param))
+                            if (AddParamsToOprateStep(me, param))
                             {
                                 me.OprateStepID = MC.Trim();
                                 qe.OprateStepCollection.Add(me);
@@ -738,7 +738,7 @@ namespace Lorririx.NetExam.UI
                                 param[i] = parts[i];
                             }
 
-                            if (ParamsTo(me, param))
+                            if (AddParamsToOprateStep(me, param))
                             {
                                 me.OprateStepID = MC.Trim();
                                 qe.OprateStepCollection.Add(me);
@@ -946,18 +946,18 @@ namespace Lorririx.NetExam.UI
                     // in the data-entry grid. Number fields become int columns, and every other
                     // field a string column.
                     if ((sa3.lvCol.Items[i].SubItems[1].Text == "OLE 对象") | (sa3.lvCol.Items[i].SubItems[1].Text == "超级链接") | (sa3.lvCol.Items[i].SubItems[1].Text == "自动编号"))
-                        Add("42", sa3.lvCol.Items[i]);
+                        AddAccessField("42", sa3.lvCol.Items[i]);
                     else if (sa3.lvCol.Items[i].SubItems[1].Text == "数字")
                     {
                         dataColumn = new DataColumn(sa3.lvCol.Items[i].SubItems[0].Text, typeof(int));
                         dataTable.Columns.Add(dataColumn);
-                        Add("42", sa3.lvCol.Items[i]);
+                        AddAccessField("42", sa3.lvCol.Items[i]);
                     }
                     else
                     {
                         dataColumn = new DataColumn(sa3.lvCol.Items[i].SubItems[0].Text, typeof(string));
                         dataTable.Columns.Add(dataColumn);
-                        Add("42", sa3.lvCol.Items[i]);
+                        AddAccessField("42", sa3.lvCol.Items[i]);
                     }
                 }
                 // The grid table for stage four is rebuilt from the field list each time stage
@@ -1011,7 +1011,7 @@ namespace Lorririx.NetExam.UI
         /// </summary>
         /// <param name="MC">操作类型</param>
         /// <param name="lvi">列表项接口</param>
-        public void Add(string MC, ListViewItem lvi)
+        public void AddAccessField(string MC, ListViewItem lvi)
         {
             // The BLL description for a field row is split on commas into name, type and size. It
             // must yield at least three parts, or the indexing below throws.
@@ -1025,7 +1025,7 @@ namespace Lorririx.NetExam.UI
                 me.OprateStepID = MC.Trim();
                 // The return value is ignored here, so a field with a blank part is still
                 // recorded, with only the parameters before the blank set.
-                ParamsTo(me, parts);
+                AddParamsToOprateStep(me, parts);
                 qe.OprateStepCollection.Add(me);
             }
         }
@@ -1035,7 +1035,7 @@ namespace Lorririx.NetExam.UI
         /// <param name="me">操作步骤</param>
         /// <param name="par">参数</param>
         /// <returns></returns>
-        public bool ParamsTo(OprateStepEntity me, string[] par)
+        public bool AddParamsToOprateStep(OprateStepEntity me, string[] par)
         {
             if (par.Length != 0)
             {
