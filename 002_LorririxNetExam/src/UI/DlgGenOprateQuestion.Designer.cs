@@ -34,7 +34,7 @@ namespace Lorririx.NetExam.UI
             panel1 = new System.Windows.Forms.Panel();
             btnDel = new System.Windows.Forms.Button();
             btnStepAdd = new System.Windows.Forms.Button();
-            btnCanel = new System.Windows.Forms.Button();
+            btnCancel = new System.Windows.Forms.Button();
             btnQuestionAdd = new System.Windows.Forms.Button();
             btnSelectFile = new System.Windows.Forms.Button();
             plOprateStep = new System.Windows.Forms.Panel();
@@ -57,7 +57,7 @@ namespace Lorririx.NetExam.UI
             panel1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             panel1.Controls.Add(btnDel);
             panel1.Controls.Add(btnStepAdd);
-            panel1.Controls.Add(btnCanel);
+            panel1.Controls.Add(btnCancel);
             panel1.Controls.Add(btnQuestionAdd);
             panel1.Location = new System.Drawing.Point(560, 345);
             panel1.Name = "panel1";
@@ -82,14 +82,14 @@ namespace Lorririx.NetExam.UI
             btnStepAdd.Text = "添加步骤(&R)";
             btnStepAdd.Click += new System.EventHandler(btnStepAdd_Click);
             // 
-            // btnCanel
+            // btnCancel
             // 
-            btnCanel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            btnCanel.Location = new System.Drawing.Point(16, 114);
-            btnCanel.Name = "btnCanel";
-            btnCanel.Size = new System.Drawing.Size(92, 24);
-            btnCanel.TabIndex = 7;
-            btnCanel.Text = "返回";
+            btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            btnCancel.Location = new System.Drawing.Point(16, 114);
+            btnCancel.Name = "btnCancel";
+            btnCancel.Size = new System.Drawing.Size(92, 24);
+            btnCancel.TabIndex = 7;
+            btnCancel.Text = "返回";
             // 
             // btnQuestionAdd
             // 
@@ -239,7 +239,7 @@ namespace Lorririx.NetExam.UI
         public System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Button btnDel;
         private System.Windows.Forms.Button btnStepAdd;
-        private System.Windows.Forms.Button btnCanel;
+        private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Button btnQuestionAdd;
         private System.Windows.Forms.Button btnSelectFile;
         public System.Windows.Forms.Panel plOprateStep;
