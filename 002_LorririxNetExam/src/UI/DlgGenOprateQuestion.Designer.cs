@@ -43,7 +43,7 @@ namespace Lorririx.NetExam.UI
             cbOprateStepType = new System.Windows.Forms.ComboBox();
             label2 = new System.Windows.Forms.Label();
             btnOpenFile = new System.Windows.Forms.Button();
-            txtMetrialFile = new System.Windows.Forms.TextBox();
+            txtMaterialFile = new System.Windows.Forms.TextBox();
             rtxtBrowse = new System.Windows.Forms.RichTextBox();
             pnlSelectFile = new System.Windows.Forms.Panel();
             label1 = new System.Windows.Forms.Label();
@@ -173,12 +173,12 @@ namespace Lorririx.NetExam.UI
             btnOpenFile.UseVisualStyleBackColor = true;
             btnOpenFile.Click += new System.EventHandler(btnOpenFile_Click);
             // 
-            // txtMetrialFile
+            // txtMaterialFile
             // 
-            txtMetrialFile.Location = new System.Drawing.Point(68, 2);
-            txtMetrialFile.Name = "txtMetrialFile";
-            txtMetrialFile.Size = new System.Drawing.Size(466, 21);
-            txtMetrialFile.TabIndex = 16;
+            txtMaterialFile.Location = new System.Drawing.Point(68, 2);
+            txtMaterialFile.Name = "txtMaterialFile";
+            txtMaterialFile.Size = new System.Drawing.Size(466, 21);
+            txtMaterialFile.TabIndex = 16;
             // 
             // rtxtBrowse
             // 
@@ -191,7 +191,7 @@ namespace Lorririx.NetExam.UI
             // 
             // pnlSelectFile
             // 
-            pnlSelectFile.Controls.Add(txtMetrialFile);
+            pnlSelectFile.Controls.Add(txtMaterialFile);
             pnlSelectFile.Controls.Add(label1);
             pnlSelectFile.Controls.Add(btnSelectFile);
             pnlSelectFile.Controls.Add(btnOpenFile);
@@ -247,7 +247,7 @@ namespace Lorririx.NetExam.UI
         public System.Windows.Forms.GroupBox gbOprateStepPanel;
         public System.Windows.Forms.ComboBox cbOprateStepType;
         private System.Windows.Forms.Button btnOpenFile;
-        private System.Windows.Forms.TextBox txtMetrialFile;
+        private System.Windows.Forms.TextBox txtMaterialFile;
         private System.Windows.Forms.RichTextBox rtxtBrowse;
         private System.Windows.Forms.Panel pnlSelectFile;
         private System.Windows.Forms.Label label1;

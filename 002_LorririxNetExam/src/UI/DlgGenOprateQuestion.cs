@@ -214,12 +214,12 @@ namespace Lorririx.NetExam.UI
                 opdlg.Filter = "Word 标准文档|*.doc";
                 if (opdlg.ShowDialog() == DialogResult.OK)
                 {
-                    txtMetrialFile.Text = opdlg.FileName.Trim();
+                    txtMaterialFile.Text = opdlg.FileName.Trim();
                     Func.OpenControls(plOprateStep, btnDel,btnQuestionAdd,btnStepAdd);
                     // This takes the part after the last backslash. With no backslash, LastIndexOf
                     // gives -1, and the whole text is kept. For example, "C:\a\b.doc" gives
                     // "b.doc".
-                    string fileName = txtMetrialFile.Text.Substring(txtMetrialFile.Text.LastIndexOf(@"\") + 1, txtMetrialFile.Text.Length - txtMetrialFile.Text.LastIndexOf(@"\") - 1);
+                    string fileName = txtMaterialFile.Text.Substring(txtMaterialFile.Text.LastIndexOf(@"\") + 1, txtMaterialFile.Text.Length - txtMaterialFile.Text.LastIndexOf(@"\") - 1);
                     qe.questionContent = "这是一道Word操作题，操作步骤如下：";
                     OprateStepEntity openFileStep = new OprateStepEntity();
                     // The file-open step gets the ID knowPoint + "0", which is "20" for Word and
@@ -239,8 +239,8 @@ namespace Lorririx.NetExam.UI
                 opdlg.Filter = "Exce 标准文档|*.xls";
                 if (opdlg.ShowDialog() == DialogResult.OK)
                 {
-                    txtMetrialFile.Text = opdlg.FileName.Trim();
-                    string fileName = txtMetrialFile.Text.Substring(txtMetrialFile.Text.LastIndexOf(@"\") + 1, txtMetrialFile.Text.Length - txtMetrialFile.Text.LastIndexOf(@"\") - 1);
+                    txtMaterialFile.Text = opdlg.FileName.Trim();
+                    string fileName = txtMaterialFile.Text.Substring(txtMaterialFile.Text.LastIndexOf(@"\") + 1, txtMaterialFile.Text.Length - txtMaterialFile.Text.LastIndexOf(@"\") - 1);
                     Func.OpenControls(plOprateStep, btnDel, btnQuestionAdd, btnStepAdd);
                     qe.questionContent = "这是一道Excel操作题，操作步骤如下：";
                     OprateStepEntity openFileStep = new OprateStepEntity();
@@ -256,7 +256,7 @@ namespace Lorririx.NetExam.UI
                 opdlg.Filter = "文本文档|*.txt";
                 if (opdlg.ShowDialog() == DialogResult.OK)
                 {
-                    txtMetrialFile.Text = opdlg.FileName.Trim();
+                    txtMaterialFile.Text = opdlg.FileName.Trim();
                     Func.OpenControls(btnQuestionAdd);
 
                     // The text file is read as GB2312. A file in another encoding will load with
@@ -300,7 +300,7 @@ namespace Lorririx.NetExam.UI
             {
                 try
                 {
-                    Process.Start(txtMetrialFile.Text);
+                    Process.Start(txtMaterialFile.Text);
                 }
                 catch { }
             }
@@ -1214,8 +1214,8 @@ namespace Lorririx.NetExam.UI
                     }
 
                     // The source path and file name are read here but not used further.
-                    string sourceFilePath = txtMetrialFile.Text.Trim();
-                    string dstFileName = System.IO.Path.GetFileName(txtMetrialFile.Text.Trim());
+                    string sourceFilePath = txtMaterialFile.Text.Trim();
+                    string dstFileName = System.IO.Path.GetFileName(txtMaterialFile.Text.Trim());
 
                     // InitialUI resets questionContent to the intro text, so the finished
                     // question's content (for Word and Excel the "steps below" text set when the
