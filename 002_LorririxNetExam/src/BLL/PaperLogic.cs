@@ -255,7 +255,7 @@ namespace Lorririx.NetExam.BLL
                 string score = node.Attributes["Score"].Value.Trim();
                 string quesType = node.Attributes["QuesType"].Value.Trim();
                 string quesKey = node.Attributes["Key"].Value.Trim();
-                string quesAnwser = node.Attributes["Answer"].Value.Trim();
+                string quesAnswer = node.Attributes["Answer"].Value.Trim();
                 string descript = node.ChildNodes[0].InnerText;
 
                 // A new section heading starts whenever QuesType changes from the previous
@@ -283,7 +283,7 @@ namespace Lorririx.NetExam.BLL
                             // Option letters come from position: index 0 is 'A' (65), 1 is 'B',
                             // and so on. The radio is checked only when Answer equals that single
                             // letter exactly.
-                            sb.Append(string.Format("<br/>&nbsp;&nbsp;&nbsp;&nbsp;<input type='radio' name='radioGroup_{0}' value='{1}' {3}/>{1}、{2}<br/>", quesId,(char)(65 + i),node1[i].InnerText,quesAnwser == ((char)(65 + i)).ToString() ? "checked" : ""));
+                            sb.Append(string.Format("<br/>&nbsp;&nbsp;&nbsp;&nbsp;<input type='radio' name='radioGroup_{0}' value='{1}' {3}/>{1}、{2}<br/>", quesId,(char)(65 + i),node1[i].InnerText,quesAnswer == ((char)(65 + i)).ToString() ? "checked" : ""));
                         }
                     }
                 }
@@ -296,14 +296,14 @@ namespace Lorririx.NetExam.BLL
                         {
                             // For multiple choice a letter is checked if it appears anywhere in
                             // Answer, so "AC" checks both A and C.
-                            sb.Append(string.Format("&nbsp;&nbsp;&nbsp;&nbsp;<input type='checkbox' id='chk_{0}' name='checkbox' value='{1}'  {3}/>{1}、{2}<br/>", quesId, (char)(65 + i), node1[i].InnerText, quesAnwser.Contains(((char)(65 + i)).ToString()) ? "checked" : ""));
+                            sb.Append(string.Format("&nbsp;&nbsp;&nbsp;&nbsp;<input type='checkbox' id='chk_{0}' name='checkbox' value='{1}'  {3}/>{1}、{2}<br/>", quesId, (char)(65 + i), node1[i].InnerText, quesAnswer.Contains(((char)(65 + i)).ToString()) ? "checked" : ""));
                         }
                     }
                 }
                 else if (quesType == "3")
                 {
-                    sb.Append(string.Format("&nbsp;&nbsp;&nbsp;&nbsp;<input type='radio' name='radioGroup_{0}' value='1'  {1}> 对 <br/>",quesId,quesAnwser == "1"?"checked":""));
-                    sb.Append(string.Format("&nbsp;&nbsp;&nbsp;&nbsp;<input type='radio' name='radioGroup_{0}' value='0'  {1}> 错 <br/>", quesId, quesAnwser == "0" ? "checked" : ""));
+                    sb.Append(string.Format("&nbsp;&nbsp;&nbsp;&nbsp;<input type='radio' name='radioGroup_{0}' value='1'  {1}> 对 <br/>",quesId,quesAnswer == "1"?"checked":""));
+                    sb.Append(string.Format("&nbsp;&nbsp;&nbsp;&nbsp;<input type='radio' name='radioGroup_{0}' value='0'  {1}> 错 <br/>", quesId, quesAnswer == "0" ? "checked" : ""));
                 }
                 else if (quesType == "4")
                 {
@@ -312,7 +312,7 @@ namespace Lorririx.NetExam.BLL
                     // empty. A key "x|y|z" with answer "p" gives three boxes, with only the first
                     // filled.
                     string[] qAry = quesKey.Split('|');
-                    string[] sAry = quesAnwser.Split('|');
+                    string[] sAry = quesAnswer.Split('|');
 
                     for (int j = 0; j < qAry.Length; j++)
                     {
@@ -323,7 +323,7 @@ namespace Lorririx.NetExam.BLL
                 else if (quesType == "6")
                 {
                     sb.Append(string.Format(@"&nbsp;&nbsp;&nbsp;&nbsp;<textarea id='TextArea{0}' name='textarea' rows='2' style='width: 650px; height: 170px' >{1}</textarea>"
-                      , quesId, WebUtility.HtmlEncode(quesAnwser)));
+                      , quesId, WebUtility.HtmlEncode(quesAnswer)));
                 }
                 sb.Append("</div></div>");
             }
@@ -363,7 +363,7 @@ namespace Lorririx.NetExam.BLL
                         string score = node.Attributes["Score"].Value.Trim();
                         string quesType = node.Attributes["QuesType"].Value.Trim();
                         string quesKey = node.Attributes["Key"].Value.Trim();
-                        string quesAnwser = node.Attributes["Answer"].Value.Trim();
+                        string quesAnswer = node.Attributes["Answer"].Value.Trim();
                         string result = node.Attributes["Result"].Value.Trim();
                         // Replaces a charset name in the description markup, matching the gb2312
                         // meta used by the generated page.
@@ -450,8 +450,8 @@ namespace Lorririx.NetExam.BLL
             sb.Append("<div id='div_paper' style='float:left'>");
             sb.Append(" <br/>");
 
-            StringBuilder sbAnwser = new StringBuilder();
-            sbAnwser.Append("\n\n参考答案：");
+            StringBuilder sbAnswer = new StringBuilder();
+            sbAnswer.Append("\n\n参考答案：");
             int index = 0;
             foreach (DataRow drWord in ds.Tables["mode"].Rows)
             {
@@ -461,7 +461,7 @@ namespace Lorririx.NetExam.BLL
                 string TypeName = Func.GetQuestionTypeName(type);
                 sb.Append(string.Format(@"<br/><div style='float:left;font-weight: bold;font-size: 16px;color:#003399;'>{0}、{1} （共 {2} 题， {3} 分 ）</div>", type, TypeName, drWord["Amount"].ToString().Trim(), drWord["Score"].ToString().Trim()));
 
-                sbAnwser.Append("\n" + TypeName + ":");
+                sbAnswer.Append("\n" + TypeName + ":");
                 // Questions are picked per type from the "mode" rows. A question whose type has no
                 // mode row is left out of both the paper and the answer key.
                 DataRow[] drList = ds.Tables["question"].Select(@"QuesType= '" + type + "'");
@@ -470,7 +470,7 @@ namespace Lorririx.NetExam.BLL
                     sb.Append(string.Format("<br/><div id=div_{0}_{1} style='background-color: #FFFFFF;border: 1px solid #F5F5F5;padding-left: 10px; padding-top: 10px;padding-bottom: 10px;width:910px;'>",type,dr["OrderId"].ToString().Trim()));
                     sb.Append(dr["OrderId"].ToString().Trim() + "、");
                     sb.Append(dr["Content"].ToString().Trim() + "(--" + dr["Score"].ToString().Trim() + ")");
-                    sbAnwser.Append("  " + dr["OrderId"].ToString().Trim() + "：" + dr["QuesKey"].ToString());
+                    sbAnswer.Append("  " + dr["OrderId"].ToString().Trim() + "：" + dr["QuesKey"].ToString());
                     switch (drWord["QuesType"].ToString().Trim())
                     {
                         case "1":
@@ -501,7 +501,7 @@ namespace Lorririx.NetExam.BLL
                
             }
             sb.Append("<br/><br/><div style='clear:both;'>");
-            sb.Append(sbAnwser.ToString());
+            sb.Append(sbAnswer.ToString());
             sb.Append("</div>");
             sb.Append("</div>");
             sb.Append("</body>");
@@ -583,8 +583,8 @@ namespace Lorririx.NetExam.BLL
             rtb.AppendText("姓名：____________  得分：____________\n");
             rtb.SelectionAlignment = HorizontalAlignment.Left;
 
-            StringBuilder sbAnwser = new StringBuilder();
-            sbAnwser.Append("\n\n参考答案：");
+            StringBuilder sbAnswer = new StringBuilder();
+            sbAnswer.Append("\n\n参考答案：");
             int index = 0;
             foreach (DataRow drWord in ds.Tables["mode"].Rows)
             {
@@ -594,7 +594,7 @@ namespace Lorririx.NetExam.BLL
                 rtb.SelectionFont = new System.Drawing.Font("宋体", 12, FontStyle.Bold);
                 rtb.AppendText("\n" + Func.numberToUpper(index) + "、" + TypeName + " （共 " + drWord["Amount"].ToString().Trim() + " 题  " + drWord["Score"].ToString().Trim() + " 分）");
 
-                sbAnwser.Append("\n" + TypeName + ":");
+                sbAnswer.Append("\n" + TypeName + ":");
                 DataRow[] drList = ds.Tables["question"].Select(@"QuesType= '" + type + "'");
                 foreach (DataRow dr in drList)
                 {
@@ -602,7 +602,7 @@ namespace Lorririx.NetExam.BLL
                     rtb.AppendText("\n" + dr["OrderId"].ToString().Trim() + "、 ");
                     rtb.AppendText(dr["Descript"].ToString().Trim() + "(" + dr["Score"].ToString().Trim() + "分)");
 
-                    sbAnwser.Append("  " + dr["OrderId"].ToString().Trim() + "：" + dr["QuesKey"].ToString());
+                    sbAnswer.Append("  " + dr["OrderId"].ToString().Trim() + "：" + dr["QuesKey"].ToString());
                     switch (drWord["QuesType"].ToString().Trim())
                     {
                         case "1":
@@ -633,7 +633,7 @@ namespace Lorririx.NetExam.BLL
             }
 
             rtb.SelectionFont = new System.Drawing.Font("宋体", 12);
-            rtb.AppendText(sbAnwser.ToString());
+            rtb.AppendText(sbAnswer.ToString());
 
             SaveRtf(rtb, file);
         }
