@@ -64,8 +64,8 @@ namespace Lorririx.NetExam.BLL
         public int getPaperCount(string ModeId)
         {
             string sql = "select count(*) from Paper_List where ModeId = '" + SqlText(ModeId) + "'";
-            string iMax = storeFile.ExecuteScalar(sql);
-            return Func.ConvertToInt32(iMax);
+            string count = storeFile.ExecuteScalar(sql);
+            return Func.ConvertToInt32(count);
         }
 
         /// <summary>
@@ -76,10 +76,10 @@ namespace Lorririx.NetExam.BLL
         public int GetMaxPaperNum(PaperModeEntity mode)
         {
             string sql = "select count(*) from Paper_List where ModeId = '" + SqlText(mode.ModeId) + "'";
-            string iMax = storeFile.ExecuteScalar(sql);
+            string count = storeFile.ExecuteScalar(sql);
             // The next set number is one more than the papers already generated for the template,
             // so it is 1 when none exist.
-            return Func.ConvertToInt32(iMax) + 1;
+            return Func.ConvertToInt32(count) + 1;
         }
 
         /// <summary>
@@ -246,8 +246,8 @@ namespace Lorririx.NetExam.BLL
             string paperId = xdocPaper.DocumentElement.Attributes["ExamId"].Value;
             string examneeId = xdocPaper.DocumentElement.Attributes["ExamneeId"].Value;
             string storeId = xdocPaper.DocumentElement.Attributes["StoreId"].Value;
-            string quetype = "";
-            int num = 1;
+            string sectionType = "";
+            int sectionNo = 1;
             foreach (XmlNode node in nodes)
             {
                 string quesId = node.Attributes["QuesId"].Value.Trim();
@@ -262,11 +262,11 @@ namespace Lorririx.NetExam.BLL
                 // Subject. This only groups correctly if the document keeps each type's Subjects
                 // together. A type that reappears later gets a second heading with the next
                 // number.
-                if (quetype != quesType)
+                if (sectionType != quesType)
                 {
-                    quetype = quesType;
-                    sb.Append(string.Format(@"<br/><div style='float:left;font-weight: bold;font-size: 16px;color:#003399;'>{0}、{1}</div>", Func.numberToUpper(num),Func.GetQuestionTypeName(quetype)));
-                    num++;
+                    sectionType = quesType;
+                    sb.Append(string.Format(@"<br/><div style='float:left;font-weight: bold;font-size: 16px;color:#003399;'>{0}、{1}</div>", Func.numberToUpper(sectionNo),Func.GetQuestionTypeName(sectionType)));
+                    sectionNo++;
                 }
                 sb.Append(string.Format("<div id=div_{0}_{1} style='background-color: #FFFFFF;border: 1px solid #F5F5F5;padding-left: 10px; padding-top: 10px;padding-bottom: 10px;width:910px;'>", quesType, quesId));
                 sb.Append("<div style='float:left;'>" + order + "、</div>");
@@ -275,28 +275,28 @@ namespace Lorririx.NetExam.BLL
                 //选择
                 if (quesType == "1")
                 {
-                    XmlNodeList node1 = node.SelectNodes("Items/Item");
-                    if (node1.Count > 0)
+                    XmlNodeList items = node.SelectNodes("Items/Item");
+                    if (items.Count > 0)
                     {
-                        for (int i = 0; i < node1.Count; i++)
+                        for (int i = 0; i < items.Count; i++)
                         {
                             // Option letters come from position: index 0 is 'A' (65), 1 is 'B',
                             // and so on. The radio is checked only when Answer equals that single
                             // letter exactly.
-                            sb.Append(string.Format("<br/>&nbsp;&nbsp;&nbsp;&nbsp;<input type='radio' name='radioGroup_{0}' value='{1}' {3}/>{1}、{2}<br/>", quesId,(char)(65 + i),node1[i].InnerText,quesAnswer == ((char)(65 + i)).ToString() ? "checked" : ""));
+                            sb.Append(string.Format("<br/>&nbsp;&nbsp;&nbsp;&nbsp;<input type='radio' name='radioGroup_{0}' value='{1}' {3}/>{1}、{2}<br/>", quesId,(char)(65 + i),items[i].InnerText,quesAnswer == ((char)(65 + i)).ToString() ? "checked" : ""));
                         }
                     }
                 }
                 else if (quesType == "2")
                 {//多选
-                    XmlNodeList node1 = node.SelectNodes("Items/Item");
-                    if (node1.Count > 0)
+                    XmlNodeList items = node.SelectNodes("Items/Item");
+                    if (items.Count > 0)
                     {
-                        for (int i = 0; i < node1.Count; i++)
+                        for (int i = 0; i < items.Count; i++)
                         {
                             // For multiple choice a letter is checked if it appears anywhere in
                             // Answer, so "AC" checks both A and C.
-                            sb.Append(string.Format("&nbsp;&nbsp;&nbsp;&nbsp;<input type='checkbox' id='chk_{0}' name='checkbox' value='{1}'  {3}/>{1}、{2}<br/>", quesId, (char)(65 + i), node1[i].InnerText, quesAnswer.Contains(((char)(65 + i)).ToString()) ? "checked" : ""));
+                            sb.Append(string.Format("&nbsp;&nbsp;&nbsp;&nbsp;<input type='checkbox' id='chk_{0}' name='checkbox' value='{1}'  {3}/>{1}、{2}<br/>", quesId, (char)(65 + i), items[i].InnerText, quesAnswer.Contains(((char)(65 + i)).ToString()) ? "checked" : ""));
                         }
                     }
                 }
@@ -311,12 +311,12 @@ namespace Lorririx.NetExam.BLL
                     // answer parts fill the boxes by position, and missing parts leave a box
                     // empty. A key "x|y|z" with answer "p" gives three boxes, with only the first
                     // filled.
-                    string[] qAry = quesKey.Split('|');
-                    string[] sAry = quesAnswer.Split('|');
+                    string[] keyParts = quesKey.Split('|');
+                    string[] answerParts = quesAnswer.Split('|');
 
-                    for (int j = 0; j < qAry.Length; j++)
+                    for (int j = 0; j < keyParts.Length; j++)
                     {
-                        sb.Append(string.Format("&nbsp;&nbsp;&nbsp;&nbsp;{0}、<input type='text' name='txt_{1}{2}' style='width:600px;' maxlength='999' value='{3}'/><br/>", (char)(65 + j), quesId, j.ToString(), sAry.Length>j?WebUtility.HtmlEncode(sAry[j]):""));
+                        sb.Append(string.Format("&nbsp;&nbsp;&nbsp;&nbsp;{0}、<input type='text' name='txt_{1}{2}' style='width:600px;' maxlength='999' value='{3}'/><br/>", (char)(65 + j), quesId, j.ToString(), answerParts.Length>j?WebUtility.HtmlEncode(answerParts[j]):""));
                         //字符(A=65) 
                     }
                 }
@@ -376,12 +376,12 @@ namespace Lorririx.NetExam.BLL
                         // The deduction is maximum Score minus awarded Result. Score 10 and Result
                         // 6 show "( 10分  扣：4 分)". If Result equals or exceeds Score, only the
                         // maximum is shown, with ".00" stripped.
-                        decimal ds = Func.ConvertToDecimal(node.Attributes["Score"].Value);
-                        decimal dr = Func.ConvertToDecimal(node.Attributes["Result"].Value);
-                        decimal dd = ds - dr;
-                        if (dd > 0)
+                        decimal fullScore = Func.ConvertToDecimal(node.Attributes["Score"].Value);
+                        decimal awarded = Func.ConvertToDecimal(node.Attributes["Result"].Value);
+                        decimal deduction = fullScore - awarded;
+                        if (deduction > 0)
                         {
-                            sb.Append(" <div style='float:left;'>( " + ds.ToString() + "分  扣：" + dd.ToString() + " 分)");
+                            sb.Append(" <div style='float:left;'>( " + fullScore.ToString() + "分  扣：" + deduction.ToString() + " 分)");
                             sb.Append("</div><br/>");
                         }
                         else
@@ -392,13 +392,13 @@ namespace Lorririx.NetExam.BLL
 
                         if (quesType == "1" || quesType == "2")
                         {
-                            XmlNodeList node1 = node.SelectNodes("Items/Item");
-                            if (node1.Count > 0)
+                            XmlNodeList items = node.SelectNodes("Items/Item");
+                            if (items.Count > 0)
                             {
                                 sb.Append("<br/><div style='clear:both;'>");
-                                for (int j = 0; j < node1.Count; j++)
+                                for (int j = 0; j < items.Count; j++)
                                 {
-                                    sb.Append(string.Format("&nbsp;&nbsp;&nbsp;&nbsp;{0}、{1}<br/>", (char)(65 + j), node1[j].InnerText));
+                                    sb.Append(string.Format("&nbsp;&nbsp;&nbsp;&nbsp;{0}、{1}<br/>", (char)(65 + j), items[j].InnerText));
                                 }
                                 sb.Append("</div>");
                             }
@@ -408,12 +408,12 @@ namespace Lorririx.NetExam.BLL
                             // Answer lines are split on newlines, with outer blank separators
                             // trimmed, to list one operation step each. An empty answer still
                             // yields one empty step.
-                            string[] sAry = node.Attributes["Answer"].Value.Replace("\n", "|").Trim(new char[] { '|' }).Split('|');
+                            string[] answerSteps = node.Attributes["Answer"].Value.Replace("\n", "|").Trim(new char[] { '|' }).Split('|');
                             sb.Append("<br/><div style='clear:both;'>");
                             sb.Append("<br/>&nbsp;&nbsp;&nbsp;&nbsp;您的操作结果：");
-                            for (int j = 0; j < sAry.Length; j++)
+                            for (int j = 0; j < answerSteps.Length; j++)
                             {
-                                sb.Append(string.Format("<br/>&nbsp;&nbsp;&nbsp;&nbsp;第{0}步：{1}", j + 1, WebUtility.HtmlEncode(sAry[j])));
+                                sb.Append(string.Format("<br/>&nbsp;&nbsp;&nbsp;&nbsp;第{0}步：{1}", j + 1, WebUtility.HtmlEncode(answerSteps[j])));
                             }
                             sb.Append("</div>");
                         }
@@ -453,13 +453,13 @@ namespace Lorririx.NetExam.BLL
             StringBuilder sbAnswer = new StringBuilder();
             sbAnswer.Append("\n\n参考答案：");
             int index = 0;
-            foreach (DataRow drWord in ds.Tables["mode"].Rows)
+            foreach (DataRow modeRow in ds.Tables["mode"].Rows)
             {
                 index++;
-                string type = drWord["QuesType"].ToString().Trim();
+                string type = modeRow["QuesType"].ToString().Trim();
                 
                 string TypeName = Func.GetQuestionTypeName(type);
-                sb.Append(string.Format(@"<br/><div style='float:left;font-weight: bold;font-size: 16px;color:#003399;'>{0}、{1} （共 {2} 题， {3} 分 ）</div>", type, TypeName, drWord["Amount"].ToString().Trim(), drWord["Score"].ToString().Trim()));
+                sb.Append(string.Format(@"<br/><div style='float:left;font-weight: bold;font-size: 16px;color:#003399;'>{0}、{1} （共 {2} 题， {3} 分 ）</div>", type, TypeName, modeRow["Amount"].ToString().Trim(), modeRow["Score"].ToString().Trim()));
 
                 sbAnswer.Append("\n" + TypeName + ":");
                 // Questions are picked per type from the "mode" rows. A question whose type has no
@@ -471,7 +471,7 @@ namespace Lorririx.NetExam.BLL
                     sb.Append(dr["OrderId"].ToString().Trim() + "、");
                     sb.Append(dr["Content"].ToString().Trim() + "(--" + dr["Score"].ToString().Trim() + ")");
                     sbAnswer.Append("  " + dr["OrderId"].ToString().Trim() + "：" + dr["QuesKey"].ToString());
-                    switch (drWord["QuesType"].ToString().Trim())
+                    switch (modeRow["QuesType"].ToString().Trim())
                     {
                         case "1":
                         case "2":
@@ -586,13 +586,13 @@ namespace Lorririx.NetExam.BLL
             StringBuilder sbAnswer = new StringBuilder();
             sbAnswer.Append("\n\n参考答案：");
             int index = 0;
-            foreach (DataRow drWord in ds.Tables["mode"].Rows)
+            foreach (DataRow modeRow in ds.Tables["mode"].Rows)
             {
                 index++;
-                string type = drWord["QuesType"].ToString().Trim();
+                string type = modeRow["QuesType"].ToString().Trim();
                 string TypeName = Func.GetQuestionTypeName(type);
                 rtb.SelectionFont = new System.Drawing.Font("宋体", 12, FontStyle.Bold);
-                rtb.AppendText("\n" + Func.numberToUpper(index) + "、" + TypeName + " （共 " + drWord["Amount"].ToString().Trim() + " 题  " + drWord["Score"].ToString().Trim() + " 分）");
+                rtb.AppendText("\n" + Func.numberToUpper(index) + "、" + TypeName + " （共 " + modeRow["Amount"].ToString().Trim() + " 题  " + modeRow["Score"].ToString().Trim() + " 分）");
 
                 sbAnswer.Append("\n" + TypeName + ":");
                 DataRow[] drList = ds.Tables["question"].Select(@"QuesType= '" + type + "'");
@@ -603,7 +603,7 @@ namespace Lorririx.NetExam.BLL
                     rtb.AppendText(dr["Descript"].ToString().Trim() + "(" + dr["Score"].ToString().Trim() + "分)");
 
                     sbAnswer.Append("  " + dr["OrderId"].ToString().Trim() + "：" + dr["QuesKey"].ToString());
-                    switch (drWord["QuesType"].ToString().Trim())
+                    switch (modeRow["QuesType"].ToString().Trim())
                     {
                         case "1":
                         case "2":
@@ -773,16 +773,16 @@ namespace Lorririx.NetExam.BLL
                                 // holds them split by newlines. Both are changed to '|' and
                                 // trimmed so that leading or trailing separators add no empty
                                 // steps.
-                                string[] sAry = node.SelectSingleNode("Descript").InnerText.Replace("[br]", "|").Trim(new char[] { '|' }).Split('|');
-                                string[] sKey = node.Attributes["Answer"].Value.Replace("\n", "|").Trim(new char[] { '|' }).Split('|');
+                                string[] steps = node.SelectSingleNode("Descript").InnerText.Replace("[br]", "|").Trim(new char[] { '|' }).Split('|');
+                                string[] answerSteps = node.Attributes["Answer"].Value.Replace("\n", "|").Trim(new char[] { '|' }).Split('|');
                                 // Every step is printed, the last one after the final "[br]" too.
                                 // Each step j is paired with the j-th line of the answer, and a
                                 // blank answer line prints as "未操作".
-                                for (int j = 0; j < sAry.Length; j++)
+                                for (int j = 0; j < steps.Length; j++)
                                 {
-                                    sb.Append("\n" + sAry[j]);
-                                    if (j < sKey.Length)
-                                        sb.Append("   【" + (sKey[j] == "" ? "未操作" : sKey[j]) + "】");
+                                    sb.Append("\n" + steps[j]);
+                                    if (j < answerSteps.Length)
+                                        sb.Append("   【" + (answerSteps[j] == "" ? "未操作" : answerSteps[j]) + "】");
                                 }
                                 break;
                             case "6":
@@ -900,13 +900,13 @@ namespace Lorririx.NetExam.BLL
                                 }
                                 break;
                             case "5":
-                                string[] sAry = node.SelectSingleNode("Descript").InnerText.Replace("[br]", "|").Trim(new char[] { '|' }).Split('|');
-                                string[] sKey = node.Attributes["Answer"].Value.Replace("\n", "|").Trim(new char[] { '|' }).Split('|');
-                                for (int j = 0; j < sAry.Length; j++)
+                                string[] steps = node.SelectSingleNode("Descript").InnerText.Replace("[br]", "|").Trim(new char[] { '|' }).Split('|');
+                                string[] answerSteps = node.Attributes["Answer"].Value.Replace("\n", "|").Trim(new char[] { '|' }).Split('|');
+                                for (int j = 0; j < steps.Length; j++)
                                 {
-                                    sb.Append("\n" + sAry[j]);
-                                    if (j < sKey.Length)
-                                        sb.Append("   【" + (sKey[j] == "" ? "未操作" : sKey[j]) + "】");
+                                    sb.Append("\n" + steps[j]);
+                                    if (j < answerSteps.Length)
+                                        sb.Append("   【" + (answerSteps[j] == "" ? "未操作" : answerSteps[j]) + "】");
                                 }
                                 break;
                             case "6":
