@@ -803,7 +803,7 @@ namespace Lorririx.NetExam.BLL
                         rtb.SelectionFont = new System.Drawing.Font(font, fontsize);
                         rtb.AppendText(sb.ToString());
                             rtb.SelectionFont = new System.Drawing.Font(font, fontsize);
-                            rtb.AppendText(strKey.ToString() + "\n");
+                            rtb.AppendText(strKey + "\n");
                     }
 
                 }
@@ -918,7 +918,7 @@ namespace Lorririx.NetExam.BLL
                         rtb.SelectionFont = new System.Drawing.Font(font, fontsize);
                         rtb.AppendText(sb.ToString());
                             rtb.SelectionFont = new System.Drawing.Font(font, fontsize);
-                            rtb.AppendText(strKey.ToString());
+                            rtb.AppendText(strKey);
                     }
                 }
             }

@@ -20,7 +20,7 @@ namespace Lorririx.NetExam.BLL
             // Returns the highest QuesId as text, read from the scalar the handler returns for the
             // max() query.
             string sql = "select max(QuesId) from Store_Questions";
-            return store.ExecuteScalar(sql).ToString();         
+            return store.ExecuteScalar(sql);         
 
         }
 
@@ -87,7 +87,7 @@ namespace Lorririx.NetExam.BLL
             // The filename parameter is not used here; the bank is chosen by storeId alone.
             store = new QuesStoreHandler(storeId);
             string sql = string.Format("select passwords from Store_Pwd limit 1");
-            return store.ExecuteScalar(sql).ToString();
+            return store.ExecuteScalar(sql);
         }
         /// <summary>
         /// 检测题库文件是否符合预置条件
