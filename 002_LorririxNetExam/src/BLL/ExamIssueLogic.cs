@@ -247,9 +247,9 @@ namespace Lorririx.NetExam.BLL
         {
             string strSql = string.Format("select max(ExamTimeId) from Exam_Time where ExamId='{0}'", SqlText(ExamId));
 
-            object obj = RequestHandler.ExecuteScalar(strSql);
-            if (obj.ToString().Trim() != string.Empty)
-                return Func.ConvertToInt32(obj.ToString());
+            object maxTimeId = RequestHandler.ExecuteScalar(strSql);
+            if (maxTimeId.ToString().Trim() != string.Empty)
+                return Func.ConvertToInt32(maxTimeId.ToString());
             else
                 return 0;
         }
@@ -567,7 +567,7 @@ namespace Lorririx.NetExam.BLL
              string[] tableName = { "Exam_List", "Mode_List", "Mode_Param", "Store_List" };
              DataSet dsTmp = RequestHandler.ExecuteQuery(sql, tableName);
 
-             string[] sql1 ={
+             string[] storeSql ={
                     "select * from Paper_List",
                     "select * from Paper_Questions",
                     "select * from Store_Questions",
@@ -575,25 +575,25 @@ namespace Lorririx.NetExam.BLL
                     "select * from Store_KownPoint",
                     "select * from Store_Pwd"
                 };
-             string[] tableName1 = { "Paper_List", "Paper_Questions", "Store_Questions", "Store_OprateStep", "Store_KownPoint", "Store_Pwd" };
+             string[] storeTables = { "Paper_List", "Paper_Questions", "Store_Questions", "Store_OprateStep", "Store_KownPoint", "Store_Pwd" };
 
-             string changeToLocal = "";
+             string storeId = "";
              string fileName = "";
              if (dsTmp.Tables["Store_List"].Rows.Count > 0) 
              {
                  fileName = dsTmp.Tables["Store_List"].Rows[0]["FileName"].ToString().Trim();
-                 changeToLocal = dsTmp.Tables["Store_List"].Rows[0]["StoreId"].ToString().Trim();
+                 storeId = dsTmp.Tables["Store_List"].Rows[0]["StoreId"].ToString().Trim();
              }
 
              DataSet ds;
              if (fileName != "")
              {
-                 QuesStoreHandler handler = new QuesStoreHandler(changeToLocal);
-                 ds = handler.ExecuteQuery(sql1, tableName1);
+                 QuesStoreHandler handler = new QuesStoreHandler(storeId);
+                 ds = handler.ExecuteQuery(storeSql, storeTables);
              }
              else
              {
-                 ds = RequestHandler.ExecuteQuery(sql1, tableName1);
+                 ds = RequestHandler.ExecuteQuery(storeSql, storeTables);
              }
 
              //将数据文件写入相应的中间文件
@@ -610,7 +610,7 @@ namespace Lorririx.NetExam.BLL
                      store.ImportInto(dt);
                  }
 
-                 FileSystemHelper.CopyDirectory(Application.StartupPath + "\\Material\\store_" + changeToLocal, dirName+"\\Material");
+                 FileSystemHelper.CopyDirectory(Application.StartupPath + "\\Material\\store_" + storeId, dirName+"\\Material");
                  store.Close();
 
                  bool result = FileSystemHelper.Compress2(dirName + "\\", dirName + ".exm");
@@ -648,8 +648,8 @@ namespace Lorririx.NetExam.BLL
 
             store.Close();
 
-            int iRfTmp = RequestHandler.ImportInto(ds.Tables["Exam_List"]);
-            if (iRfTmp > 0)
+            int importedCount = RequestHandler.ImportInto(ds.Tables["Exam_List"]);
+            if (importedCount > 0)
             {
                 if (RequestHandler.ImportInto(ds.Tables["Mode_List"]) > 0)
                 {
@@ -672,7 +672,7 @@ namespace Lorririx.NetExam.BLL
                 }
             }
             FileSystemHelper.DelTree(dirName);
-            return iRfTmp;
+            return importedCount;
         }
 
         /// <summary>
@@ -698,8 +698,8 @@ namespace Lorririx.NetExam.BLL
 
             store.Close();
 
-            int iRfTmp = RequestHandler.ImportInto(ds.Tables["Exam_List"]);
-            if (iRfTmp > 0)
+            int importedCount = RequestHandler.ImportInto(ds.Tables["Exam_List"]);
+            if (importedCount > 0)
             {
                 if (RequestHandler.ImportInto(ds.Tables["Mode_List"]) > 0)
                 {
@@ -715,7 +715,7 @@ namespace Lorririx.NetExam.BLL
                 }
             }
             FileSystemHelper.DelTree(dirName);
-            return iRfTmp;
+            return importedCount;
         }
 
         /// <summary>
