@@ -247,9 +247,9 @@ namespace Lorririx.NetExam.BLL
         {
             string strSql = string.Format("select max(ExamTimeId) from Exam_Time where ExamId='{0}'", SqlText(ExamId));
 
-            object maxTimeId = RequestHandler.ExecuteScalar(strSql);
-            if (maxTimeId.ToString().Trim() != string.Empty)
-                return Func.ConvertToInt32(maxTimeId.ToString());
+            string maxTimeId = RequestHandler.ExecuteScalar(strSql);
+            if (maxTimeId.Trim() != string.Empty)
+                return Func.ConvertToInt32(maxTimeId);
             else
                 return 0;
         }
