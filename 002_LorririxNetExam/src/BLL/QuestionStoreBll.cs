@@ -217,14 +217,14 @@ namespace Lorririx.NetExam.BLL
                 string backupPath = SysEnv.AppPath + @"\temp\store_bak";
                 // The bank's material folder on the server is named after the data file without
                 // its extension.
-                string path = Path.GetFileNameWithoutExtension(storeFile);
+                string storeFolder = Path.GetFileNameWithoutExtension(storeFile);
                 // Leftovers of an earlier restore, or of a backup that failed, are cleared first,
                 // so only this bank's files go into the archive.
                 FileSystemHelper.DelTree(backupPath);
                 // The local staging tree mirrors the server layout (data\ and material\).
                 // RestoreStore expects this same layout inside the archive.
                 RequestHandler.DownFile(backupPath + @"\data\" + storeFile, @"data\" + storeFile);
-                RequestHandler.DownFolder(backupPath + @"\material", @"material\" + path);
+                RequestHandler.DownFolder(backupPath + @"\material", @"material\" + storeFolder);
 
                 FileSystemHelper.Compress2(backupPath, backFile);
                 // The staging folder is deleted whether or not compression worked. Success is
@@ -256,16 +256,16 @@ namespace Lorririx.NetExam.BLL
                 FileSystemHelper.DeCompress(backFile, SysEnv.AppPath + @"\temp\");
                 if (Directory.Exists(backupPath))
                 {
-                    string[] filesArray1 = Directory.GetFiles(backupPath + @"\data");
-                    foreach (string file in filesArray1)
+                    string[] dataFiles = Directory.GetFiles(backupPath + @"\data");
+                    foreach (string file in dataFiles)
                     {
                         // Every file under data is sent to the same target name, so if there are
                         // several, the last one sent wins.
                         RequestHandler.SendFile(file, @"data\" + storeFile);
                     }
 
-                    string[] filesArray2 = Directory.GetFiles(backupPath + @"\material");
-                    foreach (string file in filesArray2)
+                    string[] materialFiles = Directory.GetFiles(backupPath + @"\material");
+                    foreach (string file in materialFiles)
                     {
                         RequestHandler.SendFile(file, @"material\" + storeFolder + @"\" + Path.GetFileName(file));
                     }
@@ -319,11 +319,11 @@ namespace Lorririx.NetExam.BLL
         /// 复制题库
         /// </summary>
         /// <param name="sourceStoreId"></param>
-        /// <param name="tagetStoreId"></param>
+        /// <param name="targetStoreId"></param>
         /// <returns></returns>
-       public string CopyStore(string sourceStoreId, string tagetStoreId)
+       public string CopyStore(string sourceStoreId, string targetStoreId)
        {
-           return RequestHandler.CopyStore(sourceStoreId,tagetStoreId);
+           return RequestHandler.CopyStore(sourceStoreId,targetStoreId);
        }
 
 		/// <summary>
