@@ -368,8 +368,8 @@ namespace Lorririx.NetExam.BLL
         /// <returns>更改结果,收到影响的记录数</returns>
         public int setOpenFlag(string storeId, int flag)
         {
-            // The flag is an int and is formatted directly into the statement. Per the summary, 0
-            // locks the bank and 1 opens it for practice.
+            // The flag is an int and is formatted directly into the statement: 0 locks the bank
+            // and 1 opens it for practice.
             string sql = string.Format("update Store_List  set flag = {0}  where StoreId = '{1}'", flag, EscapeSql(storeId));
             return RequestHandler.ExecCommand(sql);
         }
