@@ -229,7 +229,7 @@ namespace Lorririx.NetExam.BLL
                 FileSystemHelper.Compress2(backupPath, backFile);
                 // The staging folder is deleted whether or not compression worked. Success is
                 // judged only by whether the archive file now exists.
-                FileSystemHelper.DelTree(SysEnv.AppPath + @"\temp\store_bak");
+                FileSystemHelper.DelTree(backupPath);
                 return File.Exists(backFile);
             }
             return false;
