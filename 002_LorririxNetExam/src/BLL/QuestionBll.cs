@@ -97,27 +97,27 @@ namespace Lorririx.NetExam.BLL
         public bool IsValidateStoreFile(string StoreId)   
         {            
             store = new QuesStoreHandler(StoreId);
-            string sql = store.ExecuteScalar("select 1 from Store_Questions");
+            string result = store.ExecuteScalar("select 1 from Store_Questions");
             // The bank counts as valid when the probe query returns anything other than an empty
             // string, which needs at least one row in Store_Questions.
-            return sql != string.Empty;
+            return result != string.Empty;
         }
 
         /// <summary>
         /// 创建操作题所需的目录和文件
         /// </summary>
-        /// <param name="me"></param>
+        /// <param name="step"></param>
         /// <param name="storeId"></param>
-        private  void CreateWindowsDir(QuestionStore.OprateStepEntity me,string storeId)
+        private  void CreateWindowsDir(QuestionStore.OprateStepEntity step,string storeId)
         {
             // Both paths are built from the bank id, the question id and one step parameter, in
             // the form storeId\quesId\Para1 and storeId\quesId\Para2.
-            string TargetPath = storeId + "\\" + me.QuestionOprateStepID.Trim() + "\\" + me.Para1;
-            string TeacherPath = storeId + "\\" + me.QuestionOprateStepID.Trim() + "\\" + me.Para2;
+            string TargetPath = storeId + "\\" + step.QuestionOprateStepID.Trim() + "\\" + step.Para1;
+            string TeacherPath = storeId + "\\" + step.QuestionOprateStepID.Trim() + "\\" + step.Para2;
 
             // Step codes 11 to 17 inclusive get a directory at the target path, and every other
             // code gets a file. int.Parse throws if the trimmed code is not an integer.
-            if (int.Parse(me.OprateStepID.Trim()) >= 11 & int.Parse(me.OprateStepID.Trim()) <= 17)
+            if (int.Parse(step.OprateStepID.Trim()) >= 11 & int.Parse(step.OprateStepID.Trim()) <= 17)
             {
                 RequestHandler.SendMsg("FILE", "MKDIR", new string[] { TargetPath });
             }
@@ -127,7 +127,7 @@ namespace Lorririx.NetExam.BLL
             }
             // After applying the negation, this is true only for codes 14, 16, 110 and 112. Only
             // those codes get the second directory at Para2.
-            if (!(int.Parse(me.OprateStepID.Trim()) != 14 && int.Parse(me.OprateStepID.Trim()) != 16 && int.Parse(me.OprateStepID.Trim()) != 110) || int.Parse(me.OprateStepID.Trim()) == 112)
+            if (!(int.Parse(step.OprateStepID.Trim()) != 14 && int.Parse(step.OprateStepID.Trim()) != 16 && int.Parse(step.OprateStepID.Trim()) != 110) || int.Parse(step.OprateStepID.Trim()) == 112)
             {
                 RequestHandler.SendMsg("FILE", "MKDIR", new string[] { TeacherPath });
             }
@@ -296,10 +296,10 @@ namespace Lorririx.NetExam.BLL
 
             string sql = @"insert into Store_Questions(Descript,Content,Option1,Option2,Option3,Option4,Option5,Option6,QuesType,KnowRange,KnowText,EasyLevel,imagePath,QuesKey,Analytic,RepeatFlag)
                              values(@quesDescript,@quesContent,@optionA,@optionB,@optionC,@optionD,@optionE,@optionF,@questionType,@knowPoint,@knowText,@easyLevel,@imageFile,@answer,@analytic,@repeatFlag);select last_insert_rowid();";
-            string _questionID = store.ExecuteScalar (sql,pms);
+            string questionId = store.ExecuteScalar (sql,pms);
             // Steps are written only after a question id comes back, because every step row refers
             // to that id.
-            if (!string.IsNullOrEmpty(_questionID))
+            if (!string.IsNullOrEmpty(questionId))
             {
                 List<string> lst = new List<string>();
                 for (int i = 0; i < qe.OprateStepCollection.Count; i++)
@@ -308,20 +308,20 @@ namespace Lorririx.NetExam.BLL
                     // question, whose operation type "1" the editor keeps in optionA.
                     if (qe.optionA.Trim() == "1")
                     {
-                        qe.OprateStepCollection[i].QuestionOprateStepID = _questionID;
+                        qe.OprateStepCollection[i].QuestionOprateStepID = questionId;
                         CreateWindowsDir(qe.OprateStepCollection[i], storeId);   
                     }
                     // Step values are placed into the SQL text, so each one goes through SqlText.
                     // The id comes from the database and is used as it is.
                     string stepSql = string.Format("insert into Store_OprateStep(QuesId, StepDescript, OprateCode, Param1, Param2, Param3, Param4, Param5, Param6, Param7, Param8,HasScore) values({0},'{1}','{2}','{3}','{4}','{5}','{6}','{7}','{8}','{9}','{10}','{11}')",
-                       _questionID, SqlText(qe.OprateStepCollection[i].StepDescript .Trim()) , SqlText(qe.OprateStepCollection[i].OprateStepID.Trim()), SqlText(qe.OprateStepCollection[i].Para1), SqlText(qe.OprateStepCollection[i].Para2), SqlText(qe.OprateStepCollection[i].Para3), SqlText(qe.OprateStepCollection[i].Para4), SqlText(qe.OprateStepCollection[i].Para5), SqlText(qe.OprateStepCollection[i].Para6), SqlText(qe.OprateStepCollection[i].Para7), SqlText(qe.OprateStepCollection[i].Para8), SqlText(qe.OprateStepCollection[i].HasScore));
+                       questionId, SqlText(qe.OprateStepCollection[i].StepDescript .Trim()) , SqlText(qe.OprateStepCollection[i].OprateStepID.Trim()), SqlText(qe.OprateStepCollection[i].Para1), SqlText(qe.OprateStepCollection[i].Para2), SqlText(qe.OprateStepCollection[i].Para3), SqlText(qe.OprateStepCollection[i].Para4), SqlText(qe.OprateStepCollection[i].Para5), SqlText(qe.OprateStepCollection[i].Para6), SqlText(qe.OprateStepCollection[i].Para7), SqlText(qe.OprateStepCollection[i].Para8), SqlText(qe.OprateStepCollection[i].HasScore));
                     lst.Add(stepSql);
                 }
                 // The batch is skipped when there are no steps.
                 if(lst .Count>0)
                 store.ExecCommand(lst.ToArray());
             }
-            return _questionID;
+            return questionId;
         }
         /// <summary>
         /// 更新试题
@@ -358,10 +358,10 @@ namespace Lorririx.NetExam.BLL
                 string sql = "update Store_Questions set Descript=@quesDescript,Content = @quesContent, Option1 = @optionA,Option2=@optionB,Option3=@optionC,Option4 = @optionD,Option5 = @optionE,Option6 = @optionF,QuesType =@questionType,KnowRange =@knowPoint,KnowText=@knowText,EasyLevel =@easyLevel,imagePath =@imageFile,QuesKey =@answer,Analytic=@analytic,RepeatFlag=@repeatFlag where QuesId =@quesionId";
             
 
-            int i = store.ExecCommand(sql, pms);
+            int rows = store.ExecCommand(sql, pms);
             // Steps are replaced only when the question row was updated. If no row matched, the
             // stored steps stay untouched.
-            if (i > 0)
+            if (rows > 0)
             {
                 // All old steps are deleted first and the current collection is inserted in their
                 // place, in the same batch. An empty collection therefore removes every step.
@@ -374,7 +374,7 @@ namespace Lorririx.NetExam.BLL
                 store.ExecCommand(lst.ToArray());
                 
             }
-            return i > 0;
+            return rows > 0;
         }
         /// <summary>
         /// 删除试题
@@ -413,11 +413,11 @@ namespace Lorririx.NetExam.BLL
         /// 题目表导出
         /// </summary>
         /// <param name="storeId"></param>
-        public void ExportQuestions(string storeId,string tagetFileName)
+        public void ExportQuestions(string storeId,string targetFileName)
         {
             store = new QuesStoreHandler(storeId);
             DataSet ds = ReadQuestionListForExport(storeId);
-            ExcelHelper exp = new ExcelHelper(tagetFileName);
+            ExcelHelper exp = new ExcelHelper(targetFileName);
             // Type codes are turned into display names before writing, so the exported 题型 column
             // holds names, not codes.
             ConvertQuestionTypeText(ds.Tables["Store_Questions"]);
@@ -676,17 +676,17 @@ namespace Lorririx.NetExam.BLL
                 // Statements run one at a time, in order. One that throws (a column the bank
                 // already has) is skipped and the later statements still run.
                 QuesStoreHandler store = new QuesStoreHandler(StoreId);
-                string[] ss = new string[]{ "alter table Store_Questions add column KnowText varchar(100)",
+                string[] sqls = new string[]{ "alter table Store_Questions add column KnowText varchar(100)",
                                           "alter table Rslt_Questions add Result decimal",
                                           "alter table Paper_Questions add Title varchar(100)",
                                           "alter table Store_Questions add column RepeatFlag varchar(20)",
                                           "update Rslt_Questions set Result = Score where Result is null and Score is not null"                                          
                                         };
-                foreach (var s in ss)
+                foreach (var sql in sqls)
                 {
                     try
                     {
-                        store.ExecCommand(s);
+                        store.ExecCommand(sql);
                     }
                     catch
                     {
