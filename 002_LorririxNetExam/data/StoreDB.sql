@@ -68,7 +68,7 @@ CREATE TABLE IF NOT EXISTS Paper_Questions (
     Title TEXT
 );
 
--- question results: QuestionBll.DelQuestion/EmptyQustion/UpdateSchema
+-- question results: QuestionBll.DelQuestion/EmptyQuestion/UpdateSchema
 CREATE TABLE IF NOT EXISTS Rslt_Questions (
     QuesId INTEGER,
     Score NUMERIC,

@@ -102,7 +102,7 @@ namespace LorririxNetExam.Tests
             FileSystemHelper.DeCompress(archive, unpacked);
             Assert.Equal(new[] { file }, Directory.GetFiles(Path.Combine(unpacked, "store_bak", "data")).Select(Path.GetFileName).ToArray());
             Assert.False(bll.BackupStore(archive, ""));
-            questions.EmptyQustion(id);
+            questions.EmptyQuestion(id);
             RequestHandler.SendMsg("FILE", "DELDIR", new[] { @"material\Store_" + id });
 
             Assert.Equal("OK", bll.RestoreStore(archive, file));

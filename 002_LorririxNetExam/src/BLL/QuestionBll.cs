@@ -397,7 +397,7 @@ namespace Lorririx.NetExam.BLL
         /// <summary>
         /// 清空试题表
         /// </summary>
-        public void EmptyQustion(string storeId)
+        public void EmptyQuestion(string storeId)
         {
             store = new QuesStoreHandler(storeId);
             // This clears questions, steps and the rows in Rslt_Questions. Knowledge points and
