@@ -165,14 +165,14 @@ namespace Lorririx.NetExam.BLL
             // The statistics come from the template's own store, so StoreId must be read from
             // Mode_List before this line.
             QuesStoreHandler qsh = new QuesStoreHandler(pme.StoreId);
-            DataSet dtStats = qsh.ExecuteQuery(strSql, "Store_Param");
+            DataSet dsStats = qsh.ExecuteQuery(strSql, "Store_Param");
             // Unlike getMode, a null result or empty DataSet leaves ParaCollection empty instead
             // of throwing.
-            if (dtStats != null && dtStats.Tables.Count > 0)
+            if (dsStats != null && dsStats.Tables.Count > 0)
             {
                 // One entry is made per group in the store, not per saved parameter. A saved
                 // parameter with no matching group is not returned.
-                foreach (DataRow dr in dtStats.Tables[0].Rows)
+                foreach (DataRow dr in dsStats.Tables[0].Rows)
                 {
                     PaperModeParaEntity pmpe = new PaperModeParaEntity();
 
@@ -443,11 +443,11 @@ namespace Lorririx.NetExam.BLL
         /// <summary>
         /// 获取题型编号
         /// </summary>
-        /// <param name="TyepName">名称</param>
+        /// <param name="TypeName">名称</param>
         /// <returns></returns>
-        public string GetTypeCode(string TyepName)
+        public string GetTypeCode(string TypeName)
         {
-            string sqlTypeCode = "select DM from Store_QuestionType where MC = '" + EscapeSql(TyepName) + "'";
+            string sqlTypeCode = "select DM from Store_QuestionType where MC = '" + EscapeSql(TypeName) + "'";
             // Trim is called on the scalar result, so this depends on ExecuteScalar returning a
             // non-null string even when nothing matches.
             return RequestHandler.ExecuteScalar(sqlTypeCode).Trim();
@@ -479,25 +479,25 @@ namespace Lorririx.NetExam.BLL
         /// 获取题库中可选择的题目总数 为模板编辑和试卷生成页面 服务的
         /// </summary>
         /// <returns></returns>
-        public int GetEnableQuestionCount(string storeId, string QuestionType, string KnowleagePoints, string EasyLevel)
+        public int GetEnableQuestionCount(string storeId, string QuestionType, string KnowledgePoints, string EasyLevel)
         {
             QuesStoreHandler qsc = new QuesStoreHandler(storeId);
-            string Count;
-            // An empty KnowleagePoints or EasyLevel means no filter on that field. KnowleagePoints
+            string sql;
+            // An empty KnowledgePoints or EasyLevel means no filter on that field. KnowledgePoints
             // holds knowledge point names, which are mapped to codes through store_KownPoint.
-            if (KnowleagePoints == "" && EasyLevel == "")
-                Count = string.Format(@"select count(*) from Store_Questions where QuesType = '{0}'",
+            if (KnowledgePoints == "" && EasyLevel == "")
+                sql = string.Format(@"select count(*) from Store_Questions where QuesType = '{0}'",
                     EscapeSql(QuestionType));
-            else if (KnowleagePoints != "" && EasyLevel == "")
-                Count = string.Format(@"select count(*) from Store_Questions where QuesType = '{0}' and KnowRange in (select DM from store_KownPoint where MC in ({1}))",
-                    EscapeSql(QuestionType), Func.AddFormat(KnowleagePoints));
-            else if (KnowleagePoints == "" && EasyLevel != "")
-                Count = string.Format(@"select count(*) from Store_Questions where QuesType = '{0}' and EasyLevel = '{1}'",
+            else if (KnowledgePoints != "" && EasyLevel == "")
+                sql = string.Format(@"select count(*) from Store_Questions where QuesType = '{0}' and KnowRange in (select DM from store_KownPoint where MC in ({1}))",
+                    EscapeSql(QuestionType), Func.AddFormat(KnowledgePoints));
+            else if (KnowledgePoints == "" && EasyLevel != "")
+                sql = string.Format(@"select count(*) from Store_Questions where QuesType = '{0}' and EasyLevel = '{1}'",
                     EscapeSql(QuestionType), EscapeSql(EasyLevel));
             else
-                Count = string.Format(@"select count(*) from Store_Questions where QuesType = '{0}' and KnowRange in (select DM from store_KownPoint where MC in ({1})) and EasyLevel = '{2}'",
-                    EscapeSql(QuestionType), Func.AddFormat(KnowleagePoints), EscapeSql(EasyLevel));
-            string result = qsc.ExecuteScalar(Count);
+                sql = string.Format(@"select count(*) from Store_Questions where QuesType = '{0}' and KnowRange in (select DM from store_KownPoint where MC in ({1})) and EasyLevel = '{2}'",
+                    EscapeSql(QuestionType), Func.AddFormat(KnowledgePoints), EscapeSql(EasyLevel));
+            string result = qsc.ExecuteScalar(sql);
             return Func.ConvertToInt32(result);
         }
         #endregion
@@ -511,58 +511,58 @@ namespace Lorririx.NetExam.BLL
         /// </summary>
         public string getCountFilter(PaperModeParaEntity p)
         {
-            string stype = "";
-            string Filters = "";
-            string Filtere = "";
+            string filter = "";
+            string knowFilter = "";
+            string easyFilter = "";
             string[] knows = p.KnowRange.Split(new char[] { ',' });
-            string[] ets = p.EasyLevel.Split(new char[] { ',' });
+            string[] easyLevels = p.EasyLevel.Split(new char[] { ',' });
             foreach (string s in knows)
             {
-                if (Filters != "") Filters += " or ";
+                if (knowFilter != "") knowFilter += " or ";
                 if (string.IsNullOrEmpty(s))
-                    Filters += "(KnowRange='' or KnowRange is null)";
+                    knowFilter += "(KnowRange='' or KnowRange is null)";
                 else
                 {
                     // "_all_" clears the terms gathered so far and stops, so the list means "any
                     // knowledge point".
                     if (s == "_all_")
                     {
-                        Filters = "";
+                        knowFilter = "";
                         break;
                     }
-                    Filters += string.Format("KnowRange='{0}'", s);
+                    knowFilter += string.Format("KnowRange='{0}'", s);
                 }
             }
-            foreach (string et in ets)
+            foreach (string et in easyLevels)
             {
-                if (Filtere != "") Filtere += " or ";
+                if (easyFilter != "") easyFilter += " or ";
                 if (string.IsNullOrEmpty(et))
-                    Filtere += "EasyLevel='' or EasyLevel is null";
+                    easyFilter += "EasyLevel='' or EasyLevel is null";
                 else
                 {
                     if (et == "_all_")
                     {
-                        Filtere = "";
+                        easyFilter = "";
                         break;
                     }
-                    Filtere += string.Format("EasyLevel='{0}'", et);
+                    easyFilter += string.Format("EasyLevel='{0}'", et);
                 }
             }
-            if (Filters != "" && Filtere != "")
+            if (knowFilter != "" && easyFilter != "")
             {
-                stype = string.Format("QuesType='{0}' and ({1}) and ({2})", p.QuestionType, Filters, Filtere);
+                filter = string.Format("QuesType='{0}' and ({1}) and ({2})", p.QuestionType, knowFilter, easyFilter);
             }
-            else if (Filters == "" && Filtere == "")
+            else if (knowFilter == "" && easyFilter == "")
             {
-                stype = string.Format("QuesType='{0}'", p.QuestionType);
+                filter = string.Format("QuesType='{0}'", p.QuestionType);
             }
             else
             {
                 // Only one of the two parts is non-empty, so joining them gives that single
                 // clause.
-                stype = string.Format("QuesType='{0}' and ({1}{2})", p.QuestionType, Filters, Filtere);
+                filter = string.Format("QuesType='{0}' and ({1}{2})", p.QuestionType, knowFilter, easyFilter);
             }
-            return stype;
+            return filter;
         }
 
         /// <summary>
