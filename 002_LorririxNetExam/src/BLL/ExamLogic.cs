@@ -613,9 +613,7 @@ namespace Lorririx.NetExam.BLL
 
         public static string DownLoadExam(string serverIP, string examID)
         {
-            string returnValue;
-            returnValue = SocketClient.CallRemoteService("DOWNEXAM:" + serverIP + ":" + examID);
-            return returnValue;
+            return SocketClient.CallRemoteService("DOWNEXAM:" + serverIP + ":" + examID);
         }
 
         public static int GetNonArrageStudentCount(string Range, string ExamId)

@@ -344,9 +344,8 @@ namespace Lorririx.NetExam.BLL
         public void UpdateMode(PaperModeEntity pme)
         {
             List<string> lstSql = new List<string>();
-            string str1 = string.Format("update Mode_List set ModeName= '{0}',StoreId = '{1}',TotalScore = {2},KnowRange ='{3}',PaperTypeId='{4}' where  ModeId = '{5}'",
-                EscapeSql(pme.ModeName), EscapeSql(pme.StoreId), pme.TotalScore, EscapeSql(pme.KnowPoint), EscapeSql(pme.PaperTypeId), EscapeSql(pme.ModeId));
-            lstSql.Add(str1);
+            lstSql.Add(string.Format("update Mode_List set ModeName= '{0}',StoreId = '{1}',TotalScore = {2},KnowRange ='{3}',PaperTypeId='{4}' where  ModeId = '{5}'",
+                EscapeSql(pme.ModeName), EscapeSql(pme.StoreId), pme.TotalScore, EscapeSql(pme.KnowPoint), EscapeSql(pme.PaperTypeId), EscapeSql(pme.ModeId)));
             // Saved parameters are replaced as a whole: they are deleted, then reinserted from
             // ParaCollection. This gives them new IDs and leaves EasyText and KnowText empty.
             lstSql.Add("delete from Mode_Param where ModeId = '" + EscapeSql(pme.ModeId) + "'");

@@ -514,8 +514,7 @@ namespace Lorririx.NetExam.BLL
         {
             // This only builds the statement and does not run it or check for duplicates. The
             // caller runs it, for example through CommitSql.
-            string sql1 = "insert into Store_KownPoint(DM,MC) values('" + SqlText(Code) + "','" + SqlText(Name) + "')";
-            return sql1;
+            return "insert into Store_KownPoint(DM,MC) values('" + SqlText(Code) + "','" + SqlText(Name) + "')";
         }
 
         /// <summary>
@@ -530,8 +529,7 @@ namespace Lorririx.NetExam.BLL
 
             // Two statements joined by a semicolon rename the point and move every question from
             // the old code to the new one, so both change together.
-            string sql1 = "update Store_KownPoint set DM = '" + SqlText(newCode) + "', MC = '" + SqlText(Name) + "' where DM='" + SqlText(oldCode) + "';update Store_Questions set KnowRange='" + SqlText(newCode) + "' where KnowRange='" + SqlText(oldCode) + "'";
-            return sql1;
+            return "update Store_KownPoint set DM = '" + SqlText(newCode) + "', MC = '" + SqlText(Name) + "' where DM='" + SqlText(oldCode) + "';update Store_Questions set KnowRange='" + SqlText(newCode) + "' where KnowRange='" + SqlText(oldCode) + "'";
         }
         /// <summary>
         /// 删除知识点
