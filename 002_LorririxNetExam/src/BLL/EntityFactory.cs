@@ -79,27 +79,27 @@ namespace Lorririx.NetExam.BLL
             {
                 // drsOp is read only on this type-5 path; a null drsOp throws here, and an empty
                 // one yields an empty Params array.
-                string[] strArray = new string[drsOp.Length];
+                string[] stepDescripts = new string[drsOp.Length];
                 for (int i = 0; i < drsOp.Length; i++)
                 {
-                    strArray[i] = drsOp[i]["StepDescript"].ToString().Trim();
+                    stepDescripts[i] = drsOp[i]["StepDescript"].ToString().Trim();
                 }
                 // Only KnowRange "0" also carries Option1; other values leave the options unset.
                 if (entity.QuestionKnowpoint.Trim() == "0")
                 {
                     entity.QuestionXX1 = row["Option1"].ToString().Trim();
                 }
-                entity.Params = strArray;
+                entity.Params = stepDescripts;
                 return entity;
             }
-            string[] strArray2 = new string[drsOp.Length];
+            string[] stepFields = new string[drsOp.Length];
             for (int j = 0; j < drsOp.Length; j++)
             {
                 // Fields are joined with "$", e.g. "Open$12$a$b"; a "$" inside any field shifts
                 // the parts when the string is later split.
-                strArray2[j] = drsOp[j]["StepDescript"].ToString().Trim() + "$" + drsOp[j]["OprateCode"].ToString().Trim() + "$" + drsOp[j]["Param1"].ToString().Trim() + "$" + drsOp[j]["Param2"].ToString().Trim();
+                stepFields[j] = drsOp[j]["StepDescript"].ToString().Trim() + "$" + drsOp[j]["OprateCode"].ToString().Trim() + "$" + drsOp[j]["Param1"].ToString().Trim() + "$" + drsOp[j]["Param2"].ToString().Trim();
             }
-            entity.Params = strArray2;
+            entity.Params = stepFields;
             return entity;
         }
     }
