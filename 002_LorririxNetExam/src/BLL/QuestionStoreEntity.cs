@@ -20,7 +20,7 @@ namespace Lorririx.NetExam.BLL
         private int multiCount;
         private int judgeCount;
         private int blankCount;
-        private int oprationCount;
+        private int operationCount;
         private int applyCount;
         private int typeCount;
         private string _flag;
@@ -144,8 +144,8 @@ namespace Lorririx.NetExam.BLL
         [Category("题目分布"), ReadOnly(true)]
         public int 操作题
         {
-            get { return this.oprationCount; }
-            set { this.oprationCount = value; }
+            get { return this.operationCount; }
+            set { this.operationCount = value; }
         }
 
         [Category("题目分布"), ReadOnly(true)]
@@ -218,7 +218,7 @@ namespace Lorririx.NetExam.BLL
              // Reset clears every displayed field to "" or 0. GroupId, Type, subject, password and
              // typeCount keep their values.
              _storeId = _storeName = _createDate = _fileName = _flag = "";
-            capacity = singleCount = multiCount = judgeCount = blankCount = oprationCount = applyCount = 0;
+            capacity = singleCount = multiCount = judgeCount = blankCount = operationCount = applyCount = 0;
         }
 
         #endregion
