@@ -552,8 +552,8 @@ namespace Lorririx.NetExam.BLL
                 }
                 FileSystemHelper.CopyDirectory(Application.StartupPath + "\\Material\\store_" + storeId, tmpDir + "\\Material");
                 exam.Close();
-                bool z=FileSystemHelper.Compress2(tmpDir + "\\", tmpDir + ".exm");
-                if (z)
+                bool compressed=FileSystemHelper.Compress2(tmpDir + "\\", tmpDir + ".exm");
+                if (compressed)
                 {
                     FileSystemHelper.DelTree(tmpDir);
                 }
