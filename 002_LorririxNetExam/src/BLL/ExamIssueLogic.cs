@@ -565,7 +565,7 @@ namespace Lorririx.NetExam.BLL
                 };
 
              string[] tableName = { "Exam_List", "Mode_List", "Mode_Param", "Store_List" };
-             DataSet dsTmp = RequestHandler.ExecuteQuery(sql, tableName);
+             DataSet dsExam = RequestHandler.ExecuteQuery(sql, tableName);
 
              string[] storeSql ={
                     "select * from Paper_List",
@@ -579,21 +579,21 @@ namespace Lorririx.NetExam.BLL
 
              string storeId = "";
              string fileName = "";
-             if (dsTmp.Tables["Store_List"].Rows.Count > 0) 
+             if (dsExam.Tables["Store_List"].Rows.Count > 0) 
              {
-                 fileName = dsTmp.Tables["Store_List"].Rows[0]["FileName"].ToString().Trim();
-                 storeId = dsTmp.Tables["Store_List"].Rows[0]["StoreId"].ToString().Trim();
+                 fileName = dsExam.Tables["Store_List"].Rows[0]["FileName"].ToString().Trim();
+                 storeId = dsExam.Tables["Store_List"].Rows[0]["StoreId"].ToString().Trim();
              }
 
-             DataSet ds;
+             DataSet dsStore;
              if (fileName != "")
              {
                  QuesStoreHandler handler = new QuesStoreHandler(storeId);
-                 ds = handler.ExecuteQuery(storeSql, storeTables);
+                 dsStore = handler.ExecuteQuery(storeSql, storeTables);
              }
              else
              {
-                 ds = RequestHandler.ExecuteQuery(storeSql, storeTables);
+                 dsStore = RequestHandler.ExecuteQuery(storeSql, storeTables);
              }
 
              //将数据文件写入相应的中间文件
@@ -601,11 +601,11 @@ namespace Lorririx.NetExam.BLL
              store.CreateNewStore();
              if (File.Exists(dirName + "\\ExamInfo.db"))
              {
-                 foreach (DataTable dt in dsTmp.Tables)
+                 foreach (DataTable dt in dsExam.Tables)
                  {
                      store.ImportInto(dt);
                  }
-                 foreach (DataTable dt in ds.Tables)
+                 foreach (DataTable dt in dsStore.Tables)
                  {
                      store.ImportInto(dt);
                  }
