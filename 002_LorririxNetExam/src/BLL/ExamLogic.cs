@@ -552,8 +552,8 @@ namespace Lorririx.NetExam.BLL
                 }
                 FileSystemHelper.CopyDirectory(Application.StartupPath + "\\Material\\store_" + storeId, tmpDir + "\\Material");
                 exam.Close();
-                bool z=FileSystemHelper.Compress2(tmpDir + "\\", tmpDir + ".exm");
-                if (z)
+                bool compressed=FileSystemHelper.Compress2(tmpDir + "\\", tmpDir + ".exm");
+                if (compressed)
                 {
                     FileSystemHelper.DelTree(tmpDir);
                 }
@@ -613,9 +613,7 @@ namespace Lorririx.NetExam.BLL
 
         public static string DownLoadExam(string serverIP, string examID)
         {
-            string returnValue;
-            returnValue = SocketClient.CallRemoteService("DOWNEXAM:" + serverIP + ":" + examID);
-            return returnValue;
+            return SocketClient.CallRemoteService("DOWNEXAM:" + serverIP + ":" + examID);
         }
 
         public static int GetNonArrageStudentCount(string Range, string ExamId)
