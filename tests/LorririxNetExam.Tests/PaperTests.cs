@@ -614,7 +614,7 @@ namespace LorririxNetExam.Tests
             Assert.Contains("正确答案：A", review);
             Assert.Contains("您的答案：B", review);
 
-            string html = PaperLogic.getHtmlPagerByDs(logic.ReadPaper(paperId, bank, pme.ModeId));
+            string html = PaperLogic.getHtmlPaperByDs(logic.ReadPaper(paperId, bank, pme.ModeId));
             Assert.Contains("charset=gb2312", html);
             Assert.Contains("（共 3 题， 6 分 ）", html);
 

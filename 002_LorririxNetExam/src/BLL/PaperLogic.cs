@@ -15,13 +15,13 @@ namespace Lorririx.NetExam.BLL
     public class PaperLogic
     {
         private PaperModeLogic modeBll = new PaperModeLogic();
-        private QuesStoreHandler storeFile = null;
+        private QuesStoreHandler store = null;
         
         public PaperLogic()
         { }
         public PaperLogic(string storeId)
         {
-            storeFile = new QuesStoreHandler(storeId);
+            store = new QuesStoreHandler(storeId);
 
         }
 
@@ -49,7 +49,7 @@ namespace Lorririx.NetExam.BLL
         public DataTable ReadPaperList(string ModeId)
         {
             string sql = "select PaperId,paperName,FilePath from Paper_List where ModeId = '" + SqlText(ModeId) + "'";
-            DataSet dsStore = storeFile.ExecuteQuery(sql, "Paper_List");
+            DataSet dsStore = store.ExecuteQuery(sql, "Paper_List");
             if (dsStore == null)
                 return null;
             else
@@ -64,7 +64,7 @@ namespace Lorririx.NetExam.BLL
         public int getPaperCount(string ModeId)
         {
             string sql = "select count(*) from Paper_List where ModeId = '" + SqlText(ModeId) + "'";
-            string count = storeFile.ExecuteScalar(sql);
+            string count = store.ExecuteScalar(sql);
             return Func.ConvertToInt32(count);
         }
 
@@ -76,7 +76,7 @@ namespace Lorririx.NetExam.BLL
         public int GetMaxPaperNum(PaperModeEntity mode)
         {
             string sql = "select count(*) from Paper_List where ModeId = '" + SqlText(mode.ModeId) + "'";
-            string count = storeFile.ExecuteScalar(sql);
+            string count = store.ExecuteScalar(sql);
             // The next set number is one more than the papers already generated for the template,
             // so it is 1 when none exist.
             return Func.ConvertToInt32(count) + 1;
@@ -90,7 +90,7 @@ namespace Lorririx.NetExam.BLL
         public void UpdatePaperName(string paperId, string paperName)
         {
             string sql = string.Format("update Paper_List set paperName = '{0}' where PaperId = '{1}'", SqlText(paperName), SqlText(paperId));
-            storeFile.ExecCommand(sql);
+            store.ExecCommand(sql);
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace Lorririx.NetExam.BLL
             string[] sqlList = {string.Format("delete from Paper_Questions where PaperId = '{0}'", SqlText(paperId)),
                 string.Format("delete from Paper_List where PaperId = '{0}'", SqlText(paperId))};
 
-            int iRet = storeFile.ExecCommand(sqlList);
+            int iRet = store.ExecCommand(sqlList);
             if(iRet > 0)
                 RequestHandler.SendMsg("FILE", "DELDIR", new string[]{string.Format(@"ExamPage\{0}\{1}", storeId,paperId)});
             return iRet;
@@ -124,10 +124,10 @@ namespace Lorririx.NetExam.BLL
                   "select QuesId,StepDescript from Store_OprateStep where QuesId in (select QuesId from Paper_Questions where PaperId = '" + SqlText(paperId) + "')"};
             string[] tableNameList = { "question", "oprateQuestion" };
             DataSet dsMode = RequestHandler.ExecuteQuery(sql, "mode");
-            DataSet dsStore = storeFile.ExecuteQuery(sqlList, tableNameList);
+            DataSet dsStore = store.ExecuteQuery(sqlList, tableNameList);
             // The template's per-type totals come from a separate query source. They are copied in
             // as the "mode" table, because a DataTable cannot belong to two DataSets.
-            // getHtmlPagerByDs and ExportPaperToWord read this table.
+            // getHtmlPaperByDs and ExportPaperToWord read this table.
             dsStore.Tables.Add(dsMode.Tables["mode"].Copy());
             return dsStore;
         }
@@ -142,7 +142,7 @@ namespace Lorririx.NetExam.BLL
             string[] sqlList ={ string.Format("select a.ID,a.OrderId,a.Score,b.* from Paper_Questions as a inner join  Store_Questions as b on a.QuesId = b.QuesId where a.PaperId = '{0}'",SqlText(paperId)),
                   "select QuesId,StepDescript from Store_OprateStep where QuesId in (select QuesId from Paper_Questions where PaperId = '" + SqlText(paperId) + "')"};
             string[] tableNameList = { "question", "oprateQuestion" };
-            DataSet dsStore = storeFile.ExecuteQuery(sqlList, tableNameList);
+            DataSet dsStore = store.ExecuteQuery(sqlList, tableNameList);
             return dsStore;
         }
 
@@ -157,7 +157,7 @@ namespace Lorririx.NetExam.BLL
             // Candidates are store questions of the same type that are not already used by that
             // type in the paper, so a swap cannot bring in a duplicate.
             string sql = string.Format("select * from Store_Questions where QuesType ='{0}' and QuesId not in (select QuesId from  Paper_Questions where PaperId ='{1}' and QuesType = '{2}')", SqlText(questionType), SqlText(paperId), SqlText(questionType));
-            DataSet dsStore = storeFile.ExecuteQuery(sql, "Store_Questions");
+            DataSet dsStore = store.ExecuteQuery(sql, "Store_Questions");
             return dsStore;
         }
 
@@ -174,12 +174,12 @@ namespace Lorririx.NetExam.BLL
             if (!IsNumber(paperQuestionId) || !IsNumber(storeQuestionId))
                 return null;
             string exchgSql = string.Format("update Paper_Questions set QuesId ={0} where ID = {1}",storeQuestionId,paperQuestionId);
-            if (storeFile.ExecCommand(exchgSql) > 0)
+            if (store.ExecCommand(exchgSql) > 0)
             {
                 string[] sqlList ={ "select a.ID,a.OrderId,a.Score,b.* from Paper_Questions as a inner join  Store_Questions as b on a.QuesId = b.QuesId where a.ID = " + paperQuestionId,
                       "select QuesId,StepDescript from Store_OprateStep where QuesId = " + storeQuestionId };
                 string[] tableNameList = { "question", "oprateQuestion" };
-                DataSet dsStore = storeFile.ExecuteQuery(sqlList, tableNameList);
+                DataSet dsStore = store.ExecuteQuery(sqlList, tableNameList);
                 return dsStore;
             }
             else
@@ -191,7 +191,7 @@ namespace Lorririx.NetExam.BLL
             // A non-numeric id becomes "= NULL", which matches no row, so an empty table comes
             // back instead of a malformed statement.
             string sql = "select * from Store_OprateStep where QuesId = " + (IsNumber(QuestionId) ? QuestionId : "NULL");
-            DataSet dsStore = storeFile.ExecuteQuery(sql, "Store_OprateStep");
+            DataSet dsStore = store.ExecuteQuery(sql, "Store_OprateStep");
             return dsStore.Tables[0];
         }
 
@@ -200,7 +200,7 @@ namespace Lorririx.NetExam.BLL
             // A non-numeric id becomes "= NULL", which matches no row, so nothing is found instead
             // of the statement failing.
             string sql = string.Format("select Score from Paper_Questions where Id = {0}", IsNumber(paperQuestionId) ? paperQuestionId : "NULL");
-            return storeFile.ExecuteScalar(sql);
+            return store.ExecuteScalar(sql);
         }
 
         public int setQuestionMark(string paperQuestionId, string mark)
@@ -209,7 +209,7 @@ namespace Lorririx.NetExam.BLL
             if (!IsNumber(paperQuestionId) || !IsNumber(mark))
                 return 0;
             string sql = string.Format("update Paper_Questions set Score = {0} where Id = {1}",mark, paperQuestionId);
-            return storeFile.ExecCommand(sql);
+            return store.ExecCommand(sql);
         }
 
         /// <summary>
@@ -439,7 +439,7 @@ namespace Lorririx.NetExam.BLL
             return sb.ToString();
         }
 
-        public static string getHtmlPagerByDs(DataSet ds)
+        public static string getHtmlPaperByDs(DataSet ds)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("<html xmlns=\"http://www.w3.org/1999/xhtml\">");
