@@ -241,7 +241,7 @@ namespace Lorririx.NetExam.UI
                     default:
                         break;
                 }
-                ucEditor1.BindDesript(entity);
+                ucEditor1.BindDescript(entity);
             }
             catch
             {

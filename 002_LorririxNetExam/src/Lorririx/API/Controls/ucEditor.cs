@@ -97,7 +97,7 @@ namespace Lorririx.API.Controls
         /// <summary>
         /// 显示题目的题干（RTF 内容优先）及其步骤
         /// </summary>
-        public void BindDesript(QuestionEntity entity)
+        public void BindDescript(QuestionEntity entity)
         {
             if (entity.questionContent != null && entity.questionContent.StartsWith(@"{\rtf"))
                 rtxtContent.Rtf = entity.questionContent;
