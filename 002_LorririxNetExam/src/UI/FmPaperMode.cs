@@ -1638,8 +1638,8 @@ namespace Lorririx.NetExam.UI
         //保存
         private void tBtnSave_Click(object sender, EventArgs e)
         {
-            // Tag holds the ModeId, presumably so the name-exists check can exclude the template's
-            // own record. An empty or duplicate name refuses the save and shows the message.
+            // Tag holds the ModeId, so the name-exists check excludes the template's own record.
+            // An empty or duplicate name refuses the save and shows the message.
             if (txtModeName.Text.Trim() != string.Empty && !pml.ModeNameIsExist(txtModeName.Tag.ToString().Trim(),txtModeName.Text.Trim()))
             {
                 try
