@@ -1208,12 +1208,7 @@ namespace Lorririx.NetExam.UI
                     cmbQuestionType.SelectedIndex = Math.Min(cmbQuestionType.SelectedIndex + 1, cmbQuestionType.Items.Count - 1);
                 btnParamDel.Enabled = btnParaUpdate.Enabled = false;
                 tBtnSave.Enabled = txtModeName.Text.Trim() != "";
-                 TreeNode node = ModeNode();
-                 if (node != null)
-                 {
-                     node.ForeColor = Color.Red;
-                     node.Text = txtModeName.Text.Trim() + "(未保存)";
-                 }
+                 MarkModeNodeUnsaved();
                  IsDirty = true;
             }
             catch
@@ -1238,12 +1233,7 @@ namespace Lorririx.NetExam.UI
                 tBtnSave.Enabled = txtModeName.Text.Trim() != "";
                 
                TotalScore();
-               TreeNode node = ModeNode();
-               if (node != null)
-               {
-                   node.ForeColor = Color.Red;
-                   node.Text = txtModeName.Text.Trim() + "(未保存)";
-               }
+               MarkModeNodeUnsaved();
                IsDirty = true;
             }
         }
@@ -1257,27 +1247,26 @@ namespace Lorririx.NetExam.UI
             TotalScore();
             if (lvParam.Items.Count > 0 )tBtnSave.Enabled = txtModeName.Text.Trim() != "";
             else tBtnSave.Enabled = false;
-            TreeNode node = ModeNode();
-            if (node != null)
-            {
-                node.ForeColor = Color.Red;
-                node.Text = txtModeName.Text.Trim() + "(未保存)";
-            }
+            MarkModeNodeUnsaved();
             IsDirty = true;
         }
         /// <summary>
-        /// 当前模板在树中的节点：由表格视图打开的模板未必是树中选中的节点
+        /// 当前模板在树中的节点标为未保存：由表格视图打开的模板未必是树中选中的节点
         /// </summary>
-        private TreeNode ModeNode()
+        private void MarkModeNodeUnsaved()
         {
             foreach (TreeNode node in tvModeList.Nodes[0].Nodes)
             {
                 foreach (TreeNode node2 in node.Nodes)
                 {
-                    if (txtModeName.Tag != null && node2.Tag.ToString().Trim() == txtModeName.Tag.ToString().Trim()) return node2;
+                    if (txtModeName.Tag != null && node2.Tag.ToString().Trim() == txtModeName.Tag.ToString().Trim())
+                    {
+                        node2.ForeColor = Color.Red;
+                        node2.Text = txtModeName.Text.Trim() + "(未保存)";
+                        return;
+                    }
                 }
             }
-            return null;
         }
         /// <summary>
         /// 试卷模板参数名称的唯一性应由 "题型"和"难易度"共同确认
